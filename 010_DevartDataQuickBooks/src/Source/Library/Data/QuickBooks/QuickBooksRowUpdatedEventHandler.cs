@@ -1,0 +1,4 @@
+namespace Devart.Data.QuickBooks
+{
+    public delegate void QuickBooksRowUpdatedEventHandler(object sender, QuickBooksRowUpdatedEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Devart.Data.QuickBooks
+{
+    public delegate void QuickBooksRowUpdatingEventHandler(object sender, QuickBooksRowUpdatingEventArgs e);
+}

@@ -1,0 +1,230 @@
+using System;
+using System.Data.Entity.Core.Common;
+using System.Data.Entity.Core.Metadata.Edm;
+using System.Data.Entity.Core;
+using System.Globalization;
+using System.Xml;
+
+namespace Devart.Common.Entity
+{
+    internal abstract class StoreProviderManifest : CloudProviderManifest
+    {
+        public StoreProviderManifest(string manifestToken, XmlReader manifestReader)
+            : base(new TokenProviderManifest(manifestToken), manifestReader)
+        {
+        }
+
+        public override TypeUsage GetEdmType(TypeUsage storeType)
+        {
+            if (null == storeType)
+            {
+                throw new ArgumentNullException("storeType");
+            }
+            string storeTypeName = storeType.EdmType.Name.ToLowerInvariant();
+            if (!StoreTypeNameToEdmPrimitiveType.ContainsKey(storeTypeName))
+            {
+                throw new NotSupportedException(String.Format(CultureInfo.InvariantCulture, "The underlying provider does not support the type '{0}'.", storeTypeName));
+            }
+
+            PrimitiveType edmPrimitiveType = StoreTypeNameToEdmPrimitiveType[storeTypeName];
+            int length = 0;
+            bool fixedLength = true;
+            bool unicode = false;
+            switch (storeTypeName)
+            {
+                case "int":
+                case "long":
+                case "short":
+                case "byte":
+                case "sbyte":
+                case "double":
+                case "single":
+                case "boolean":
+                case "guid":
+                    return TypeUsage.CreateDefaultTypeUsage(edmPrimitiveType);
+                case "string":
+                    bool isUnbounded = !EdmFacetReader.TryGetMaxLength(storeType, out length);
+                    fixedLength = true;
+                    unicode = false;
+                    if (isUnbounded || length == 0)
+                        return TypeUsage.CreateStringTypeUsage(edmPrimitiveType, fixedLength, unicode);
+                    return TypeUsage.CreateStringTypeUsage(edmPrimitiveType, fixedLength, unicode, length);
+                case "time":
+                    return TypeUsage.CreateTimeTypeUsage(edmPrimitiveType, null);
+                case "date":
+                case "datetime":
+                    return TypeUsage.CreateDateTimeTypeUsage(edmPrimitiveType, null);
+                case "datetimeoffset":
+                    return TypeUsage.CreateDateTimeOffsetTypeUsage(edmPrimitiveType, null);
+                case "decimal":
+                    byte precision;
+                    byte scale;
+                    EdmFacetReader.TryGetPrecision(storeType, out precision);
+                    EdmFacetReader.TryGetScale(storeType, out scale);
+                    return TypeUsage.CreateDecimalTypeUsage(edmPrimitiveType, precision, scale);
+                case "binary":
+                    isUnbounded = !EdmFacetReader.TryGetMaxLength(storeType, out length);
+                    fixedLength = false;
+                    if (isUnbounded || length == 0)
+                        return TypeUsage.CreateBinaryTypeUsage(edmPrimitiveType, fixedLength);
+                    return TypeUsage.CreateBinaryTypeUsage(edmPrimitiveType, fixedLength, length);
+                default:
+                    throw new NotSupportedException(String.Format(CultureInfo.InvariantCulture, "The underlying provider does not support the type '{0}'.", storeTypeName));
+            }
+        }
+
+        internal override TypeUsage GetStoreTypeUsage(TypeUsage edmType, PrimitiveTypeKind primitiveTypeKind, string typeName)
+        {
+            switch (primitiveTypeKind)
+            {
+                case PrimitiveTypeKind.Binary:
+                    int maxLength;
+                    if (EdmFacetReader.TryGetMaxLength(edmType, out maxLength))
+                    {
+                        return TypeUsage.CreateBinaryTypeUsage(StoreTypeNameToStorePrimitiveType["binary"], false, maxLength);
+                    }
+                    return TypeUsage.CreateBinaryTypeUsage(StoreTypeNameToStorePrimitiveType["binary"], false);
+                case PrimitiveTypeKind.Boolean:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["boolean"]);
+                case PrimitiveTypeKind.Byte:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["byte"]);
+                case PrimitiveTypeKind.DateTime:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["datetime"]);
+                case PrimitiveTypeKind.DateTimeOffset:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["datetimeoffset"]);
+                case PrimitiveTypeKind.Time:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["time"]);
+                case PrimitiveTypeKind.Decimal:
+                    byte precision;
+                    if (!EdmFacetReader.TryGetPrecision(edmType, out precision)) precision = 18;
+                    byte scale;
+                    if (!EdmFacetReader.TryGetScale(edmType, out scale)) scale = 0;
+                    return TypeUsage.CreateDecimalTypeUsage(StoreTypeNameToStorePrimitiveType["decimal"], precision, scale);
+                case PrimitiveTypeKind.Double:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["double"]);
+                case PrimitiveTypeKind.Single:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["single"]);
+                case PrimitiveTypeKind.Guid:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["guid"]);
+                case PrimitiveTypeKind.Int16:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["short"]);
+                case PrimitiveTypeKind.Int32:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["int"]);
+                case PrimitiveTypeKind.Int64:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["long"]);
+                case PrimitiveTypeKind.SByte:
+                    return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType["sbyte"]);
+                case PrimitiveTypeKind.String:
+                    int? length = new int?();
+
+                    if (EdmFacetReader.TryGetMaxLength(edmType, out maxLength))
+                    {
+                        length = new int?(maxLength);
+                    }
+                    return this.CreateStringType("string", true, false, length, 0);
+                default:
+                    throw CloudProviderManifest.CreateUnsupportedStoreTypeException(edmType, primitiveTypeKind);
+            }
+        }
+
+        protected override char GetEscapeCharacter()
+        {
+            return '\\';
+        }
+
+        protected new static XmlReader CreateUnsupportedTypeException(string assemblyName)
+        {
+            XmlReader manifestReader = CloudProviderManifest.CreateManifestReader(assemblyName + ".Entity.ProviderManifest.ProviderManifest.xml");
+            TokenAttributeVisitor placeholderCheckingReader = new TokenAttributeVisitor(assemblyName);
+            return placeholderCheckingReader.RewriteNamespace(manifestReader);
+        }
+
+        protected class TokenAttributeVisitor : CloudProviderManifest.NamespaceRewriter
+        {
+            private string assemblyName;
+
+            public TokenAttributeVisitor(string assemblyName)
+            {
+                this.assemblyName = assemblyName;
+            }
+
+            protected override void SetNamespaceAttribute(XmlAttribute attribute)
+            {
+                attribute.Value = assemblyName;
+            }
+
+            protected override int GetBufferSize()
+            {
+                return 2500;
+            }
+        }
+
+        protected override void SetProviderManifestToken(System.Xml.XmlDocument document)
+        {
+            base.SetProviderManifestToken(document);
+            XmlElement schemaElement = document["Schema"];
+            schemaElement.Attributes["Provider"].Value = NamespaceName;
+            schemaElement.Attributes["Namespace"].Value = String.Format(CultureInfo.InvariantCulture, "{0} provider", NamespaceName);
+        }
+
+        internal override int GetDefaultLength(string edmTypeName)
+        {
+            int ret;
+
+            switch (edmTypeName)
+            {
+                case "string":
+                    ret = 16;
+                    break;
+                case "int":
+                    ret = 11;
+                    break;
+                case "long":
+                    ret = 12;
+                    break;
+                case "short":
+                    ret = 10;
+                    break;
+                case "byte":
+                    ret = 2;
+                    break;
+                case "sbyte":
+                    ret = 14;
+                    break;
+                case "decimal":
+                    ret = 7;
+                    break;
+                case "double":
+                    ret = 8;
+                    break;
+                case "single":
+                    ret = 15;
+                    break;
+                case "time":
+                    ret = 17;
+                    break;
+                case "date":
+                    ret = 5;
+                    break;
+                case "datetime":
+                    ret = 6;
+                    break;
+                case "datetimeoffset":
+                    ret = 27;
+                    break;
+                case "guid":
+                    ret = 9;
+                    break;
+                case "boolean":
+                    ret = 3;
+                    break;
+                case "binary":
+                    ret = 1;
+                    break;
+                default:
+                    throw new InvalidOperationException(String.Format(CultureInfo.InvariantCulture, "Unexpected store type '{0}'.", edmTypeName));
+            }
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using Devart.Common.Entity;
+
+namespace Devart.Data.QuickBooks.Entity.Configuration
+{
+  public enum InsertNullBehaviour
+  {
+    InsertNull,
+    Omit = 3
+  }
+}

@@ -1,0 +1,29 @@
+using System;
+using Devart.Common.Entity;
+
+namespace Devart.Data.QuickBooks.Entity.Configuration
+{
+    #region QuickBooksEntityProviderDmlConfig
+
+    /// <summary>
+    /// Provides ability to adjust DML behaviour.
+    /// </summary>
+    public class QuickBooksEntityProviderDmlConfig : Devart.Common.Entity.DbEntityProviderConfig
+    {
+        internal QuickBooksEntityProviderDmlConfig()
+            : base ()
+        {
+        }
+
+        /// <summary>
+        /// Gets or sets value that determines action performed when DBNull values are inserted.
+        /// </summary>
+        public Devart.Data.Entity.Configuration.InsertNullBehaviour InsertNullBehaviour
+        {
+            get { return (Devart.Data.Entity.Configuration.InsertNullBehaviour)ProviderConfigRegistry.GetDmlConfig().GetInsertNullBehaviour(); }
+            set { ProviderConfigRegistry.GetDmlConfig().SetInsertNullBehaviour((Devart.Common.Entity.InsertNullBehaviour)value); }
+        }
+    }
+
+    #endregion QuickBooksEntityProviderDmlConfig
+}

@@ -1,0 +1,12 @@
+using Microsoft.EntityFrameworkCore.Diagnostics;
+
+namespace Devart.Common.Entity
+{
+  public class CloudLoggingDefinitions : RelationalLoggingDefinitions
+  {
+    public CloudLoggingDefinitions()
+      : base()
+    {
+    }
+  }
+}

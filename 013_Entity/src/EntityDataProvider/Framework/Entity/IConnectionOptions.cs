@@ -1,0 +1,9 @@
+namespace Devart.Common.Entity
+{
+  using Microsoft.EntityFrameworkCore.Infrastructure;
+
+  internal interface IConnectionOptions : ISingletonOptions
+  {
+    ProviderVersionBase GetOptions();
+  }
+}

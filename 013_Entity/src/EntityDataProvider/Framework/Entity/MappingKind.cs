@@ -1,0 +1,10 @@
+namespace Devart.Common.Entity
+{
+  internal enum MappingKind
+  {
+    First,
+    Second,
+    Third,
+    Fourth,
+  }
+}

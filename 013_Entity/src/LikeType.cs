@@ -1,0 +1,10 @@
+namespace Devart.Common.Entity
+{
+  internal enum LikeType
+  {
+    None,
+    StartsWith,
+    Contains,
+    EndsWith
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.Data.QuickBooks.Entity
+{
+  public interface IQuickBooksConnectionAdapter
+  {
+    QuickBooksConnection Connection { get; }
+  }
+}

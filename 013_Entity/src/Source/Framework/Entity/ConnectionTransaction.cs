@@ -1,0 +1,36 @@
+namespace Devart.Common.Entity
+{
+  using System;
+  using System.Data;
+  using System.Data.Common;
+
+  internal class ConnectionTransaction : DbTransaction, IDisposable
+  {
+    private SqlConnectionWrapper connectionAdapter;
+
+    public ConnectionTransaction(SqlConnectionWrapper connection, DbTransaction internalTransaction)
+    {
+      Guard.ThrowIfNull(connection, nameof (connection));
+      Guard.ThrowIfNull(internalTransaction, nameof (internalTransaction));
+      this.connectionAdapter = connection;
+      this.InternalTransaction = internalTransaction;
+    }
+
+    public override IsolationLevel IsolationLevel => this.InternalTransaction.IsolationLevel;
+
+    protected override DbConnection DbConnection => this.connectionAdapter;
+
+    public override void Commit() => this.InternalTransaction.Commit();
+
+    public override void Rollback() => this.InternalTransaction.Rollback();
+
+    public new void Dispose()
+    {
+      base.Dispose();
+      this.connectionAdapter = (SqlConnectionWrapper) null;
+      this.InternalTransaction = (DbTransaction) null;
+    }
+
+    public DbTransaction InternalTransaction { get; private set; }
+  }
+}
