@@ -52,7 +52,7 @@ namespace Devart.Data.QuickBooks
 		}
 
 		[
-		Devart.Common.LocalizedDescription("DbConnectionString_ConnectionString"),
+		LocalizedDescription("DbConnectionString_ConnectionString"),
 		Editor("Devart.Data.QuickBooks.Design.QuickBooksConnectionStringEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing"),
 		Category("Data"),
 		DefaultValue(""),
@@ -191,43 +191,36 @@ namespace Devart.Data.QuickBooks
 		}
 
 		private bool _isDeleted;
-		public bool IsDeleted
+		public bool IsDeleted()
 		{
-			get
-			{
-				return _isDeleted;
-			}
-			set
-			{
-				_isDeleted = value;
-			}
+			return _isDeleted;
+		}
+
+		internal void c(bool value)
+		{
+			_isDeleted = value;
 		}
 
 		private bool _isLocked;
-		public bool IsLocked
+		public bool IsLocked()
 		{
-			get
-			{
-				return _isLocked;
-			}
-			set
-			{
-				_isLocked = value;
-			}
+			return _isLocked;
+		}
+
+		internal void d(bool value)
+		{
+			_isLocked = value;
 		}
 		#endregion
 		#region ObjectHelpers
-		internal bool IsRecurring
+		internal bool IsRecurring()
 		{
-			get
-			{
-				return Name.EndsWith("RecurringTransaction");
-			}
+			return Name.EndsWith("RecurringTransaction");
 		}
 
 		internal string GetBaseName()
 		{
-			if (!IsRecurring)
+			if (!IsRecurring())
 				return Name;
 
 			return Name.Substring(0, Name.Length - "RecurringTransaction".Length);

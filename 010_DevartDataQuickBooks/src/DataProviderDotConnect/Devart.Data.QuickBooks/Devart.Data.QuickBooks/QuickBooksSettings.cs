@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 
+using Devart.Common;
 using Devart.Data;
 
 namespace Devart.Data.QuickBooks
@@ -18,6 +19,7 @@ namespace Devart.Data.QuickBooks
 		private string fRefreshToken;
 		private string fClientId;
 		private string fClientSecret;
+		private string fServer;
 
 		static QuickBooksSettings()
 		{
@@ -32,6 +34,7 @@ namespace Devart.Data.QuickBooks
 			props.Add("clientid", "client id");
 			props.Add("client secret", "client secret");
 			props.Add("clientsecret", "client secret");
+			props.Add("server", "server");
 		}
 
 		public QuickBooksSettings(string connectionString) :
@@ -42,6 +45,7 @@ namespace Devart.Data.QuickBooks
 			fRefreshToken = ConvertValueToString("refresh token", "");
 			fClientId = ConvertValueToString("client id", "");
 			fClientSecret = ConvertValueToString("client secret", "");
+			fServer = ConvertValueToString("server", "");
 		}
 
 		public QuickBooksSettings(QuickBooksSettings opts) : base(opts)
@@ -51,6 +55,7 @@ namespace Devart.Data.QuickBooks
 			fRefreshToken = opts.fRefreshToken;
 			fClientId = opts.fClientId;
 			fClientSecret = opts.fClientSecret;
+			fServer = opts.fServer;
 		}
 
 		public override object Clone()
@@ -85,6 +90,12 @@ namespace Devart.Data.QuickBooks
 			return fClientSecret;
 		}
 
+		// The address of the QuickBooks Online API and OAuth server; empty for Intuit's own.
+		public string GetServer()
+		{
+			return fServer;
+		}
+
 		#endregion
 
 		#region Dialog support
@@ -109,8 +120,8 @@ namespace Devart.Data.QuickBooks
 			{
 				// hide "Proxy Password" value
 				QuickBooksSettings opts = new QuickBooksSettings(this);
-				opts.set(Devart.Common.ProxyOptions.ProxyPasswordKeyword);
-				return opts.get("Password");
+				opts.Remove(Devart.Common.ProxyOptions.ProxyPasswordKeyword);
+				return opts.ToString();
 			}
 			else
 				return base.ToString();

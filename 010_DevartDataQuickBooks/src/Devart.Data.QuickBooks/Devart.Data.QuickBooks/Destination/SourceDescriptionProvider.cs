@@ -8,7 +8,7 @@ namespace Devart.Data.QuickBooks
     private void BuildVendorSchema()
     {
       RecurringTransactionTable table = GetTable("Vendor");
-      table.SetInsertable(true);
+      table.SetPrimaryKey(true);
       AddIdFields(table, true);
       AddMetaDataFields(table);
       AddActiveField(table);

@@ -1,8 +1,6 @@
 using System;
 
 using Devart.Connectivity;
-using Devart.Connectivity.SQL;
-using Devart.Connectivity.Schema;
 
 namespace Devart.Data.QuickBooks
 {

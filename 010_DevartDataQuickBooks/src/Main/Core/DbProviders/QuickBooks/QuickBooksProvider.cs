@@ -1,4 +1,3 @@
-using d.le;
 
 using System.Data.Common;
 

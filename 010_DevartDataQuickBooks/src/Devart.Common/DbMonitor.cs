@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace Devart.Common
+{
+	public abstract class DbMonitor : Component
+	{
+	}
+}

@@ -1,0 +1,440 @@
+using System.Data;
+
+namespace Devart.Connectivity
+{
+	internal class ColumnNameInfo
+	{
+		private string name;
+		private EntityBase table;
+		private object defaultValue;
+		private bool nullable = true;
+		protected int nativeType;
+
+		internal void SetName(string value)
+		{
+			name = value;
+		}
+
+		public string GetName()
+		{
+			return name;
+		}
+
+		public string a()
+		{
+			return name;
+		}
+
+		public string w()
+		{
+			return name;
+		}
+
+		internal void SetOwner(EntityBase value)
+		{
+			table = value;
+		}
+
+		public EntityBase GetTable()
+		{
+			return table;
+		}
+
+		public EntityBase a2()
+		{
+			return table;
+		}
+
+		public string aj()
+		{
+			return table.Name;
+		}
+
+		public ConnectivityContext Metadata
+		{
+			get { return table.GetContext(); }
+		}
+
+		public void SetDefaultValue(object value)
+		{
+			defaultValue = value;
+		}
+
+		public object GetDefaultValue()
+		{
+			return defaultValue;
+		}
+
+		public object ai()
+		{
+			return defaultValue;
+		}
+
+		public int ad()
+		{
+			return nativeType;
+		}
+
+		public void SetNullable(bool value)
+		{
+			nullable = value;
+		}
+
+		public bool IsNullable()
+		{
+			return nullable;
+		}
+
+		public bool v()
+		{
+			return nullable;
+		}
+	}
+
+	internal class ColumnTypeInfo : ColumnNameInfo
+	{
+		private DbType dbType;
+		private int size;
+		private int scale;
+		private int precision;
+
+		public void SetNativeType(int value)
+		{
+			nativeType = value;
+		}
+
+		public int GetNativeType()
+		{
+			return nativeType;
+		}
+
+		public int DataType
+		{
+			get { return nativeType; }
+		}
+
+		public int ay()
+		{
+			return nativeType;
+		}
+
+		public void SetDbType(DbType value)
+		{
+			dbType = value;
+		}
+
+		public DbType GetDbType()
+		{
+			return dbType;
+		}
+
+		public DbType ab()
+		{
+			return dbType;
+		}
+
+		public DbType ax()
+		{
+			return dbType;
+		}
+
+		public void SetSize(int value)
+		{
+			size = value;
+		}
+
+		public void SetLength(int value)
+		{
+			size = value;
+		}
+
+		public int GetSize()
+		{
+			return size;
+		}
+
+		public void SetScale(int value)
+		{
+			scale = value;
+		}
+
+		public void SetPrecision(int value)
+		{
+			precision = value;
+		}
+	}
+
+	internal class ColumnMetadata : ColumnTypeInfo
+	{
+		private int ordinal;
+		private bool key;
+		private bool pseudoKey;
+		private bool required;
+		private bool insertable = true;
+		private bool updatable = true;
+		private bool filterable = true;
+		private bool sortable = true;
+		private bool array;
+		private bool hidden;
+		private bool restricted;
+		private bool reloadOnUpdate = true;
+		private bool discriminator;
+		private string elementTable;
+
+		public void SetOrdinal(int value)
+		{
+			ordinal = value;
+		}
+
+		public int GetOrdinal()
+		{
+			return ordinal;
+		}
+
+		public void SetKey(bool value)
+		{
+			key = value;
+		}
+
+		public void SetPrimaryKey(bool value)
+		{
+			key = value;
+		}
+
+		public bool IsKey()
+		{
+			return key;
+		}
+
+		public bool ao()
+		{
+			return key;
+		}
+
+		public void SetPseudoKey(bool value)
+		{
+			pseudoKey = value;
+		}
+
+		public bool IsPseudoKey()
+		{
+			return pseudoKey;
+		}
+
+		public void SetRequired(bool value)
+		{
+			required = value;
+		}
+
+		public bool IsRequired()
+		{
+			return required;
+		}
+
+		public void SetInsertable(bool value)
+		{
+			insertable = value;
+		}
+
+		public bool IsInsertable()
+		{
+			return insertable;
+		}
+
+		public void SetUpdatable(bool value)
+		{
+			updatable = value;
+		}
+
+		public bool IsUpdatable()
+		{
+			return updatable;
+		}
+
+		public void SetReadOnly(bool value)
+		{
+			insertable = !value;
+			updatable = !value;
+		}
+
+		public bool IsReadOnly()
+		{
+			return !insertable && !updatable;
+		}
+
+		public void SetFilterable(bool value)
+		{
+			filterable = value;
+		}
+
+		public void t(bool value)
+		{
+			filterable = value;
+		}
+
+		public bool IsFilterable()
+		{
+			return filterable;
+		}
+
+		public void SetSortable(bool value)
+		{
+			sortable = value;
+		}
+
+		public void s(bool value)
+		{
+			sortable = value;
+		}
+
+		public bool IsSortable()
+		{
+			return sortable;
+		}
+
+		public void SetArray(bool value)
+		{
+			array = value;
+		}
+
+		public bool IsArray()
+		{
+			return array;
+		}
+
+		public void SetHidden(bool value)
+		{
+			hidden = value;
+		}
+
+		public bool IsHidden()
+		{
+			return hidden;
+		}
+
+		public bool at()
+		{
+			return hidden;
+		}
+
+		public void SetRestricted(bool value)
+		{
+			restricted = value;
+		}
+
+		public void r(bool value)
+		{
+			restricted = value;
+		}
+
+		public bool IsRestricted()
+		{
+			return restricted;
+		}
+
+		public void SetReloadOnUpdate(bool value)
+		{
+			reloadOnUpdate = value;
+		}
+
+		public bool IsReloadOnUpdate()
+		{
+			return reloadOnUpdate;
+		}
+
+		// The line's DetailType column: its value names the line detail that the other columns belong to.
+		public void o(bool value)
+		{
+			discriminator = value;
+		}
+
+		public bool IsDiscriminator()
+		{
+			return discriminator;
+		}
+
+		// The entity that describes the elements of an array column.
+		public void SetTable(string value)
+		{
+			elementTable = value;
+		}
+
+		public void SetElementType(string value)
+		{
+			elementTable = value;
+		}
+
+		public void RegisterArrayObject(string value)
+		{
+			elementTable = value;
+		}
+
+		public void i(string value)
+		{
+			elementTable = value;
+		}
+
+		public string GetElementTable()
+		{
+			return elementTable;
+		}
+	}
+
+	internal class IEnumValueSource : ColumnMetadata
+	{
+		private bool isEnum;
+		private MetaDataEnumValue[] enumValues;
+
+		// Id and SyncToken: an empty value is sent as "0".
+		public new bool ad()
+		{
+			return IsPseudoKey();
+		}
+
+		public void SetIsEnum(bool value)
+		{
+			isEnum = value;
+		}
+
+		public bool IsEnum()
+		{
+			return isEnum;
+		}
+
+		public void SetEnumValues(MetaDataEnumValue[] values)
+		{
+			enumValues = values;
+		}
+
+		public MetaDataEnumValue[] GetEnumValues()
+		{
+			return enumValues;
+		}
+	}
+
+	internal sealed class MetaDataEnumValue
+	{
+		private string value;
+		private string displayValue;
+
+		public void SetValue(string value)
+		{
+			this.value = value;
+		}
+
+		public string GetValue()
+		{
+			return value;
+		}
+
+		public void SetDisplayValue(string value)
+		{
+			displayValue = value;
+		}
+
+		public string GetDisplayValue()
+		{
+			return displayValue;
+		}
+	}
+}

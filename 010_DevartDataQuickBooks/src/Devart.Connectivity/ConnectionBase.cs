@@ -1,0 +1,7 @@
+namespace Devart.Connectivity
+{
+	// The user's connection object, which the internal connection belongs to.
+	internal interface ConnectionBase
+	{
+	}
+}

@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Text;
+
+namespace Devart.Connectivity
+{
+	// The parts that the text of a DmlCommand is made of, and how their values are written.
+	internal abstract class DmlCommandBase
+	{
+		private string dateFormat = "yyyy-MM-dd";
+		private string dateTimeFormat = "yyyy-MM-ddTHH:mm:ss";
+		private readonly Stack<bool> containers = new Stack<bool>();
+		private bool afterName;
+
+		// A part of the text.
+		internal abstract class b
+		{
+			internal abstract void Write(DmlCommandBase owner, CompiledStatement statement, StringBuilder text);
+		}
+
+		// The value of a parameter; an array parameter is written by ToJsonString.
+		internal class a : b
+		{
+			private readonly int index;
+			private readonly ColumnNameInfo column;
+			private readonly string arrayObject;
+			private readonly object defaultValue;
+
+			internal a(int index, ColumnNameInfo column, string arrayObject, object defaultValue)
+			{
+				this.index = index;
+				this.column = column;
+				this.arrayObject = arrayObject;
+				this.defaultValue = defaultValue;
+			}
+
+			public int n()
+			{
+				return index;
+			}
+
+			public ColumnMetadata o()
+			{
+				return (ColumnMetadata)column;
+			}
+
+			internal override void Write(DmlCommandBase owner, CompiledStatement statement, StringBuilder text)
+			{
+				owner.Item(text);
+				CompiledStatement.Parameter parameter = statement.a(index);
+				object value = parameter.c();
+				if (arrayObject != null)
+					text.Append(owner.ToJsonString(this, value ?? DBNull.Value));
+				else
+				{
+					if (value == null)
+						value = owner.GetDefaultValue(column) ?? defaultValue;
+					text.Append(owner.FormatValue(value, column != null ? ((ColumnTypeInfo)column).GetDbType() : parameter.DbType, column));
+				}
+			}
+		}
+
+		internal sealed class Literal : b
+		{
+			private readonly string value;
+
+			internal Literal(string value)
+			{
+				this.value = value;
+			}
+
+			internal override void Write(DmlCommandBase owner, CompiledStatement statement, StringBuilder text)
+			{
+				text.Append(value);
+			}
+		}
+
+		// A JSON fragment that is known only when the values are: it gives a member list, or nothing.
+		internal class e : b
+		{
+			private readonly int index;
+			private readonly ColumnMetadata column;
+			private readonly object defaultValue;
+
+			public e(int index, ColumnMetadata column, object defaultValue)
+			{
+				this.index = index;
+				this.column = column;
+				this.defaultValue = defaultValue;
+			}
+
+			public int n()
+			{
+				return index;
+			}
+
+			public ColumnMetadata o()
+			{
+				return column;
+			}
+
+			public virtual string BuildParentRefClause(CompiledStatement statement)
+			{
+				return null;
+			}
+
+			public virtual string BuildRefClause(CompiledStatement statement)
+			{
+				return BuildParentRefClause(statement);
+			}
+
+			internal override void Write(DmlCommandBase owner, CompiledStatement statement, StringBuilder text)
+			{
+				string clause = BuildRefClause(statement);
+				if (string.IsNullOrEmpty(clause))
+					return;
+				owner.Item(text);
+				text.Append(clause);
+			}
+		}
+
+		// A member whose value is written between a prefix and a suffix.
+		internal abstract class c : b
+		{
+			protected string prefix = "";
+			protected string suffix = "";
+
+			public void f(string value)
+			{
+				prefix = value;
+			}
+
+			public void g(string value)
+			{
+				suffix = value;
+			}
+		}
+
+		// A member that is written only when another parameter has the given value.
+		internal sealed class g : c
+		{
+			private readonly int index;
+			private readonly ColumnNameInfo column;
+			private readonly string name;
+			private readonly int conditionIndex;
+			private readonly DbType conditionType;
+			private readonly object conditionValue;
+
+			internal g(int index, ColumnNameInfo column, string name, int conditionIndex, DbType conditionType, object conditionValue)
+			{
+				this.index = index;
+				this.column = column;
+				this.name = name;
+				this.conditionIndex = conditionIndex;
+				this.conditionType = conditionType;
+				this.conditionValue = conditionValue;
+			}
+
+			internal override void Write(DmlCommandBase owner, CompiledStatement statement, StringBuilder text)
+			{
+				object condition = statement.a(conditionIndex).c();
+				if (condition == null || !conditionValue.Equals(Convert.ChangeType(condition, DbTypeToType(conditionType), CultureInfo.InvariantCulture)))
+					return;
+				owner.Item(text);
+				text.Append(owner.FormatName(name)).Append(prefix);
+				text.Append(owner.FormatValue(statement.a(index).c(), ((ColumnTypeInfo)column).GetDbType(), column)).Append(suffix);
+			}
+
+			private static Type DbTypeToType(DbType type)
+			{
+				return type == DbType.Boolean ? typeof(bool) : typeof(string);
+			}
+		}
+
+		// JSON structure: an object or array bracket, a member name, a literal value.
+		internal sealed class Token : b
+		{
+			private readonly char bracket;
+			private readonly string name;
+			private readonly object value;
+			private readonly DbType dbType;
+			private readonly ColumnNameInfo column;
+
+			internal Token(char bracket, string name, object value, DbType dbType, ColumnNameInfo column)
+			{
+				this.bracket = bracket;
+				this.name = name;
+				this.value = value;
+				this.dbType = dbType;
+				this.column = column;
+			}
+
+			internal override void Write(DmlCommandBase owner, CompiledStatement statement, StringBuilder text)
+			{
+				if (bracket == '}' || bracket == ']')
+				{
+					owner.containers.Pop();
+					text.Append(bracket);
+					return;
+				}
+				owner.Item(text);
+				if (bracket != '\0')
+				{
+					text.Append(bracket);
+					owner.containers.Push(false);
+				}
+				else if (name != null)
+				{
+					text.Append(owner.FormatName(name));
+					owner.afterName = true;
+				}
+				else
+					text.Append(owner.FormatValue(value, dbType, column));
+			}
+		}
+
+		// Starts an item of the current JSON object or array: a comma goes before all but the first.
+		internal void Item(StringBuilder text)
+		{
+			if (afterName || containers.Count == 0)
+			{
+				afterName = false;
+				return;
+			}
+			if (containers.Pop())
+				text.Append(',');
+			containers.Push(true);
+		}
+
+		internal void BeginWrite()
+		{
+			containers.Clear();
+			afterName = false;
+		}
+
+		internal virtual string FormatName(string name)
+		{
+			return name;
+		}
+
+		public void o(string format)
+		{
+			dateFormat = format;
+		}
+
+		public void q(string format)
+		{
+			dateTimeFormat = format;
+		}
+
+		protected virtual object GetDefaultValue(ColumnNameInfo column)
+		{
+			return null;
+		}
+
+		protected virtual string ToJsonString(b parameter, object value)
+		{
+			return Convert.ToString(value, CultureInfo.InvariantCulture);
+		}
+
+		protected virtual string FormatValue(object value, DbType dbType, ColumnNameInfo column)
+		{
+			if (value == null || value is DBNull)
+				return "";
+			if (value is bool)
+				return (bool)value ? "true" : "false";
+			if (value is DateTimeOffset)
+				value = ((DateTimeOffset)value).UtcDateTime;
+			if (value is DateTime)
+				return ((DateTime)value).ToString(dbType == DbType.Date ? dateFormat : dateTimeFormat, CultureInfo.InvariantCulture);
+			return Convert.ToString(value, CultureInfo.InvariantCulture);
+		}
+	}
+
+	// The text of a request to the service, made of literal parts and parameter values that are written when it is sent.
+	internal class DmlCommand : DmlCommandBase
+	{
+		private readonly List<b> parts = new List<b>();
+
+		protected void Add(b part)
+		{
+			parts.Add(part);
+		}
+
+		// Appends literal text.
+		public void s(string value)
+		{
+			parts.Add(new Literal(value));
+		}
+
+		// Appends the value of a parameter.
+		public a b(int index, ColumnNameInfo column, object defaultValue)
+		{
+			a part = new a(index, column, null, defaultValue);
+			parts.Add(part);
+			return part;
+		}
+
+		// Appends the value of an array parameter.
+		public a c(int index, ColumnNameInfo column, string arrayObject, object defaultValue)
+		{
+			a part = new a(index, column, arrayObject ?? "", defaultValue);
+			parts.Add(part);
+			return part;
+		}
+
+		// The text with the values of the statement's parameters.
+		public object d(CompiledStatement statement)
+		{
+			StringBuilder text = new StringBuilder();
+			BeginWrite();
+			foreach (b part in parts)
+				part.Write(this, statement, text);
+			return text.ToString();
+		}
+
+		public virtual object BuildUrlParameters(CompiledStatement statement)
+		{
+			return d(statement);
+		}
+
+		public string GetQueryStringUrl(CompiledStatement statement)
+		{
+			return (string)BuildUrlParameters(statement);
+		}
+	}
+}

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using Devart.Connectivity;
+using Devart.Connectivity.Sql;
+using Devart.Connectivity.Sql.Expressions;
+using Devart.Connectivity.Sql.Internal.Parser;
+
+namespace Devart.Data.QuickBooks
+{
+	public class QuickBooksCommand : DbCommand
+	{
+		private QuickBooksConnection connection;
+		private string commandText = "";
+		private readonly QuickBooksParameterCollection parameters = new QuickBooksParameterCollection();
+		private string parsedText;
+		private SqlNode parsed;
+
+		public QuickBooksCommand()
+		{
+		}
+
+		public QuickBooksCommand(string commandText, QuickBooksConnection connection)
+		{
+			CommandText = commandText;
+			Connection = connection;
+		}
+
+		public override string CommandText
+		{
+			get { return commandText; }
+			set { commandText = value ?? ""; }
+		}
+
+		public override int CommandTimeout { get; set; }
+
+		public override CommandType CommandType { get; set; } = CommandType.Text;
+
+		public override bool DesignTimeVisible { get; set; }
+
+		public override UpdateRowSource UpdatedRowSource { get; set; }
+
+		public new QuickBooksConnection Connection
+		{
+			get { return connection; }
+			set { connection = value; }
+		}
+
+		public new QuickBooksParameterCollection Parameters
+		{
+			get { return parameters; }
+		}
+
+		protected override DbConnection DbConnection
+		{
+			get { return connection; }
+			set { connection = (QuickBooksConnection)value; }
+		}
+
+		protected override DbParameterCollection DbParameterCollection
+		{
+			get { return parameters; }
+		}
+
+		protected override DbTransaction DbTransaction { get; set; }
+
+		public override void Cancel()
+		{
+		}
+
+		public override void Prepare()
+		{
+		}
+
+		protected override DbParameter CreateDbParameter()
+		{
+			return new QuickBooksParameter();
+		}
+
+		// The statement to run: the parsed CommandText, or for a stored procedure its name with the parameters as arguments.
+		protected virtual object GetStatement()
+		{
+			if (CommandType == CommandType.StoredProcedure)
+			{
+				SqlStoredProcedure procedure = new SqlStoredProcedure { Name = CommandText.Trim() };
+				foreach (QuickBooksParameter parameter in parameters)
+					if (parameter.Direction == ParameterDirection.Input || parameter.Direction == ParameterDirection.InputOutput)
+						procedure.Arguments.Add(new SqlParameter(parameter.ParameterName, parameter.DbType));
+				return procedure;
+			}
+			if (parsed == null || parsedText != commandText)
+			{
+				try
+				{
+					parsed = new DefiningQueryParser().Parse(commandText);
+				}
+				catch (SyntaxErrorException e)
+				{
+					throw new QuickBooksException(e.Message, e);
+				}
+				parsedText = commandText;
+			}
+			return parsed;
+		}
+
+		protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+		{
+			if (connection == null)
+				throw new InvalidOperationException("The Connection property has not been initialized.");
+			ConnectionContext context = (ConnectionContext)connection.GetInnerConnection();
+			SqlNode statement = (SqlNode)GetStatement();
+			CompiledStatement values = Bind(statement);
+			try
+			{
+				switch (statement.Type)
+				{
+					case SqlNodeType.Select:
+						return new ActiveFilterSelectRewriter(context, (SqlSelect)statement, true).GetDataReader(values, CommandBehavior2.Default);
+					case SqlNodeType.Union:
+						return new ActiveFilterSelectRewriter(context, (SqlUnion)statement, false).GetDataReader(values, CommandBehavior2.Default);
+					default:
+						throw new NotSupportedException(string.Format("{0} statements are not supported.", statement.Type));
+				}
+			}
+			catch (DataException e)
+			{
+				throw new QuickBooksException(e.Message, e);
+			}
+		}
+
+		public override int ExecuteNonQuery()
+		{
+			using (DbDataReader reader = ExecuteDbDataReader(CommandBehavior.Default))
+			{
+				while (reader.Read())
+				{
+				}
+				return reader.RecordsAffected;
+			}
+		}
+
+		public override object ExecuteScalar()
+		{
+			using (DbDataReader reader = ExecuteDbDataReader(CommandBehavior.Default))
+				return reader.Read() && reader.FieldCount > 0 ? reader.GetValue(0) : null;
+		}
+
+		// The values of the statement's parameters: ":p", "@p" and "p" name the same parameter; "?n" is the n-th.
+		private CompiledStatement Bind(SqlNode statement)
+		{
+			CompiledStatement values = new CompiledStatement();
+			foreach (SqlParameter node in FindParameters(statement, new List<SqlParameter>()))
+			{
+				int position;
+				int index = node.Name.StartsWith("?") && int.TryParse(node.Name.Substring(1), out position) ? position - 1 : parameters.IndexOf(node.Name);
+				if (index < 0 || index >= parameters.Count)
+					throw new QuickBooksException(string.Format("Parameter '{0}' is missing.", node.Name));
+				QuickBooksParameter parameter = parameters[index];
+				values.a(node.Name, parameter.DbType, parameter.Value ?? DBNull.Value);
+			}
+			return values;
+		}
+
+		private static List<SqlParameter> FindParameters(object node, List<SqlParameter> found)
+		{
+			if (node is SqlParameter)
+				found.Add((SqlParameter)node);
+			else if (node is System.Collections.IEnumerable && !(node is string))
+				foreach (object item in (System.Collections.IEnumerable)node)
+					FindParameters(item, found);
+			else if (node is SqlNode || node is SqlLimit || node is OrderItem)
+				foreach (System.Reflection.PropertyInfo property in node.GetType().GetProperties())
+					if (property.GetIndexParameters().Length == 0 && !property.PropertyType.IsValueType && property.PropertyType != typeof(string))
+						FindParameters(property.GetValue(node, null), found);
+			return found;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using Devart.Common;
+
+namespace Devart.Data.QuickBooks
+{
+	public class QuickBooksMonitor : DbMonitor
+	{
+		internal static readonly QuickBooksMonitor SingletonInstance = new QuickBooksMonitor();
+	}
+}

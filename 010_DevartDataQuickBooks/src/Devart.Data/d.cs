@@ -1,0 +1,15 @@
+using System;
+using System.Data;
+
+namespace Devart.Data
+{
+	// The internal connection that a SqlShimConnection opens and closes.
+	internal interface d : IDisposable
+	{
+		void Open();
+
+		void Close();
+
+		DataTable GetSchema(string collectionName, string[] restrictionValues);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Devart.Data
+{
+	// The settings an internal connection is created from (DbConnectionOptions).
+	internal interface h
+	{
+	}
+}
