@@ -105,7 +105,7 @@ namespace Devart.Connectivity
 			if (_data == null)
 				throw new InvalidOperationException("No current row.");
 			JToken token = GetToken(ordinal);
-			if (token == null || token.Type == JTokenType.Null)
+			if (token == null || token.Type == JTokenType.Null || token is JValue && ((JValue)token).Value == null)
 				return DBNull.Value;
 			Type type = GetFieldType(ordinal);
 			if (type == typeof(DateTime))

@@ -25,7 +25,7 @@ namespace Devart.Connectivity.Sql
 			{
 				SqlSelect result = new SqlSelect { From = new SqlTable(from.Name) { Alias = from.Alias }, Where = And(pushed) };
 				result.AddColumn(new SqlColumn("*"));
-				return result;
+				return ExpandStar(result, table);
 			}
 			if (pushed.Count != conditions.Count || select.IsDistinct || select.HasGroupBy || select.Having != null)
 				return null;
@@ -44,7 +44,21 @@ namespace Devart.Connectivity.Sql
 			}
 			if (select.Limit != null && (table.b() || !IsNumber(select.Limit.Count) || select.Limit.Offset != null && !IsNumber(select.Limit.Offset)))
 				return null;
-			return (SqlSelect)select.Clone();
+			return ExpandStar((SqlSelect)select.Clone(), table);
+		}
+
+		// The service's query names the columns it returns: * becomes the table's columns.
+		private static SqlSelect ExpandStar(SqlSelect select, EntityBase table)
+		{
+			List<SqlColumn> columns = new List<SqlColumn>();
+			foreach (SqlColumn column in select.Columns)
+				if (column.IsStar)
+					foreach (ColumnMetadata metadata in table.GetColumns())
+						columns.Add(new SqlColumn(metadata.GetName()));
+				else
+					columns.Add(column);
+			select.Columns = columns;
+			return select;
 		}
 
 		internal static void AddConditions(SqlNode node, List<SqlNode> conditions)
