@@ -11,8 +11,18 @@ namespace Devart.Connectivity
 	{
 		private string dateFormat = "yyyy-MM-dd";
 		private string dateTimeFormat = "yyyy-MM-ddTHH:mm:ss";
-		private readonly Stack<bool> containers = new Stack<bool>();
+		private readonly Stack<Frame> containers = new Stack<Frame>();
 		private bool afterName;
+		private int memberStart = -1;
+		private bool memberFollows;
+
+		// An open JSON object or array; an array member with no items is taken out again.
+		private sealed class Frame
+		{
+			public bool HasItems;
+			public int Start = -1;
+			public bool ParentHadItems;
+		}
 
 		// A part of the text.
 		internal abstract class b
@@ -196,18 +206,31 @@ namespace Devart.Connectivity
 			{
 				if (bracket == '}' || bracket == ']')
 				{
-					owner.containers.Pop();
-					text.Append(bracket);
+					Frame frame = owner.containers.Pop();
+					if (bracket == ']' && !frame.HasItems && frame.Start >= 0)
+					{
+						text.Length = frame.Start;
+						owner.containers.Peek().HasItems = frame.ParentHadItems;
+					}
+					else
+						text.Append(bracket);
 					return;
 				}
+				bool member = owner.afterName;
+				int start = owner.memberStart;
+				bool parentHadItems = owner.memberFollows;
+				int before = text.Length;
+				bool hadItems = owner.containers.Count > 0 && owner.containers.Peek().HasItems;
 				owner.Item(text);
 				if (bracket != '\0')
 				{
 					text.Append(bracket);
-					owner.containers.Push(false);
+					owner.containers.Push(new Frame { Start = member && bracket == '[' ? start : -1, ParentHadItems = parentHadItems });
 				}
 				else if (name != null)
 				{
+					owner.memberFollows = hadItems;
+					owner.memberStart = before;
 					text.Append(owner.FormatName(name));
 					owner.afterName = true;
 				}
@@ -224,15 +247,16 @@ namespace Devart.Connectivity
 				afterName = false;
 				return;
 			}
-			if (containers.Pop())
+			if (containers.Peek().HasItems)
 				text.Append(',');
-			containers.Push(true);
+			containers.Peek().HasItems = true;
 		}
 
 		internal void BeginWrite()
 		{
 			containers.Clear();
 			afterName = false;
+			memberStart = -1;
 		}
 
 		internal virtual string FormatName(string name)

@@ -131,6 +131,20 @@ namespace Devart.Data.QuickBooks
 			return ids.ToArray();
 		}
 
+		// Sends create, update or delete requests in one batch; the answers come in the order of the bodies.
+		internal JArray Batch(string entity, string operation, List<JObject> bodies)
+		{
+			JArray items = new JArray();
+			for (int i = 0; i < bodies.Count; i++)
+				items.Add(new JObject(new JProperty("bId", (i + 1).ToString()), new JProperty("operation", operation), new JProperty(entity, bodies[i])));
+			JObject request = new JObject(new JProperty("BatchItemRequest", items));
+			JArray answers = (JArray)SendRequest("POST", GetResourceUrl("batch", MinorVersion), request.ToString(Formatting.None))["BatchItemResponse"];
+			JToken[] ordered = new JToken[bodies.Count];
+			foreach (JToken answer in answers)
+				ordered[int.Parse((string)answer["bId"]) - 1] = answer;
+			return new JArray(ordered);
+		}
+
 		// Drops the access token the connection holds and gets a new one.
 		public void Refresh()
 		{
@@ -236,6 +250,19 @@ namespace Devart.Data.QuickBooks
 				return reader.ReadToEnd();
 		}
 
+		internal static QuickBooksException CreateException(JToken fault)
+		{
+			QuickBooksErrorCollection errors = new QuickBooksErrorCollection();
+			foreach (JToken error in (fault["Error"] ?? fault["error"]) ?? new JArray())
+			{
+				int code;
+				int.TryParse((string)(error["code"] ?? error["Code"]), out code);
+				errors.AddError(new QuickBooksError(code, (string)(error["Message"] ?? error["message"]), (string)(error["Detail"] ?? error["detail"]), (string)(error["element"] ?? error["Element"])));
+			}
+			string message = errors.Count == 0 ? (string)(fault["type"] ?? fault["Type"]) : errors[0].Detail ?? errors[0].Message;
+			return new QuickBooksException(message, (string)(fault["type"] ?? fault["Type"]), errors);
+		}
+
 		// Turns a QuickBooks Fault, or an OAuth error, into a QuickBooksException with its errors.
 		private static QuickBooksException CreateException(HttpStatusCode status, string body)
 		{
@@ -248,18 +275,9 @@ namespace Devart.Data.QuickBooks
 			{
 			}
 			JToken fault = json == null ? null : json["Fault"] ?? json["fault"];
-			QuickBooksErrorCollection errors = new QuickBooksErrorCollection();
 			if (fault != null)
-			{
-				foreach (JToken error in (fault["Error"] ?? fault["error"]) ?? new JArray())
-				{
-					int code;
-					int.TryParse((string)(error["code"] ?? error["Code"]), out code);
-					errors.AddError(new QuickBooksError(code, (string)(error["Message"] ?? error["message"]), (string)(error["Detail"] ?? error["detail"]), (string)(error["element"] ?? error["Element"])));
-				}
-				string message = errors.Count == 0 ? status.ToString() : errors[0].Detail ?? errors[0].Message;
-				return new QuickBooksException(message, (string)(fault["type"] ?? fault["Type"]), errors);
-			}
+				return CreateException(fault);
+			QuickBooksErrorCollection errors = new QuickBooksErrorCollection();
 			string oauthError = json == null ? null : (string)json["error"];
 			string text = oauthError == null ? body : (string)json["error_description"] ?? oauthError;
 			errors.AddError(new QuickBooksError((int)status, oauthError ?? status.ToString(), text, null));

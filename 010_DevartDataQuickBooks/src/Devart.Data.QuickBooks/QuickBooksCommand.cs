@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using Devart.Connectivity;
@@ -119,6 +118,10 @@ namespace Devart.Data.QuickBooks
 						return new ActiveFilterSelectRewriter(context, (SqlSelect)statement, true).GetDataReader(values, CommandBehavior2.Default);
 					case SqlNodeType.Union:
 						return new ActiveFilterSelectRewriter(context, (SqlUnion)statement, false).GetDataReader(values, CommandBehavior2.Default);
+					case SqlNodeType.Insert:
+					case SqlNodeType.Update:
+					case SqlNodeType.Delete:
+						return StatementExecutor.Run(context, statement, values);
 					default:
 						throw new NotSupportedException(string.Format("{0} statements are not supported.", statement.Type));
 				}
@@ -149,31 +152,18 @@ namespace Devart.Data.QuickBooks
 		// The values of the statement's parameters: ":p", "@p" and "p" name the same parameter; "?n" is the n-th.
 		private CompiledStatement Bind(SqlNode statement)
 		{
-			CompiledStatement values = new CompiledStatement();
-			foreach (SqlParameter node in FindParameters(statement, new List<SqlParameter>()))
+			CompiledStatement values = SqlCompiler.Compile(statement);
+			for (int i = 0; i < values.Count; i++)
 			{
+				CompiledStatement.Parameter node = values.a(i);
 				int position;
 				int index = node.Name.StartsWith("?") && int.TryParse(node.Name.Substring(1), out position) ? position - 1 : parameters.IndexOf(node.Name);
 				if (index < 0 || index >= parameters.Count)
 					throw new QuickBooksException(string.Format("Parameter '{0}' is missing.", node.Name));
-				QuickBooksParameter parameter = parameters[index];
-				values.a(node.Name, parameter.DbType, parameter.Value ?? DBNull.Value);
+				node.DbType = parameters[index].DbType;
+				node.Value = parameters[index].Value ?? DBNull.Value;
 			}
 			return values;
-		}
-
-		private static List<SqlParameter> FindParameters(object node, List<SqlParameter> found)
-		{
-			if (node is SqlParameter)
-				found.Add((SqlParameter)node);
-			else if (node is System.Collections.IEnumerable && !(node is string))
-				foreach (object item in (System.Collections.IEnumerable)node)
-					FindParameters(item, found);
-			else if (node is SqlNode || node is SqlLimit || node is OrderItem)
-				foreach (System.Reflection.PropertyInfo property in node.GetType().GetProperties())
-					if (property.GetIndexParameters().Length == 0 && !property.PropertyType.IsValueType && property.PropertyType != typeof(string))
-						FindParameters(property.GetValue(node, null), found);
-			return found;
 		}
 	}
 }

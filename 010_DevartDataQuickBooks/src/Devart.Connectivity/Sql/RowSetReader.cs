@@ -6,12 +6,14 @@ namespace Devart.Connectivity.Sql
 	internal sealed class RowSetReader : Devart.Data.SqlShimDataReader
 	{
 		private readonly RowSet rows;
+		private readonly int recordsAffected;
 		private int position = -1;
 		private bool closed;
 
-		public RowSetReader(RowSet rows)
+		public RowSetReader(RowSet rows, int recordsAffected = -1)
 		{
 			this.rows = rows;
+			this.recordsAffected = recordsAffected;
 		}
 
 		public override bool Read()
@@ -36,7 +38,7 @@ namespace Devart.Connectivity.Sql
 
 		public override int RecordsAffected
 		{
-			get { return -1; }
+			get { return recordsAffected; }
 		}
 
 		public override string GetName(int ordinal)

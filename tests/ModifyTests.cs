@@ -1,0 +1,84 @@
+using System;
+using System.Data;
+using System.Linq;
+using Devart.Data.QuickBooks;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace QuickBooks.Tests
+{
+	public class ModifyTests : IClassFixture<StandIn>
+	{
+		private readonly StandIn standIn;
+
+		public ModifyTests(StandIn standIn)
+		{
+			this.standIn = standIn;
+		}
+
+		private static QuickBooksCommand Command(QuickBooksConnection connection, string sql, params object[] parameters)
+		{
+			QuickBooksCommand command = connection.CreateCommand();
+			command.CommandText = sql;
+			for (int i = 0; i < parameters.Length; i += 2)
+				command.Parameters.AddWithValue((string)parameters[i], parameters[i + 1]);
+			return command;
+		}
+
+		[Fact]
+		public void InsertUpdateAndDeleteACustomer()
+		{
+			using (QuickBooksConnection connection = standIn.Open())
+			{
+				string id;
+				using (IDataReader reader = Command(connection, "INSERT INTO Customer (DisplayName, GivenName, BillAddr_City) VALUES (:name, 'Ann', :city) RETURNING Id, SyncToken",
+					"name", "Ann's Flowers", "city", "Palo Alto").ExecuteReader())
+				{
+					Assert.True(reader.Read());
+					id = reader.GetString(0);
+					Assert.Equal("0", reader.GetString(1));
+					Assert.Equal(1, reader.RecordsAffected);
+				}
+				Assert.Equal("Palo Alto", (string)standIn.Server.Get("Customer", id).SelectToken("BillAddr.City"));
+
+				Assert.Equal(1, Command(connection, "UPDATE Customer SET CompanyName = 'Ann Co' WHERE Id = :id", "id", id).ExecuteNonQuery());
+				object[] row = new object[3];
+				using (IDataReader reader = Command(connection, "SELECT CompanyName, GivenName, SyncToken FROM Customer WHERE Id = :id", "id", id).ExecuteReader())
+				{
+					reader.Read();
+					reader.GetValues(row);
+				}
+				Assert.Equal(new object[] { "Ann Co", "Ann", "1" }, row);
+
+				QuickBooksException stale = Assert.Throws<QuickBooksException>(() => Command(connection, "UPDATE Customer SET CompanyName = 'x' WHERE Id = :id AND SyncToken = '0'", "id", id).ExecuteNonQuery());
+				Assert.Equal(5010, stale.Errors[0].Code);
+
+				Assert.Equal(1, Command(connection, "DELETE FROM Customer WHERE DisplayName = 'Ann''s Flowers'").ExecuteNonQuery());
+				Assert.False((bool)standIn.Server.Get("Customer", id)["Active"]);
+			}
+		}
+
+		[Fact]
+		public void InsertAnInvoiceWithLinesThenDeleteIt()
+		{
+			using (QuickBooksConnection connection = standIn.Open())
+			{
+				string lines = "[{\"DetailType\":\"SalesItemLineDetail\",\"Amount\":100,\"Description\":\"Design\",\"SalesItemLineDetail_ItemRefId\":\"1\",\"SalesItemLineDetail_Qty\":2,\"SalesItemLineDetail_UnitPrice\":50}," +
+					"{\"DetailType\":\"SalesItemLineDetail\",\"Amount\":30,\"SalesItemLineDetail_ItemRefId\":\"2\"}]";
+				object id = Command(connection, "INSERT INTO Invoice (CustomerRefId, TxnDate, Line, \"SalesCustom1_Crew #\") VALUES ('1', :date, :lines, '7') RETURNING Id",
+					"date", new DateTime(2026, 7, 1), "lines", lines).ExecuteScalar();
+				JObject invoice = standIn.Server.Get("Invoice", (string)id);
+				Assert.Equal(130m, (decimal)invoice["TotalAmt"]);
+				Assert.Equal("7", (string)invoice.SelectToken("CustomField[0].StringValue"));
+				Assert.Equal(new[] { 100m, 30m }, Command(connection, "SELECT Amount FROM InvoiceLineItem WHERE InvoiceId = :id AND DetailType = 'SalesItemLineDetail'", "id", id)
+					.ExecuteReader().Cast<IDataRecord>().Select(r => r.GetDecimal(0)));
+
+				QuickBooksException missing = Assert.Throws<QuickBooksException>(() => Command(connection, "INSERT INTO Invoice (TxnDate) VALUES ('2026-07-02')").ExecuteNonQuery());
+				Assert.NotEmpty(missing.Errors);
+
+				Assert.Equal(1, Command(connection, "DELETE FROM Invoice WHERE Id = :id", "id", id).ExecuteNonQuery());
+				Assert.Null(standIn.Server.Get("Invoice", (string)id));
+			}
+		}
+	}
+}
