@@ -80,5 +80,37 @@ namespace QuickBooks.Tests
 				Assert.Null(standIn.Server.Get("Invoice", (string)id));
 			}
 		}
+
+		[Fact]
+		public void DataAdapterWithCommandBuilder()
+		{
+			using (QuickBooksConnection connection = standIn.Open())
+			{
+				QuickBooksDataAdapter adapter = new QuickBooksDataAdapter("SELECT Id, SyncToken, DisplayName, CompanyName FROM Customer", connection);
+				QuickBooksCommandBuilder builder = new QuickBooksCommandBuilder(adapter);
+				DataTable table = new DataTable();
+				adapter.FillSchema(table, SchemaType.Source);
+				Assert.Equal("Id", table.PrimaryKey.Single().ColumnName);
+				adapter.Fill(table);
+				Assert.Equal(5, table.Rows.Count);
+
+				string newId = standIn.Server.Add("Customer", new JObject { { "DisplayName", "To Delete" }, { "Active", true } });
+				table.Clear();
+				adapter.Fill(table);
+				table.Select("DisplayName = 'Cool Cars'")[0]["CompanyName"] = "Cool Cars Inc.";
+				table.Select("Id = '" + newId + "'")[0].Delete();
+				table.Rows.Add("new", null, "Gina's Garden", "Gina Co");
+				int updating = 0, updated = 0;
+				adapter.RowUpdating += (sender, e) => updating++;
+				adapter.RowUpdated += (sender, e) => { updated++; Assert.Equal(1, e.RecordsAffected); };
+				Assert.Equal(3, adapter.Update(table));
+				Assert.Equal(3, updating);
+				Assert.Equal(3, updated);
+				Assert.Equal("Cool Cars Inc.", (string)standIn.Server.Get("Customer", "3")["CompanyName"]);
+				Assert.False((bool)standIn.Server.Get("Customer", newId)["Active"]);
+				Assert.Contains(standIn.Server.List("Customer"), c => (string)c["DisplayName"] == "Gina's Garden" && (string)c["CompanyName"] == "Gina Co");
+				Assert.Matches("WHERE \\(\\(\"Id\" = :p\\d\\) AND \\(\"SyncToken\" = :p\\d\\)\\)$", builder.GetUpdateCommand().CommandText);
+			}
+		}
 	}
 }

@@ -13,6 +13,8 @@ namespace Devart.Connectivity
 		public DbType DbType { get; set; }
 
 		public bool IsCount { get; set; }
+
+		public ColumnMetadata Column { get; set; }
 	}
 
 	internal sealed class ResultNodeCollection : List<ResultNode>
@@ -25,7 +27,7 @@ namespace Devart.Connectivity
 		{
 			ResultNodeCollection nodes = new ResultNodeCollection();
 			foreach (ColumnMetadata column in columns)
-				nodes.Add(new ResultNode { Name = column.GetName(), ColumnName = column.GetName(), DbType = column.GetDbType() });
+				nodes.Add(new ResultNode { Name = column.GetName(), ColumnName = column.GetName(), DbType = column.GetDbType(), Column = column });
 			return nodes;
 		}
 	}

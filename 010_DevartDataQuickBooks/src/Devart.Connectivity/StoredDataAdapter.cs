@@ -73,6 +73,11 @@ namespace Devart.Connectivity
 			get { return _currentRowCount > 0; }
 		}
 
+		internal override ColumnMetadata GetColumnMetadata(int ordinal)
+		{
+			return _schemaTable[ordinal].Column;
+		}
+
 		public override string GetName(int ordinal)
 		{
 			return _schemaTable[ordinal].Name;

@@ -34,7 +34,7 @@ namespace Devart.Data.QuickBooks
 				else
 				{
 					ColumnMetadata metadata = table.GetColumn(column.Name);
-					nodes.Add(new ResultNode { Name = column.Alias ?? metadata.GetName(), ColumnName = metadata.GetName(), DbType = metadata.GetDbType() });
+					nodes.Add(new ResultNode { Name = column.Alias ?? metadata.GetName(), ColumnName = metadata.GetName(), DbType = metadata.GetDbType(), Column = metadata });
 				}
 			}
 			if (table.b())

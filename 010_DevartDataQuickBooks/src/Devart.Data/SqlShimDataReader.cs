@@ -144,16 +144,40 @@ namespace Devart.Data
 			return count;
 		}
 
+		// The table column that a result column comes from, when it is known.
+		internal virtual Devart.Connectivity.ColumnMetadata GetColumnMetadata(int ordinal)
+		{
+			return null;
+		}
+
 		public override DataTable GetSchemaTable()
 		{
 			DataTable table = new DataTable("SchemaTable");
 			table.Columns.Add("ColumnName", typeof(string));
 			table.Columns.Add("ColumnOrdinal", typeof(int));
 			table.Columns.Add("ColumnSize", typeof(int));
+			table.Columns.Add("NumericPrecision", typeof(short));
+			table.Columns.Add("NumericScale", typeof(short));
 			table.Columns.Add("DataType", typeof(Type));
+			table.Columns.Add("ProviderType", typeof(int));
 			table.Columns.Add("AllowDBNull", typeof(bool));
+			table.Columns.Add("IsKey", typeof(bool));
+			table.Columns.Add("IsUnique", typeof(bool));
+			table.Columns.Add("IsAutoIncrement", typeof(bool));
+			table.Columns.Add("IsReadOnly", typeof(bool));
+			table.Columns.Add("IsRowVersion", typeof(bool));
+			table.Columns.Add("IsLong", typeof(bool));
+			table.Columns.Add("BaseTableName", typeof(string));
+			table.Columns.Add("BaseColumnName", typeof(string));
 			for (int i = 0; i < FieldCount; i++)
-				table.Rows.Add(GetName(i), i, -1, GetFieldType(i), true);
+			{
+				Devart.Connectivity.ColumnMetadata column = GetColumnMetadata(i);
+				if (column == null)
+					table.Rows.Add(GetName(i), i, -1, null, null, GetFieldType(i), null, true, false, false, false, true, false, false, null, null);
+				else
+					table.Rows.Add(GetName(i), i, column.GetSize(), null, null, GetFieldType(i), (int)column.GetDbType(), column.IsNullable() && !column.IsKey(), column.IsKey(), column.IsKey(),
+						column.IsKey() && !column.IsInsertable(), !column.IsUpdatable() && !column.IsKey(), false, false, column.GetTable().Name, column.GetName());
+			}
 			return table;
 		}
 
