@@ -30,6 +30,11 @@ namespace Devart.Connectivity
 			return name;
 		}
 
+		public string GetColumnName()
+		{
+			return name;
+		}
+
 		internal void SetOwner(EntityBase value)
 		{
 			table = value;
@@ -138,6 +143,16 @@ namespace Devart.Connectivity
 			return dbType;
 		}
 
+		public Sql.Expressions.SqlDataType GetSqlType()
+		{
+			return Sql.SqlTypeMapper.ToSqlType(dbType);
+		}
+
+		public Sql.Expressions.SqlDataType GetDataType()
+		{
+			return Sql.SqlTypeMapper.ToSqlType(dbType);
+		}
+
 		public void SetSize(int value)
 		{
 			size = value;
@@ -207,6 +222,11 @@ namespace Devart.Connectivity
 		}
 
 		public bool ao()
+		{
+			return key;
+		}
+
+		public bool IsPrimaryKey()
 		{
 			return key;
 		}

@@ -55,6 +55,11 @@ namespace Devart.Connectivity
 			return table;
 		}
 
+		public EntityBase FindTableSchema(string name)
+		{
+			return GetTable(name);
+		}
+
 		public EntityBase a(string name)
 		{
 			return GetTable(name);

@@ -22,6 +22,16 @@ namespace Devart.Connectivity
 
 		public abstract void Open();
 
+		public DataConnection GetContext()
+		{
+			return this;
+		}
+
+		public ConnectivityContext GetSchema()
+		{
+			return queryShema;
+		}
+
 		public virtual void Close()
 		{
 		}

@@ -57,6 +57,11 @@ namespace Devart.Connectivity
 			get { return GetColumns(); }
 		}
 
+		public IList<ColumnMetadata> GetAllColumns()
+		{
+			return GetColumns();
+		}
+
 		public IList<ColumnMetadata> al()
 		{
 			return GetColumns();
@@ -108,6 +113,11 @@ namespace Devart.Connectivity
 		}
 
 		public bool a()
+		{
+			return primaryKey;
+		}
+
+		public bool CanUpdate()
 		{
 			return primaryKey;
 		}

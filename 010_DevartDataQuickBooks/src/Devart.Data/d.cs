@@ -10,6 +10,8 @@ namespace Devart.Data
 
 		void Close();
 
+		Devart.Connectivity.DataConnection GetContext();
+
 		DataTable GetSchema(string collectionName, string[] restrictionValues);
 	}
 }

@@ -9,7 +9,7 @@ namespace Licensing
 	{
 		public static void Check(int component)
 		{
-			License license = DevartLicenseProvider.GetInstance().GetLicense(LicenseManager.CurrentContext, typeof(QuickBooksConnection), null, false);
+			License license = DevartLicenseProvider.GetInstance().GetLicense(LicenseManager.CurrentContext, component == 2 ? typeof(QuickBooksLoader) : typeof(QuickBooksConnection), null, false);
 			if (license == null)
 				throw new QuickBooksException("No valid dotConnect for QuickBooks licence was found.");
 			license.Dispose();

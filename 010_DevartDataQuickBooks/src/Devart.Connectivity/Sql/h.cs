@@ -34,7 +34,7 @@ namespace Devart.Connectivity.Sql
 	}
 
 	// Runs a SELECT or UNION: what the service can answer goes to it, the rest is evaluated on the rows it returns.
-	internal abstract class h<TGateway, TCommand> : SelectExecutorBase where TGateway : class
+	internal abstract class h<TGateway, TCommand> : SelectExecutorBase, IDisposable where TGateway : class
 	{
 		private readonly TGateway gateway;
 		private readonly SqlInput query;
@@ -73,6 +73,15 @@ namespace Devart.Connectivity.Sql
 		}
 
 		protected abstract b CreateCommandBuilder(SqlSelect select);
+
+		public DbDataReader Execute(CompiledStatement statement, CommandBehavior2 behavior)
+		{
+			return GetDataReader(statement ?? new CompiledStatement(), behavior);
+		}
+
+		public void Dispose()
+		{
+		}
 
 		public DbDataReader GetDataReader(CompiledStatement statement, CommandBehavior2 behavior)
 		{

@@ -105,6 +105,12 @@ namespace Devart.Data.QuickBooks
 			CheckTableName();
 			CheckConnection();
 			global::Licensing.LicenseValidator.Check(2);
+			OpenLoader();
+		}
+
+		// The rest of Open, after its checks.
+		internal void OpenLoader()
+		{
 			_connection = (ConnectionContext)Connection.GetInnerConnection().GetContext();
 			_table = _connection.GetSchema().FindTableSchema(TableName);
 			_canUpdate = ((RecurringTransactionTable)_table).CanUpdate();
@@ -306,7 +312,7 @@ namespace Devart.Data.QuickBooks
 
 			for (int i = 0; i < keyCols.Count; i++)
 			{
-				SqlBinary tmp = new SqlBinary(BinaryOperation.Equals);
+				SqlBinary tmp = new SqlBinary(BinaryOperation.Equal);
 				tmp.Left = new SqlColumn() { Name = ((ColumnNameInfo)keyCols[i]).GetName(), TableName = keyCols[i].GetTable().GetName() };
 				tmp.Right = new SqlParameter(string.Format("p_{0}", ((ColumnNameInfo)keyCols[i]).GetName()), SqlTypeMapper.ToDbType(((ColumnTypeInfo)keyCols[i]).GetSqlType()));
 
