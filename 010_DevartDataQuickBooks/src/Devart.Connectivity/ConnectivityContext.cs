@@ -55,6 +55,14 @@ namespace Devart.Connectivity
 			return table;
 		}
 
+		public EntityBase GetEntity(string name)
+		{
+			EntityBase table = GetTable(name);
+			if (table == null)
+				throw new System.Data.EvaluateException(string.Format("Table '{0}' does not exist.", name));
+			return table;
+		}
+
 		public EntityBase FindTableSchema(string name)
 		{
 			return GetTable(name);

@@ -118,6 +118,8 @@ namespace Devart.Data.QuickBooks
 						return new ActiveFilterSelectRewriter(context, (SqlSelect)statement, true).GetDataReader(values, CommandBehavior2.Default);
 					case SqlNodeType.Union:
 						return new ActiveFilterSelectRewriter(context, (SqlUnion)statement, false).GetDataReader(values, CommandBehavior2.Default);
+					case SqlNodeType.StoredProcedure:
+						return new QuickBooksStoredProcedure(context, (SqlStoredProcedure)statement) { OverridePreparation = (behavior & CommandBehavior.SchemaOnly) != 0 }.Execute(values);
 					case SqlNodeType.Insert:
 					case SqlNodeType.Update:
 					case SqlNodeType.Delete:

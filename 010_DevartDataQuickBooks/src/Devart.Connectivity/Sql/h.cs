@@ -85,8 +85,9 @@ namespace Devart.Connectivity.Sql
 
 		public DbDataReader GetDataReader(CompiledStatement statement, CommandBehavior2 behavior)
 		{
+			statement = statement ?? new CompiledStatement();
 			SqlSelect select = query as SqlSelect;
-			if (whole && select != null)
+			if (whole && select != null && !(select.From is SqlTable && MetadataTables.Contains(((SqlTable)select.From).Name)))
 			{
 				SqlSelect remote = RewriteSelect(select);
 				if (remote != null)
@@ -101,6 +102,9 @@ namespace Devart.Connectivity.Sql
 		// Reads a table with the conditions of its select that name only its columns.
 		private RowSet ReadTable(SqlTable table, SqlSelect owner, CompiledStatement statement)
 		{
+			RowSet metadata = MetadataTables.Read(h(), table.Name);
+			if (metadata != null)
+				return metadata;
 			SqlSelect tableSelect = new SqlSelect { From = new SqlTable(table.Name) { Alias = table.Alias } };
 			tableSelect.AddColumn(new SqlColumn("*"));
 			if (owner != null)

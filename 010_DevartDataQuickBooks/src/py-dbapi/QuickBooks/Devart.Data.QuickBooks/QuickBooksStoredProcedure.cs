@@ -91,7 +91,7 @@ namespace Devart.Data.QuickBooks
 				}
 			}
 			
-			public override ConnectionContext Execute(CompiledStatement parameterValues)
+			public override System.Data.Common.DbDataReader Execute(CompiledStatement parameterValues)
 			{
 				switch (name.ToLowerInvariant())
 				{
@@ -100,7 +100,7 @@ namespace Devart.Data.QuickBooks
 						var fromTime = Convert.ToDateTime(parameterValues[arguments[1]].Value);
 						var toTime = Convert.ToDateTime(parameterValues[arguments[2]].Value);
 						var entity = (RecurringTransactionTable)((DataConnection)this.provider).QueryShema.GetEntity(entityName);
-						var fakeIdColumn = entity.Columns.Single(x => x.AllowNull);
+						var fakeIdColumn = entity.Columns.Single(x => x.IsKey());
 						var fake = new ColumnInfoCollection();
 						fake.Add(new ColumnInfo(fakeIdColumn));
 						fake.Compile();
@@ -166,7 +166,7 @@ namespace Devart.Data.QuickBooks
 					provider = null;
 				}
 			}
-			ConnectionContext GetSecondaryColumnNames(string names, bool fromOverrideString)
+			System.Data.Common.DbDataReader GetSecondaryColumnNames(string names, bool fromOverrideString)
 			{
 				string[] list = names.Split(',');
 				if (fromOverrideString)
