@@ -16,23 +16,9 @@ namespace QuickBooks.Tests
 			this.standIn = standIn;
 		}
 
-		private List<object[]> Query(QuickBooksCommand command)
-		{
-			List<object[]> rows = new List<object[]>();
-			using (IDataReader reader = command.ExecuteReader())
-				while (reader.Read())
-				{
-					object[] values = new object[reader.FieldCount];
-					reader.GetValues(values);
-					rows.Add(values);
-				}
-			return rows;
-		}
-
 		private List<object[]> Query(string sql)
 		{
-			using (QuickBooksConnection connection = standIn.Open())
-				return Query(new QuickBooksCommand(sql, connection));
+			return standIn.Query(sql);
 		}
 
 		[Fact]

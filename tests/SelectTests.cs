@@ -19,22 +19,7 @@ namespace QuickBooks.Tests
 
 		private List<object[]> Query(string sql, params QuickBooksParameter[] parameters)
 		{
-			using (QuickBooksConnection connection = standIn.Open())
-			{
-				QuickBooksCommand command = connection.CreateCommand();
-				command.CommandText = sql;
-				foreach (QuickBooksParameter parameter in parameters)
-					command.Parameters.Add(parameter);
-				List<object[]> rows = new List<object[]>();
-				using (IDataReader reader = command.ExecuteReader())
-					while (reader.Read())
-					{
-						object[] values = new object[reader.FieldCount];
-						reader.GetValues(values);
-						rows.Add(values);
-					}
-				return rows;
-			}
+			return standIn.Query(sql, parameters);
 		}
 
 		private string LastQuery()

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using Devart.Data.QuickBooks;
 using QuickBooksOnline;
 
@@ -29,6 +31,31 @@ namespace QuickBooks.Tests
 			QuickBooksConnection connection = new QuickBooksConnection(connectionString ?? ConnectionString);
 			connection.Open(new ConnectionContext(new QuickBooksSettings(connection.ConnectionString)));
 			return connection;
+		}
+
+		// The rows of a command, as arrays of values.
+		public static List<object[]> Rows(QuickBooksCommand command)
+		{
+			List<object[]> rows = new List<object[]>();
+			using (IDataReader reader = command.ExecuteReader())
+				while (reader.Read())
+				{
+					object[] values = new object[reader.FieldCount];
+					reader.GetValues(values);
+					rows.Add(values);
+				}
+			return rows;
+		}
+
+		public List<object[]> Query(string sql, params QuickBooksParameter[] parameters)
+		{
+			using (QuickBooksConnection connection = Open())
+			{
+				QuickBooksCommand command = new QuickBooksCommand(sql, connection);
+				foreach (QuickBooksParameter parameter in parameters)
+					command.Parameters.Add(parameter);
+				return Rows(command);
+			}
 		}
 
 		public void Dispose()

@@ -42,20 +42,7 @@ namespace Devart.Connectivity
 
 		public Type GetFieldType()
 		{
-			switch (DbType)
-			{
-				case DbType.Boolean:
-					return typeof(bool);
-				case DbType.Int32:
-					return typeof(int);
-				case DbType.Decimal:
-					return typeof(decimal);
-				case DbType.Date:
-				case DbType.DateTime:
-					return typeof(DateTime);
-				default:
-					return typeof(string);
-			}
+			return Sql.SqlTypeMapper.ToClrType(DbType);
 		}
 	}
 

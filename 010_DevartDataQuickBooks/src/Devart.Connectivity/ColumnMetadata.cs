@@ -347,30 +347,15 @@ namespace Devart.Connectivity
 			restricted = value;
 		}
 
-		public bool IsRestricted()
-		{
-			return restricted;
-		}
-
 		public void SetReloadOnUpdate(bool value)
 		{
 			reloadOnUpdate = value;
-		}
-
-		public bool IsReloadOnUpdate()
-		{
-			return reloadOnUpdate;
 		}
 
 		// The line's DetailType column: its value names the line detail that the other columns belong to.
 		public void o(bool value)
 		{
 			discriminator = value;
-		}
-
-		public bool IsDiscriminator()
-		{
-			return discriminator;
 		}
 
 		// The entity that describes the elements of an array column.
@@ -393,11 +378,6 @@ namespace Devart.Connectivity
 		{
 			elementTable = value;
 		}
-
-		public string GetElementTable()
-		{
-			return elementTable;
-		}
 	}
 
 	internal class IEnumValueSource : ColumnMetadata
@@ -416,19 +396,9 @@ namespace Devart.Connectivity
 			isEnum = value;
 		}
 
-		public bool IsEnum()
-		{
-			return isEnum;
-		}
-
 		public void SetEnumValues(MetaDataEnumValue[] values)
 		{
 			enumValues = values;
-		}
-
-		public MetaDataEnumValue[] GetEnumValues()
-		{
-			return enumValues;
 		}
 	}
 
@@ -442,19 +412,9 @@ namespace Devart.Connectivity
 			this.value = value;
 		}
 
-		public string GetValue()
-		{
-			return value;
-		}
-
 		public void SetDisplayValue(string value)
 		{
 			displayValue = value;
-		}
-
-		public string GetDisplayValue()
-		{
-			return displayValue;
 		}
 	}
 }

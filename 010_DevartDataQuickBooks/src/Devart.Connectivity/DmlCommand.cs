@@ -315,7 +315,7 @@ namespace Devart.Connectivity
 		}
 
 		// Appends the value of a parameter.
-		public a b(int index, ColumnNameInfo column, object defaultValue)
+		public new a b(int index, ColumnNameInfo column, object defaultValue)
 		{
 			a part = new a(index, column, null, defaultValue);
 			parts.Add(part);
@@ -323,7 +323,7 @@ namespace Devart.Connectivity
 		}
 
 		// Appends the value of an array parameter.
-		public a c(int index, ColumnNameInfo column, string arrayObject, object defaultValue)
+		public new a c(int index, ColumnNameInfo column, string arrayObject, object defaultValue)
 		{
 			a part = new a(index, column, arrayObject ?? "", defaultValue);
 			parts.Add(part);

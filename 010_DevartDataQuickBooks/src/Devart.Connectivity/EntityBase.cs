@@ -197,11 +197,6 @@ namespace Devart.Connectivity
 			queryable = value;
 		}
 
-		public bool IsQueryable()
-		{
-			return queryable;
-		}
-
 		// The entity is read through a stored procedure as well (Item: getentitynames).
 		public void SetSelectProc(bool value)
 		{

@@ -48,11 +48,6 @@ namespace Devart.Connectivity
 			return new ReadOnlyCollection<KeyPair>(foreignKeys);
 		}
 
-		public IList<KeyPair> GetChildRelations()
-		{
-			return new ReadOnlyCollection<KeyPair>(childRelations);
-		}
-
 		protected void Add(ColumnMetadata column)
 		{
 			columns.Add(column);
@@ -119,11 +114,6 @@ namespace Devart.Connectivity
 		public void SetReferencedField(string value)
 		{
 			referencedField = value;
-		}
-
-		public string GetReferencedField()
-		{
-			return referencedField;
 		}
 	}
 }

@@ -85,24 +85,7 @@ namespace Devart.Connectivity
 
 		public override Type GetFieldType(int ordinal)
 		{
-			switch (_schemaTable[ordinal].DbType)
-			{
-				case DbType.Boolean:
-					return typeof(bool);
-				case DbType.Int32:
-					return typeof(int);
-				case DbType.Int64:
-					return typeof(long);
-				case DbType.Decimal:
-					return typeof(decimal);
-				case DbType.Double:
-					return typeof(double);
-				case DbType.Date:
-				case DbType.DateTime:
-					return typeof(DateTime);
-				default:
-					return typeof(string);
-			}
+			return Sql.SqlTypeMapper.ToClrType(_schemaTable[ordinal].DbType);
 		}
 
 		public override object GetValue(int ordinal)

@@ -43,17 +43,17 @@ namespace Devart.Connectivity
 		}
 
 		// A literal value.
-		public void e(object value, DbType dbType, ColumnNameInfo column)
+		public new void e(object value, DbType dbType, ColumnNameInfo column)
 		{
 			Add(new Token('\0', null, value, dbType, column));
 		}
 
-		public void a(e fragment)
+		public new void a(e fragment)
 		{
 			Add(fragment);
 		}
 
-		public g a(int index, ColumnNameInfo column, string name, int conditionIndex, DbType conditionType, object conditionValue)
+		public new g a(int index, ColumnNameInfo column, string name, int conditionIndex, DbType conditionType, object conditionValue)
 		{
 			g member = new g(index, column, name, conditionIndex, conditionType, conditionValue);
 			Add(member);

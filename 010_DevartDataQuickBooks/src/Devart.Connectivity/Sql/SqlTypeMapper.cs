@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using Devart.Connectivity.Sql.Expressions;
 
@@ -24,6 +25,28 @@ namespace Devart.Connectivity.Sql
 					return SqlDataType.DateTime;
 				default:
 					return SqlDataType.NVarChar;
+			}
+		}
+
+		public static Type ToClrType(DbType dbType)
+		{
+			switch (dbType)
+			{
+				case DbType.Boolean:
+					return typeof(bool);
+				case DbType.Int32:
+					return typeof(int);
+				case DbType.Int64:
+					return typeof(long);
+				case DbType.Decimal:
+					return typeof(decimal);
+				case DbType.Double:
+					return typeof(double);
+				case DbType.Date:
+				case DbType.DateTime:
+					return typeof(DateTime);
+				default:
+					return typeof(string);
 			}
 		}
 
