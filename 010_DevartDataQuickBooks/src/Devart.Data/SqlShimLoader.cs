@@ -115,12 +115,7 @@ namespace Devart.Data
 		public int BatchSize
 		{
 			get { return batchSize; }
-			set
-			{
-				if (value <= 0)
-					throw new ArgumentOutOfRangeException("BatchSize");
-				batchSize = value;
-			}
+			set { batchSize = value; }
 		}
 
 		public List<LoaderResult> Results { get; protected set; }
