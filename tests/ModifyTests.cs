@@ -55,6 +55,10 @@ namespace QuickBooks.Tests
 
 				Assert.Equal(1, Command(connection, "DELETE FROM Customer WHERE DisplayName = 'Ann''s Flowers'").ExecuteNonQuery());
 				Assert.False((bool)standIn.Server.Get("Customer", id)["Active"]);
+
+				JObject job = standIn.Server.Get("Customer", (string)Command(connection, "INSERT INTO Customer (DisplayName, ParentRefId) VALUES ('Cool Cars: Job 2', '3') RETURNING Id").ExecuteScalar());
+				Assert.True((bool)job["Job"]);
+				Assert.Equal("3", (string)job.SelectToken("ParentRef.value"));
 			}
 		}
 

@@ -88,27 +88,11 @@ namespace Devart.Connectivity
 		}
 
 		// A JSON fragment that is known only when the values are: it gives a member list, or nothing.
-		internal class e : b
+		internal class e : a
 		{
-			private readonly int index;
-			private readonly ColumnMetadata column;
-			private readonly object defaultValue;
-
 			public e(int index, ColumnMetadata column, object defaultValue)
+				: base(index, column, null, defaultValue)
 			{
-				this.index = index;
-				this.column = column;
-				this.defaultValue = defaultValue;
-			}
-
-			public int n()
-			{
-				return index;
-			}
-
-			public ColumnMetadata o()
-			{
-				return column;
 			}
 
 			public virtual string BuildParentRefClause(CompiledStatement statement)
