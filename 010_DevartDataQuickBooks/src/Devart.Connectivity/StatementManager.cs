@@ -76,20 +76,13 @@ namespace Devart.Connectivity
 			for (int i = 0; i < node.Arguments.Count; i++)
 			{
 				SqlParameter parameter = node.Arguments[i] as SqlParameter;
-				object value = parameter != null ? values.GetParameter(parameter.Name).Value : Evaluate(node.Arguments[i], values);
+				object value = parameter != null ? values.GetParameter(parameter.Name).Value : SqlCompiler.Evaluate(node.Arguments[i], values);
 				string name = parameter != null ? parameter.Name : "p" + (i + 1);
 				arguments.a(name, parameters[i].DbType, Convert(value, parameters[i].DbType));
 				call.Arguments.Add(new SqlParameter(name, parameters[i].DbType));
 			}
 			using (CommandBase executor = CreateExecutor(call))
 				return executor.Execute(arguments);
-		}
-
-		private static object Evaluate(SqlNode argument, CompiledStatement values)
-		{
-			SqlSelect select = new SqlSelect();
-			select.AddColumn(new SqlColumn { Expression = argument });
-			return new LocalQuery(t => null, p => values.GetParameter(p.Name).Value).Execute(select).Rows[0][0];
 		}
 
 		private static object Convert(object value, DbType dbType)

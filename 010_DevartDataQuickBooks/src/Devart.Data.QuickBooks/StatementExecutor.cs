@@ -81,7 +81,7 @@ namespace Devart.Data.QuickBooks
 					if (change.Values[i].Type != SqlNodeType.Parameter)
 					{
 						string name = "__value" + i;
-						values.a(name, column.GetDbType(), Evaluate(change.Values[i], values) ?? DBNull.Value);
+						values.a(name, column.GetDbType(), SqlCompiler.Evaluate(change.Values[i], values) ?? DBNull.Value);
 						change.Values[i] = new SqlParameter(name, column.GetDbType());
 					}
 				}
@@ -135,13 +135,6 @@ namespace Devart.Data.QuickBooks
 			return new RowSetReader(returned, affected);
 		}
 
-		private static object Evaluate(SqlNode value, CompiledStatement values)
-		{
-			SqlSelect select = new SqlSelect();
-			select.AddColumn(new SqlColumn { Expression = value });
-			return new LocalQuery(t => null, p => values.GetParameter(p.Name).Value).Execute(select).Rows[0][0];
-		}
-
 		// The Id and SyncToken of each row to change: from the WHERE when it names both, else read from QuickBooks.
 		private static Dictionary<object, object[]> FindRows(ConnectionContext connection, RecurringTransactionTable table, SqlNode where, CompiledStatement values)
 		{
@@ -151,7 +144,7 @@ namespace Devart.Data.QuickBooks
 			Dictionary<string, object> keys = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 			foreach (SqlBinary condition in conditions.OfType<SqlBinary>())
 				if (condition.Operation == BinaryOperation.Equal && condition.Left is SqlColumn && (condition.Right is SqlConstant || condition.Right is SqlParameter))
-					keys[((SqlColumn)condition.Left).Name] = Evaluate(condition.Right, values);
+					keys[((SqlColumn)condition.Left).Name] = SqlCompiler.Evaluate(condition.Right, values);
 			if (conditions.Count == 2 && keys.ContainsKey("Id") && keys.ContainsKey("SyncToken"))
 			{
 				rows.Add(keys["Id"], new object[] { Convert.ToString(keys["Id"]), Convert.ToString(keys["SyncToken"]) });

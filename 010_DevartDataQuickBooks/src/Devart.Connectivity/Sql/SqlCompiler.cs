@@ -16,6 +16,14 @@ namespace Devart.Connectivity.Sql
 			return compiled;
 		}
 
+		// The value of an expression that names no column, such as a constant argument.
+		internal static object Evaluate(SqlNode expression, CompiledStatement values)
+		{
+			SqlSelect select = new SqlSelect();
+			select.AddColumn(new SqlColumn { Expression = expression });
+			return new LocalQuery(t => null, p => values.GetParameter(p.Name).Value).Execute(select).Rows[0][0];
+		}
+
 		internal static List<SqlParameter> FindParameters(object node, List<SqlParameter> found)
 		{
 			if (node is SqlParameter)
