@@ -5,13 +5,13 @@ using Devart.Connectivity;
 using Devart.Connectivity.Sql;
 using Devart.Connectivity.Sql.Expressions;
 using Devart.Connectivity.Sql.Internal.Parser;
+using Devart.Data;
 
 namespace Devart.Data.QuickBooks
 {
-	public class QuickBooksCommand : DbCommand
+	public class QuickBooksCommand : SqlShimCommand
 	{
 		private QuickBooksConnection connection;
-		private string commandText = "";
 		private readonly QuickBooksParameterCollection parameters = new QuickBooksParameterCollection();
 		private string parsedText;
 		private SqlNode parsed;
@@ -25,20 +25,6 @@ namespace Devart.Data.QuickBooks
 			CommandText = commandText;
 			Connection = connection;
 		}
-
-		public override string CommandText
-		{
-			get { return commandText; }
-			set { commandText = value ?? ""; }
-		}
-
-		public override int CommandTimeout { get; set; }
-
-		public override CommandType CommandType { get; set; } = CommandType.Text;
-
-		public override bool DesignTimeVisible { get; set; }
-
-		public override UpdateRowSource UpdatedRowSource { get; set; }
 
 		public new QuickBooksConnection Connection
 		{
@@ -64,21 +50,13 @@ namespace Devart.Data.QuickBooks
 
 		protected override DbTransaction DbTransaction { get; set; }
 
-		public override void Cancel()
-		{
-		}
-
-		public override void Prepare()
-		{
-		}
-
 		protected override DbParameter CreateDbParameter()
 		{
 			return new QuickBooksParameter();
 		}
 
 		// The statement to run: the parsed CommandText, or for a stored procedure its name with the parameters as arguments.
-		protected virtual object GetStatement()
+		protected override object GetStatement()
 		{
 			if (CommandType == CommandType.StoredProcedure)
 			{
@@ -88,17 +66,17 @@ namespace Devart.Data.QuickBooks
 						procedure.Arguments.Add(new SqlParameter(parameter.ParameterName, parameter.DbType));
 				return procedure;
 			}
-			if (parsed == null || parsedText != commandText)
+			if (parsed == null || parsedText != CommandText)
 			{
 				try
 				{
-					parsed = new DefiningQueryParser().Parse(commandText);
+					parsed = new DefiningQueryParser().Parse(CommandText);
 				}
 				catch (SyntaxErrorException e)
 				{
 					throw new QuickBooksException(e.Message, e);
 				}
-				parsedText = commandText;
+				parsedText = CommandText;
 			}
 			return parsed;
 		}
@@ -132,23 +110,6 @@ namespace Devart.Data.QuickBooks
 			{
 				throw new QuickBooksException(e.Message, e);
 			}
-		}
-
-		public override int ExecuteNonQuery()
-		{
-			using (DbDataReader reader = ExecuteDbDataReader(CommandBehavior.Default))
-			{
-				while (reader.Read())
-				{
-				}
-				return reader.RecordsAffected;
-			}
-		}
-
-		public override object ExecuteScalar()
-		{
-			using (DbDataReader reader = ExecuteDbDataReader(CommandBehavior.Default))
-				return reader.Read() && reader.FieldCount > 0 ? reader.GetValue(0) : null;
 		}
 
 		// The values of the statement's parameters: ":p", "@p" and "p" name the same parameter; "?n" is the n-th.
