@@ -54,7 +54,7 @@ namespace DemoCenter {
         if (context.IsProfessionalEdition())
           ShowPage(efPage, "Entity Framework Support");
         else
-          UIUtils.ShowInfo("Entity Framework is supported only in Professional Edition of dotConnect for Dynamics.");
+          UIUtils.ShowInfo("Entity Framework is supported only in Professional Edition of dotConnect for QuickBooks.");
       }
       else if (e.Command == Commands.HomePage)
         StartProcess("http://www.vendor.example/");
@@ -62,7 +62,7 @@ namespace DemoCenter {
         StartProcess("http://www.vendor.example/company/contactform.html");
       else if (e.Command == Commands.ShowHelp) {
         string path = Path.GetDirectoryName(GetType().Assembly.Location);
-        path = Path.Combine(path, @"..\Doc\dcDynamics.chm");
+        path = Path.Combine(path, @"..\Doc\dcQuickBooks.chm");
         StartProcess(path);
       }
     }

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using Devart.Data.Dynamics;
+using Devart.Data.QuickBooks;
 
 namespace DemoCenter.Pages {
   public partial class SqlPage : UserControl {
@@ -25,30 +25,30 @@ namespace DemoCenter.Pages {
 
     void PrepareSamples() {
       items.Add(new SampleItem(0, "SELECT", "", ""));
-      items.Add(new SampleItem(1, "Campaignactivities", "", 
-@"SELECT activityid, description, createdon
-FROM CampaignActivity"));
-      items.Add(new SampleItem(1, "Campaigns", "",
-@"SELECT campaignid, name, typecode
-FROM Campaign"));
-      items.Add(new SampleItem(1, "Campaigns JOIN CampaignActivity", "",
-@"SELECT c.campaignid, c.name, c.typecode, f.activityid
-FROM Campaign c
-JOIN CampaignActivity f ON c.campaignid = f.regardingobjectid"));
-      items.Add(new SampleItem(1, "CampaignActivity JOIN Campaigns", "",
-@"SELECT f.activityid, c.campaignid, c.name, c.typecode
-FROM CampaignActivity f
-JOIN Campaign c ON f.regardingobjectid = c.campaignid"));
+      items.Add(new SampleItem(1, "Invoices", "", 
+@"SELECT Id, DocNumber, MetaData_CreateTime
+FROM Invoice"));
+      items.Add(new SampleItem(1, "Customers", "",
+@"SELECT Id, DisplayName, CompanyName
+FROM Customer"));
+      items.Add(new SampleItem(1, "Customers JOIN Invoice", "",
+@"SELECT c.Id, c.DisplayName, c.CompanyName, f.Id
+FROM Customer c
+JOIN Invoice f ON c.Id = f.CustomerRefId"));
+      items.Add(new SampleItem(1, "Invoice JOIN Customers", "",
+@"SELECT f.Id, c.Id, c.DisplayName, c.CompanyName
+FROM Invoice f
+JOIN Customer c ON f.CustomerRefId = c.Id"));
       items.Add(new SampleItem(0, "CUD", "", null));
-      items.Add(new SampleItem(1, "INSERT Campaign", "",
-@"INSERT INTO Campaign (Name, Description) VALUES ('Campaign 1', 'Campaign')
-RETURNING CampaignId"));
-      items.Add(new SampleItem(1, "UPDATE Campaign", "",
-@"UPDATE Campaign SET Name = 'New Campaign 1'
-WHERE Name = 'Campaign 1'"));
-      items.Add(new SampleItem(1, "DELETE Campaign", "",
-@"DELETE FROM Campaign
-WHERE Name = 'Campaign 1' OR Name = 'New Campaign 1'"));
+      items.Add(new SampleItem(1, "INSERT Customer", "",
+@"INSERT INTO Customer (DisplayName, Notes) VALUES ('Customer 1', 'Customer')
+RETURNING Id"));
+      items.Add(new SampleItem(1, "UPDATE Customer", "",
+@"UPDATE Customer SET DisplayName = 'New Customer 1'
+WHERE DisplayName = 'Customer 1'"));
+      items.Add(new SampleItem(1, "DELETE Customer", "",
+@"DELETE FROM Customer
+WHERE DisplayName = 'Customer 1' OR DisplayName = 'New Customer 1'"));
       items.Add(new SampleItem(0, "METADATA", "", null));
       items.Add(new SampleItem(1, "Tables", "",
 @"SELECT TABLE_NAME, TABLE_TYPE, CUSTOM, CAN_QUERY, API_NAME
@@ -85,7 +85,7 @@ JOIN SYS_KEY_COLUMN_USAGE kcu ON rc.constraint_name =  kcu.constraint_name"));
         }
         long execTime = UIUtils.InvokeAction(() => {
           DataTable table = new DataTable();
-          using (DynamicsDataAdapter da = new DynamicsDataAdapter(sqlBox.Text, context.GetConnection())) {
+          using (QuickBooksDataAdapter da = new QuickBooksDataAdapter(sqlBox.Text, context.GetConnection())) {
             da.Fill(table);
           }
           dataGrid.ItemsSource = table.DefaultView;

@@ -1,0 +1,6 @@
+using System.Windows;
+
+namespace DemoCenter {
+  public partial class App : Application {
+  }
+}
