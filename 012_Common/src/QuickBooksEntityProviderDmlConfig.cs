@@ -18,9 +18,9 @@ namespace Devart.Data.QuickBooks.Entity.Configuration
         /// <summary>
         /// Gets or sets value that determines action performed when DBNull values are inserted.
         /// </summary>
-        public Devart.Data.Entity.Configuration.InsertNullBehaviour InsertNullBehaviour
+        public InsertNullBehaviour InsertNullBehaviour
         {
-            get { return (Devart.Data.Entity.Configuration.InsertNullBehaviour)ProviderConfigRegistry.GetDmlConfig().GetInsertNullBehaviour(); }
+            get { return (InsertNullBehaviour)ProviderConfigRegistry.GetDmlConfig().GetInsertNullBehaviour(); }
             set { ProviderConfigRegistry.GetDmlConfig().SetInsertNullBehaviour((Devart.Common.Entity.InsertNullBehaviour)value); }
         }
     }

@@ -11,7 +11,7 @@ namespace Devart.Data.QuickBooks.Entity
     private const string ProviderNamespace = "Devart.Data.QuickBooks";
 
     public QuickBooksProviderManifest(string manifestToken)
-      : base(manifestToken, GetXmlReader(ProviderNamespace))
+      : base(manifestToken, CreateUnsupportedTypeException(ProviderNamespace))
     {
     }
 

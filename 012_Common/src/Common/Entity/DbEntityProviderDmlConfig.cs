@@ -2,22 +2,6 @@ using System;
 
 namespace Devart.Common.Entity
 {
-    #region InsertNullBehaviour
-
-    public enum InsertNullBehaviour
-    {
-        Default,
-        /// <summary>
-        /// Insert DBNull values
-        /// </summary>
-        InsertNull,
-        /// <summary>
-        /// Omit DBNull values in DML operations
-        /// </summary>
-        Omit
-    }
-
-    #endregion InsertNullBehaviour
 
     #region ProviderConfigSettings
 

@@ -1,4 +1,4 @@
-using System.Data.Entity.Core.Metadata.Edm;
+using Devart.Data;
 
 namespace Devart.Common.Entity
 {

@@ -104,5 +104,11 @@ namespace Devart.Common.Entity
       this.triStateFlag = value;
     }
     private bool? triStateFlag;
+
+    // The tri-state flag set to true turns LIKE argument escaping off.
+    public bool IsDefault()
+    {
+      return this.triStateFlag == true;
+    }
   }
 }

@@ -12,6 +12,10 @@ namespace Devart.Common.Entity
     Function = 4
   }
 
+}
+
+namespace Devart.Data
+{
   enum PrimitiveTypeKind
   {
     Default = 0,
@@ -34,13 +38,17 @@ namespace Devart.Common.Entity
     Geography = 17,
     CollectionType = 1001
   }
+}
+
+namespace Devart.Common.Entity
+{
 
   interface IPrimitiveType
   {
     [SpecialName]
-    PrimitiveTypeKind GetKind();
+    Data.PrimitiveTypeKind GetKind();
     [SpecialName]
-    void SetKind(PrimitiveTypeKind value);
+    void SetKind(Data.PrimitiveTypeKind value);
 
     [SpecialName]
     int GetMaxLength();

@@ -1,0 +1,31 @@
+namespace Devart.Common.Entity
+{
+  // Database workarounds: d() tells whether the unversioned manifest token is used.
+  internal class ProviderDatabaseConfig
+  {
+    private bool unversionedToken;
+
+    public bool d()
+    {
+      return unversionedToken;
+    }
+
+    public void b(bool value)
+    {
+      unversionedToken = value;
+    }
+  }
+
+  internal class ProviderFunctionConfig
+  {
+  }
+
+  internal static class ProviderVersionInfo
+  {
+    // The EF6 provider has one manifest token for every server version.
+    public static bool d()
+    {
+      return true;
+    }
+  }
+}
