@@ -446,7 +446,7 @@ namespace Devart.Connectivity.Sql
 					throw Error("The select list contains an empty item.");
 				if (column.IsStar)
 				{
-					string qualifier = column.TableName ?? column.OwnerAlias;
+					string qualifier = column.OwnerAlias ?? column.TableName;
 					bool found = false;
 					foreach (Source source in scope.Sources)
 						if (qualifier == null || source.Matches(qualifier))
@@ -761,7 +761,7 @@ namespace Devart.Connectivity.Sql
 				return Compile(column.Expression, scope);
 			if (column.IsStar)
 				throw Error("'*' is not allowed here.");
-			string qualifier = column.TableName ?? column.OwnerAlias;
+			string qualifier = column.OwnerAlias ?? column.TableName;
 			Binding binding = Resolve(column, scope, true);
 			if (binding == null)
 			{
@@ -782,7 +782,7 @@ namespace Devart.Connectivity.Sql
 		// Finds the column in the innermost scope that has it; null when there is no such column.
 		private Binding Resolve(SqlColumn column, Scope scope, bool mark)
 		{
-			string qualifier = column.TableName ?? column.OwnerAlias;
+			string qualifier = column.OwnerAlias ?? column.TableName;
 			for (Scope current = scope; current != null; current = current.Parent)
 			{
 				Binding found = null;

@@ -85,9 +85,11 @@ namespace Devart.Connectivity.Sql.Expressions
 	{
 		public SqlTable()
 		{
+			Scoped = true;
 		}
 
 		public SqlTable(string name)
+			: this()
 		{
 			Name = name;
 		}

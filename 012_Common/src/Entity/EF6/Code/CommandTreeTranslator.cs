@@ -652,6 +652,8 @@ namespace Devart.Data.Expressions
       {
         SqlSelect select = VisitSubinput(expression.Input.Expression, expression.Input.VariableName);
         select = VisitInput(select, expression.ExpressionKind);
+        foreach (DbSortClause orderItem in expression.SortOrder)
+          select.AddOrderBy(orderItem.Expression.Accept(this), orderItem.Ascending);
 
         SqlLimit limit = select.Limit ?? new SqlLimit();
         limit.Offset = expression.Count.Accept(this);
