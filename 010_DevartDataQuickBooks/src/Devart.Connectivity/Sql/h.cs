@@ -142,6 +142,8 @@ namespace Devart.Connectivity.Sql
 			{
 				AddTables(select.From, select, owners);
 				FindSubqueries(select.Where, owners);
+				foreach (SqlColumn column in select.Columns)
+					FindSubqueries(column, owners);
 			}
 			else if (union != null)
 			{

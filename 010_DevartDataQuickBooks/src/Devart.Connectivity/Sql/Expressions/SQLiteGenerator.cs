@@ -345,7 +345,7 @@ namespace Devart.Connectivity.Sql.Expressions
 					return;
 				case SqlNodeType.Function:
 					SqlCoreFunction function = (SqlCoreFunction)node;
-					text.Append(function.Name).Append('(');
+					text.Append(function.Name.ToUpperInvariant()).Append('(');
 					if (function.Arguments != null)
 						WriteList(text, function.Arguments);
 					text.Append(')');

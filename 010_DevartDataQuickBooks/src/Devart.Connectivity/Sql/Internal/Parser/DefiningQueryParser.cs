@@ -695,6 +695,8 @@ namespace Devart.Connectivity.Sql.Internal.Parser
 				case TokenKind.Symbol:
 					if (token.Value == "(")
 					{
+						if (IsQueryStart())
+							return ParseScalarSubquery();
 						index++;
 						SqlNode expression = ParseExpression();
 						ExpectSymbol(")");
@@ -703,6 +705,15 @@ namespace Devart.Connectivity.Sql.Internal.Parser
 					break;
 			}
 			throw Error("expression");
+		}
+
+		// (SELECT ...) as a value.
+		private SqlInput ParseScalarSubquery()
+		{
+			ExpectSymbol("(");
+			SqlInput query = ParseQuery();
+			ExpectSymbol(")");
+			return query;
 		}
 
 		// A keyword literal, CASE, EXISTS, a function call or a column reference.
