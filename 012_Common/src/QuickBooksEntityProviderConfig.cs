@@ -1,4 +1,3 @@
-using System.Data.Entity.Core.Common.CommandTrees;
 
 namespace Devart.Data.QuickBooks.Entity.Configuration
 {

@@ -4,7 +4,7 @@ using System.Data.Common;
 
 namespace Devart.Data.QuickBooks
 {
-	public class QuickBooksParameter : DbParameter, ICloneable
+	public class QuickBooksParameter : Devart.Common.DbParameterBase, ICloneable
 	{
 		private string parameterName = "";
 		private string sourceColumn = "";

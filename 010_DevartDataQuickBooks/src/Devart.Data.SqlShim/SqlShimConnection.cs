@@ -125,7 +125,7 @@ namespace Devart.Data.SqlShim
 
 		protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
 		{
-			throw new NotSupportedException("Transactions are not supported.");
+			return new SqlShimTransaction(this, isolationLevel);
 		}
 
 		protected override DbCommand CreateDbCommand()

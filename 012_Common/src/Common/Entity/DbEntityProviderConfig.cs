@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Security.Cryptography;
 using System.Data.Common;
 using System.Linq.Expressions;
-using System.Data.Entity.Core.Common.CommandTrees;
 
 namespace Devart.Common.Entity
 {

@@ -110,6 +110,8 @@ namespace Devart.Common.Entity
       get { return UseBrackets && UseQualifiers; }
     }
 
+    internal string FilterListSeparator => Comma;
+
     internal string Comma
     {
       get { return _comma; }

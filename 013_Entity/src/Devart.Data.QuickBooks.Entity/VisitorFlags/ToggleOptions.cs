@@ -47,5 +47,9 @@ namespace Devart.Common.Entity
       get { return _fourthOption; }
       set { _fourthOption = value; }
     }
+
+    public bool d() => SecondOption;
+
+    public bool UseCaseInsensitiveNames => FirstOption;
   }
 }

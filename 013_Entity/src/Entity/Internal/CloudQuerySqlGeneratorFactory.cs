@@ -20,7 +20,7 @@ namespace Devart.Common.Entity
 
     public QuerySqlGenerator Create()
     {
-      return new LimitAwareSqlGenerator(dependencies, sqlTypeMappingSource, sqlTypeMappingSource.Storage());
+      return new LimitAwareSqlGenerator(dependencies, sqlTypeMappingSource, sqlTypeMappingSource.Storage);
     }
   }
 }

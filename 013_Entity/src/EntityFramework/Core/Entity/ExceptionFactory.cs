@@ -1,4 +1,5 @@
 using System;
+using DbExpressionKind = System.Enum;
 
 namespace Devart.Common.Entity
 {

@@ -42,7 +42,7 @@ namespace Devart.Common.Entity.Design
 
     protected override void LoadIndexes(DatabaseModel databaseModel, DbConnection connection, Dictionary<string, DatabaseTable> tablesDictionary)
     {
-      if (!SupportsViews())
+      if (!SupportsViews)
         return;
 
       SchemaFilterBuilder filterBuilder = CreateSchemaFilter();

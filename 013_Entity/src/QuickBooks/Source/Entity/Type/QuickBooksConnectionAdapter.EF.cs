@@ -26,7 +26,7 @@ namespace Devart.Data.QuickBooks.Entity
       return command;
     }
 
-    protected override CommandWrapperBase CreateCommandWrapper2(DbCommandBase command)
+    protected override CommandWrapperBase CreateCommandWrapper(DbCommandBase command)
     {
       throw new NotSupportedException();
     }
