@@ -10,7 +10,7 @@ namespace Devart.Common.Entity.Migrations
 {
   internal class HistoryRepository2 : HistoryRepository
   {
-    protected HistoryRepository2(HistoryRepositoryDependencies dependencies)
+    public HistoryRepository2(HistoryRepositoryDependencies dependencies)
       : base(dependencies)
     {
     }

@@ -7,6 +7,7 @@ namespace Devart.Common.Entity
     public MethodCallTranslatorProvider(RelationalMethodCallTranslatorProviderDependencies dependencies)
       : base(dependencies)
     {
+      AddTranslators(new IMethodCallTranslator[] { new LikeTranslator(dependencies.SqlExpressionFactory) });
     }
   }
 }
