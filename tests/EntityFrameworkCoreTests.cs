@@ -94,6 +94,7 @@ namespace QuickBooks.Tests
 					.OrderBy(c => c.DisplayName).Select(c => c.DisplayName).ToArray());
 				string part = "ird";
 				Assert.Equal("1", context.Customers.Single(c => c.DisplayName.Contains(part)).Id);
+				Assert.Empty(context.Customers.Where(c => c.DisplayName.Contains("_") || c.DisplayName.EndsWith("%")));
 				Assert.Equal(new[] { "Cool Cars", "Detailing" }, context.Customers.OrderBy(c => c.DisplayName).Skip(2).Take(2).Select(c => c.DisplayName).ToArray());
 				Assert.Equal(2, context.Invoices.Count(i => i.TotalAmt >= 300 && i.CustomerRefId != "6"));
 			}
