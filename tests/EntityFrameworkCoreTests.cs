@@ -101,6 +101,20 @@ namespace QuickBooks.Tests
 		}
 
 		[Fact]
+		public void ConnectionStringOpensThroughTheLicenceCheck()
+		{
+			int requests = standIn.Server.Requests.Count;
+			DbContextOptionsBuilder options = new DbContextOptionsBuilder();
+			options.UseQuickBooks(standIn.ConnectionString);
+			using (DbContext context = new DbContext(options.Options))
+			{
+				Assert.Equal(standIn.ConnectionString, ((IQuickBooksConnectionAdapter)context.Database.GetDbConnection()).Connection.ConnectionString);
+				Assert.ThrowsAny<Exception>(() => context.Database.OpenConnection());
+			}
+			Assert.Equal(requests, standIn.Server.Requests.Count);
+		}
+
+		[Fact]
 		public void EveryRegisteredServiceIsCreatedAndDatabaseCreatorChangesNothing()
 		{
 			using (QuickBooksConnection connection = standIn.Open())
