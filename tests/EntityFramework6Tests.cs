@@ -1,3 +1,6 @@
+// 012 and 013 hold the same public configuration classes (built from one source); the tests reference both.
+extern alias ef6;
+
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -5,8 +8,8 @@ using System.Data.Entity;
 using System.Data.Entity.Core;
 using System.Linq;
 using Devart.Data.QuickBooks;
-using Devart.Data.QuickBooks.Entity;
-using Devart.Data.QuickBooks.Entity.Configuration;
+using ef6::Devart.Data.QuickBooks.Entity;
+using ef6::Devart.Data.QuickBooks.Entity.Configuration;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
