@@ -185,6 +185,17 @@ namespace Devart.Data.QuickBooks
 			tokenStore.SetMKey(GetTokenKey(), tokenStore.JoinTokens(tokens));
 		}
 
+		// Exchanges the code of an OAuth sign-in (Web Login) for the tokens; returns the refresh token.
+		internal string ExchangeCode(string code, string redirectUri)
+		{
+			string url = string.IsNullOrEmpty(settings.GetServer()) ? TokenUrl : settings.GetServer().TrimEnd('/') + TokenPath;
+			string body = "grant_type=authorization_code&code=" + Uri.EscapeDataString(code) + "&redirect_uri=" + Uri.EscapeDataString(redirectUri);
+			string credentials = Convert.ToBase64String(Encoding.UTF8.GetBytes(settings.GetClientId() + ":" + settings.GetClientSecret()));
+			HttpStatusCode status;
+			string text = Send("POST", url, "Basic " + credentials, "application/x-www-form-urlencoded", body, out status);
+			return (string)ParseResponse(status, text)["refresh_token"];
+		}
+
 		// Sends a request to the API; an expired access token is refreshed once and the request repeated.
 		private JObject SendRequest(string method, string url, string body)
 		{

@@ -44,6 +44,12 @@ namespace Devart.Data.QuickBooks
 			set { this["Client Secret"] = value; }
 		}
 
+		public string Server
+		{
+			get { return GetString("Server"); }
+			set { this["Server"] = value; }
+		}
+
 		public bool PersistSecurityInfo
 		{
 			get { return GetBoolean("Persist Security Info"); }

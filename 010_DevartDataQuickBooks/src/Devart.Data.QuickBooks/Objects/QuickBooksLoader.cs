@@ -77,7 +77,7 @@ namespace Devart.Data.QuickBooks
 		}
 
 		[Category("Data")]
-		[Editor("Devart.Data.QuickBooks.Design.QuickBooksTableNameEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
+		[Editor("Devart.Data.QuickBooks.Design.QuickBooksLoaderTableNameEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
 		[RefreshProperties(RefreshProperties.Repaint)]
 		[LocalizedDescription("DbLoader_TableName")]
 		public new string TableName

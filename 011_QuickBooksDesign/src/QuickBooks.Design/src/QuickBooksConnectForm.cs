@@ -289,9 +289,11 @@ namespace Devart.Data.QuickBooks.Design
     }
     #endregion
 
-    private void btConnect_Click(object sender, System.EventArgs e)
+    // The connection string that the fields give.
+    public string ConnectionString
     {
-      connection.Close();
+      get
+      {
       QuickBooksConnectionStringBuilder builder = new QuickBooksConnectionStringBuilder(this.connectionString);
       builder.PersistSecurityInfo = true;
       builder.Sandbox = ckbSandbox.Checked;
@@ -306,6 +308,14 @@ namespace Devart.Data.QuickBooks.Design
 
       builder.CompanyId = tbCompanyId.Text;
       builder.RefreshToken = tbAccessToken.Text;
+      return builder.ConnectionString;
+      }
+    }
+
+    private void btConnect_Click(object sender, System.EventArgs e)
+    {
+      connection.Close();
+      QuickBooksConnectionStringBuilder builder = new QuickBooksConnectionStringBuilder(ConnectionString);
 
       QuickBooksConnection tempConnection = new QuickBooksConnection(builder.ToString());
       try
@@ -372,6 +382,7 @@ namespace Devart.Data.QuickBooks.Design
 
 
       QuickBooksOAuthProvider providerBase = new QuickBooksOAuthProvider(ckbSandbox.Checked, ckbCustomApp.Checked, id, secret, redirectUrl);
+      providerBase.Server = new QuickBooksConnectionStringBuilder(connectionString).Server;
       if(!providerBase.SupportsInternalBrowserOAuth) {
         using(OAuthExternalBrowserExecutor exec = new OAuthExternalBrowserExecutor(providerBase)) {
           string connStr = exec.Run(this.ParentForm);
@@ -383,7 +394,7 @@ namespace Devart.Data.QuickBooks.Design
         }
       } 
       else {
-        using(OAuthConnectionForm conn = new OAuthConnectionForm(new QuickBooksOAuthProvider(ckbSandbox.Checked, ckbCustomApp.Checked, id, secret, redirectUrl))) {
+        using(OAuthConnectionForm conn = new OAuthConnectionForm(providerBase)) {
           if(conn.ShowDialog(this.ParentForm) == DialogResult.OK) {
             string[] pair = conn.ConnectionString.Split(';');
             tbCompanyId.Text = pair[0];
