@@ -1,9 +1,18 @@
 using System;
+using System.CodeDom;
+using System.CodeDom.Compiler;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
+using System.Data;
+using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using Devart.Common.Vs.DDEX;
 using Devart.Data.QuickBooks;
 using Devart.Data.QuickBooks.Design;
@@ -50,6 +59,96 @@ namespace QuickBooks.Tests
 				timer.Dispose();
 			}
 			return messages;
+		}
+
+		// Runs open, which shows a modal form; drive works the first visible form that match accepts, then the form is closed if still open.
+		private static void Drive(Action open, Func<Form, bool> match, Action<Form> drive)
+		{
+			Exception error = null;
+			bool driven = false;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+				if (form == null)
+					return;
+				timer.Stop();
+				driven = true;
+				try
+				{
+					drive(form);
+				}
+				catch (Exception ex)
+				{
+					error = ex;
+				}
+				if (form.Visible)
+					form.DialogResult = form.DialogResult == DialogResult.None ? DialogResult.Cancel : form.DialogResult;
+			};
+			timer.Start();
+			try
+			{
+				open();
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+			if (error != null)
+				ExceptionDispatchInfo.Capture(error).Throw();
+			Assert.True(driven);
+		}
+
+		// What a property grid gives an editor: the instance edited, and the dialog and drop-down services.
+		private sealed class EditorHost : ITypeDescriptorContext, IWindowsFormsEditorService
+		{
+			private readonly Action<Control> drive;
+
+			public EditorHost(object instance, Action<Control> drive)
+			{
+				Instance = instance;
+				this.drive = drive;
+			}
+
+			public object Instance { get; private set; }
+			public IContainer Container { get { return null; } }
+			public PropertyDescriptor PropertyDescriptor { get { return null; } }
+
+			public object GetService(Type serviceType)
+			{
+				return serviceType == typeof(IWindowsFormsEditorService) ? this : null;
+			}
+
+			public DialogResult ShowDialog(Form dialog)
+			{
+				DialogResult result = DialogResult.None;
+				Drive(() => result = dialog.ShowDialog(), f => f == dialog, f => drive(f));
+				return result;
+			}
+
+			public void DropDownControl(Control control)
+			{
+				using (Form dropDown = new Form())
+				{
+					control.Dock = DockStyle.Fill;
+					dropDown.Controls.Add(control);
+					dropDown.Show();
+					drive(control);
+				}
+			}
+
+			public void CloseDropDown()
+			{
+			}
+
+			public void OnComponentChanged()
+			{
+			}
+
+			public bool OnComponentChanging()
+			{
+				return true;
+			}
 		}
 
 		[Fact]
@@ -124,6 +223,95 @@ namespace QuickBooks.Tests
 			}
 			Assert.Equal(original, connection.ConnectionString);
 			Assert.Equal(requests, standIn.Server.Requests.Count);
+		}
+
+		[Fact]
+		public void CommandEditorListsTablesAndWritesTextAndParametersBack()
+		{
+			using (QuickBooksConnection connection = standIn.Open())
+			{
+				QuickBooksCommand command = new QuickBooksCommand("", connection);
+				EditorHost host = new EditorHost(command, form =>
+				{
+					ComboBox tables = Find<ComboBox>(form, "cbDBObject");
+					Assert.Contains("Invoice", tables.Items.Cast<string>());
+					Assert.DoesNotContain(CommandType.StoredProcedure, Find<ComboBox>(form, "cbCommandType").Items.Cast<CommandType>());
+					tables.SelectedItem = "Customer";
+					Find<Button>(form, "btGenerate").PerformClick();
+					TextBox text = Find<TextBox>(form, "edCommandText");
+					Assert.Equal("SELECT * FROM Customer", text.Text);
+					text.Text += " WHERE Id = :id";
+					Find<TabControl>(form, "tabControl").SelectedIndex = 1;
+					Assert.Equal(new[] { "id" }, Find<ListBox>(form, "lvParamName").Items.Cast<string>());
+					Find<ComboBox>(form, "cbDbType").SelectedItem = DbType.String;
+					Find<CheckBox>(form, "cbNull").Checked = false;
+					Find<TextBox>(form, "edValue").Text = "1";
+					Find<Button>(form, "btOK").PerformClick();
+				});
+				Assert.Equal("SELECT * FROM Customer WHERE Id = :id", new QuickBooksCommandTextEditor().EditValue(host, host, ""));
+				Assert.Equal("SELECT * FROM Customer WHERE Id = :id", command.CommandText);
+				Assert.Equal(DbType.String, command.Parameters["id"].DbType);
+				Assert.Single(StandIn.Rows(command));
+
+				EditorHost cancel = new EditorHost(command, form =>
+				{
+					Find<Button>(form, "btAdd").PerformClick();
+					Find<Button>(form, "btCancel").PerformClick();
+				});
+				Assert.Same(command.Parameters, new QuickBooksCommandParametersEditor().EditValue(cancel, cancel, command.Parameters));
+				Assert.Equal(1, command.Parameters.Count);
+			}
+		}
+
+		[Fact]
+		public void AdapterEditorGeneratesTheFourCommands()
+		{
+			using (QuickBooksConnection connection = standIn.Open())
+			using (DesignSurface surface = new DesignSurface(typeof(UserControl)))
+			{
+				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				host.Container.Add(connection, "connection1");
+				QuickBooksDataAdapter adapter = (QuickBooksDataAdapter)host.CreateComponent(typeof(QuickBooksDataAdapter), "adapter1");
+				DesignerVerb verb = host.GetDesigner(adapter).Verbs.Cast<DesignerVerb>().Single(v => v.Text == "Configure Data Adapter...");
+				Drive(() => verb.Invoke(), f => f.Name == "QuickBooksDataAdapterEditorForm", form =>
+				{
+					Find<ComboBox>(form, "cbTableName").SelectedItem = "Customer";
+					Assert.Empty(Click(Find<Button>(form, "btGenerateCommands")));
+					Find<Button>(form, "btOK").PerformClick();
+				});
+				Assert.Equal("SELECT * FROM Customer", adapter.SelectCommand.CommandText);
+				Assert.StartsWith("INSERT INTO", adapter.InsertCommand.CommandText);
+				Assert.StartsWith("UPDATE", adapter.UpdateCommand.CommandText);
+				Assert.StartsWith("DELETE FROM", adapter.DeleteCommand.CommandText);
+				Assert.Contains("SyncToken", adapter.UpdateCommand.CommandText);
+				Assert.Same(connection, adapter.DeleteCommand.Connection);
+				DataTable table = new DataTable();
+				adapter.Fill(table);
+				Assert.NotEmpty(table.Rows);
+			}
+		}
+
+		[Fact]
+		public void LoaderDesignerCreatesColumnsAndEditorListsTables()
+		{
+			using (QuickBooksConnection connection = standIn.Open())
+			using (DesignSurface surface = new DesignSurface(typeof(UserControl)))
+			{
+				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				QuickBooksLoader loader = (QuickBooksLoader)host.CreateComponent(typeof(QuickBooksLoader), "loader1");
+				loader.Connection = connection;
+				EditorHost editor = new EditorHost(loader, list => ((ListBox)list.Controls.Cast<Control>().First(c => c is ListBox)).SelectedItem = "Customer");
+				UITypeEditorFor(loader, "TableName").EditValue(editor, editor, "");
+				loader.TableName = (string)UITypeEditorFor(loader, "TableName").EditValue(editor, editor, "");
+				Assert.Equal("Customer", loader.TableName);
+				host.GetDesigner(loader).Verbs.Cast<DesignerVerb>().Single(v => v.Text == "Create Columns").Invoke();
+				Assert.Contains(loader.Columns, c => c.Name == "DisplayName");
+			}
+		}
+
+		private static System.Drawing.Design.UITypeEditor UITypeEditorFor(object component, string property)
+		{
+			return (System.Drawing.Design.UITypeEditor)TypeDescriptor.GetProperties(component)[property].GetEditor(typeof(System.Drawing.Design.UITypeEditor));
 		}
 	}
 }
