@@ -309,6 +309,51 @@ namespace QuickBooks.Tests
 			}
 		}
 
+		[Fact]
+		public void SerializersEmitCodeThatRecreatesTheComponents()
+		{
+			using (DesignSurface surface = new DesignSurface(typeof(UserControl)))
+			{
+				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				QuickBooksConnection connection = (QuickBooksConnection)host.CreateComponent(typeof(QuickBooksConnection), "connection1");
+				connection.ConnectionString = standIn.ConnectionString;
+				QuickBooksDataAdapter adapter = (QuickBooksDataAdapter)host.CreateComponent(typeof(QuickBooksDataAdapter), "adapter1");
+				adapter.SelectCommand = new QuickBooksCommand("SELECT * FROM Customer WHERE Id = :id", connection);
+				adapter.SelectCommand.Parameters.Add(new QuickBooksParameter("id", DbType.String) { SourceColumn = "Id" });
+				adapter.DeleteCommand = new QuickBooksCommand("DELETE FROM Customer WHERE Id = :id", connection);
+				QuickBooksLoader loader = (QuickBooksLoader)host.CreateComponent(typeof(QuickBooksLoader), "loader1");
+				loader.Connection = connection;
+				loader.TableName = "Customer";
+				loader.BatchSize = 10;
+				DesignerSerializationManager manager = new DesignerSerializationManager(host);
+				// What the designer loader adds (.NET finds it through CodeDomSerializer's DefaultSerializationProvider, which Mono's lacks).
+				((IDesignerSerializationManager)manager).AddSerializationProvider((IDesignerSerializationProvider)Activator.CreateInstance(typeof(CodeDomSerializer).Assembly.GetType("System.ComponentModel.Design.Serialization.CodeDomSerializationProvider"), true));
+				StringWriter code = new StringWriter();
+				using (manager.CreateSession())
+					foreach (IComponent component in new IComponent[] { connection, adapter, loader })
+					{
+						CodeDomSerializer serializer = (CodeDomSerializer)manager.GetSerializer(component.GetType(), typeof(CodeDomSerializer));
+						Assert.Equal(component.GetType().Name + "Serializer", serializer.GetType().Name);
+						foreach (CodeStatement statement in (CodeStatementCollection)serializer.Serialize(manager, component))
+							new Microsoft.CSharp.CSharpCodeProvider().GenerateCodeFromStatement(statement, code, new CodeGeneratorOptions());
+					}
+				string source = "public class Recreated { public System.ComponentModel.IContainer components; public Devart.Data.QuickBooks.QuickBooksConnection connection1; " +
+					"public Devart.Data.QuickBooks.QuickBooksDataAdapter adapter1; public Devart.Data.QuickBooks.QuickBooksLoader loader1; public Recreated() {\n" + code + "} }";
+				CompilerParameters options = new CompilerParameters(new[] { "System.dll", "System.Data.dll", typeof(QuickBooksConnection).Assembly.Location });
+				CompilerResults compiled = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(options, source);
+				Assert.False(compiled.Errors.HasErrors, source + string.Join("\n", compiled.Errors.Cast<CompilerError>()));
+				dynamic recreated = Activator.CreateInstance(compiled.CompiledAssembly.GetType("Recreated"));
+				Assert.Equal(connection.ConnectionString, (string)recreated.connection1.ConnectionString);
+				Assert.Equal(adapter.SelectCommand.CommandText, (string)recreated.adapter1.SelectCommand.CommandText);
+				Assert.Equal("Id", (string)recreated.adapter1.SelectCommand.Parameters["id"].SourceColumn);
+				Assert.Same(recreated.connection1, recreated.adapter1.DeleteCommand.Connection);
+				Assert.Null(recreated.adapter1.InsertCommand);
+				Assert.Same(recreated.connection1, recreated.loader1.Connection);
+				Assert.Equal("Customer", (string)recreated.loader1.TableName);
+				Assert.Equal(10, (int)recreated.loader1.BatchSize);
+			}
+		}
+
 		private static System.Drawing.Design.UITypeEditor UITypeEditorFor(object component, string property)
 		{
 			return (System.Drawing.Design.UITypeEditor)TypeDescriptor.GetProperties(component)[property].GetEditor(typeof(System.Drawing.Design.UITypeEditor));

@@ -3,6 +3,7 @@ using System.CodeDom;
 using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
+using System.Data;
 using System.Data.Common;
 using System.Reflection;
 
@@ -33,8 +34,72 @@ namespace Devart.Common.Design
 	{
 	}
 
+	// Serializes an adapter with its four commands, which are no components of the designer: each is created and set up in code.
 	public abstract class DbDataAdapterSerializer : DbComponentSerializer
 	{
+		private static readonly string[] commands = { "SelectCommand", "InsertCommand", "UpdateCommand", "DeleteCommand" };
+
+		public override object Serialize(IDesignerSerializationManager manager, object value)
+		{
+			object code = base.Serialize(manager, value);
+			CodeStatementCollection statements = code as CodeStatementCollection;
+			CodeExpression adapter = SerializeToExpression(manager, value);
+			if (statements == null || adapter == null)
+				return code;
+			for (int i = statements.Count - 1; i >= 0; i--)
+			{
+				CodeAssignStatement assign = statements[i] as CodeAssignStatement;
+				CodePropertyReferenceExpression property = assign == null ? null : assign.Left as CodePropertyReferenceExpression;
+				if (property != null && Array.IndexOf(commands, property.PropertyName) >= 0)
+					statements.RemoveAt(i);
+			}
+			foreach (string name in commands)
+			{
+				IDbCommand command = (IDbCommand)TypeDescriptor.GetProperties(value)[name].GetValue(value);
+				if (command != null)
+					SerializeCommand(manager, new CodePropertyReferenceExpression(adapter, name), command, statements);
+			}
+			return code;
+		}
+
+		private void SerializeCommand(IDesignerSerializationManager manager, CodeExpression target, IDbCommand command, CodeStatementCollection statements)
+		{
+			IComponent sited = command as IComponent;
+			if (sited != null && sited.Site != null)
+			{
+				statements.Add(new CodeAssignStatement(target, SerializeToExpression(manager, command)));
+				return;
+			}
+			statements.Add(new CodeAssignStatement(target, new CodeObjectCreateExpression(command.GetType())));
+			statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(target, "CommandText"), new CodePrimitiveExpression(command.CommandText)));
+			if (command.CommandType != CommandType.Text)
+				statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(target, "CommandType"), Enum(command.CommandType)));
+			if (command.Connection != null)
+			{
+				CodeExpression connection = SerializeToExpression(manager, command.Connection);
+				if (connection != null)
+					statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(target, "Connection"), connection));
+			}
+			CodeExpression parameters = new CodePropertyReferenceExpression(target, "Parameters");
+			foreach (IDbDataParameter parameter in command.Parameters)
+			{
+				statements.Add(new CodeMethodInvokeExpression(parameters, "Add", new CodeObjectCreateExpression(parameter.GetType(), new CodePrimitiveExpression(parameter.ParameterName), Enum(parameter.DbType))));
+				CodeExpression item = new CodeIndexerExpression(parameters, new CodePrimitiveExpression(parameter.ParameterName));
+				if (parameter.Direction != ParameterDirection.Input)
+					statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(item, "Direction"), Enum(parameter.Direction)));
+				if (parameter.Size != 0)
+					statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(item, "Size"), new CodePrimitiveExpression(parameter.Size)));
+				if (!string.IsNullOrEmpty(parameter.SourceColumn))
+					statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(item, "SourceColumn"), new CodePrimitiveExpression(parameter.SourceColumn)));
+				if (parameter.SourceVersion != DataRowVersion.Current)
+					statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(item, "SourceVersion"), Enum(parameter.SourceVersion)));
+			}
+		}
+
+		private static CodeExpression Enum(object value)
+		{
+			return new CodeFieldReferenceExpression(new CodeTypeReferenceExpression(value.GetType()), value.ToString());
+		}
 	}
 
 	// A component serializer that adds the statements of its child serializers, one per reference property.
