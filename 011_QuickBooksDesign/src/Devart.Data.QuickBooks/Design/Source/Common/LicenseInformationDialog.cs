@@ -1179,7 +1179,7 @@ namespace Devart.Common.Design
     {
       if (HelpTopic != null && HelpTopic != string.Empty && appDTE != null)
       {
-        Microsoft.VisualStudio.Help.Interop.IHelp help = appDTE.GetObject("Help") as Microsoft.VisualStudio.Help.Interop.IHelp;
+        Microsoft.VisualStudio.VSHelp.Help help = appDTE.GetObject("Help") as Microsoft.VisualStudio.VSHelp.Help;
         if (help != null)
           help.DisplayTopicFromURL(HelpTopic);
       }
