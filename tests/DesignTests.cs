@@ -248,7 +248,7 @@ namespace QuickBooks.Tests
 					Find<TextBox>(form, "edValue").Text = "1";
 					Find<Button>(form, "btOK").PerformClick();
 				});
-				Assert.Equal("SELECT * FROM Customer WHERE Id = :id", new QuickBooksCommandTextEditor().EditValue(host, host, ""));
+				Assert.Equal("SELECT * FROM Customer WHERE Id = :id", UITypeEditorFor(command, "CommandText").EditValue(host, host, ""));
 				Assert.Equal("SELECT * FROM Customer WHERE Id = :id", command.CommandText);
 				Assert.Equal(DbType.String, command.Parameters["id"].DbType);
 				Assert.Single(StandIn.Rows(command));
@@ -258,7 +258,7 @@ namespace QuickBooks.Tests
 					Find<Button>(form, "btAdd").PerformClick();
 					Find<Button>(form, "btCancel").PerformClick();
 				});
-				Assert.Same(command.Parameters, new QuickBooksCommandParametersEditor().EditValue(cancel, cancel, command.Parameters));
+				Assert.Same(command.Parameters, UITypeEditorFor(command, "Parameters").EditValue(cancel, cancel, command.Parameters));
 				Assert.Equal(1, command.Parameters.Count);
 			}
 		}

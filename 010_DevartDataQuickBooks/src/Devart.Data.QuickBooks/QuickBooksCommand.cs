@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Data.Common;
 using Devart.Connectivity;
@@ -26,15 +27,31 @@ namespace Devart.Data.QuickBooks
 			Connection = connection;
 		}
 
+		[Editor("Devart.Data.QuickBooks.Design.QuickBooksConnectionEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
 		public new QuickBooksConnection Connection
 		{
 			get { return connection; }
 			set { connection = value; }
 		}
 
+		[Editor("Devart.Data.QuickBooks.Design.QuickBooksCommandParametersEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
 		public new QuickBooksParameterCollection Parameters
 		{
 			get { return parameters; }
+		}
+
+		[Editor("Devart.Data.QuickBooks.Design.QuickBooksCommandTextEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
+		public override string CommandText
+		{
+			get { return base.CommandText; }
+			set { base.CommandText = value; }
+		}
+
+		[Editor("Devart.Data.QuickBooks.Design.QuickBooksCommandTypeEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
+		public override CommandType CommandType
+		{
+			get { return base.CommandType; }
+			set { base.CommandType = value; }
 		}
 
 		protected override DbConnection DbConnection

@@ -34,24 +34,28 @@ namespace Devart.Data.QuickBooks
 		{
 		}
 
+		[Editor("Devart.Data.QuickBooks.Design.QuickBooksCommandEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
 		public new QuickBooksCommand SelectCommand
 		{
 			get { return (QuickBooksCommand)base.SelectCommand; }
 			set { base.SelectCommand = value; }
 		}
 
+		[Editor("Devart.Data.QuickBooks.Design.QuickBooksCommandEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
 		public new QuickBooksCommand InsertCommand
 		{
 			get { return (QuickBooksCommand)base.InsertCommand; }
 			set { base.InsertCommand = value; }
 		}
 
+		[Editor("Devart.Data.QuickBooks.Design.QuickBooksCommandEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
 		public new QuickBooksCommand UpdateCommand
 		{
 			get { return (QuickBooksCommand)base.UpdateCommand; }
 			set { base.UpdateCommand = value; }
 		}
 
+		[Editor("Devart.Data.QuickBooks.Design.QuickBooksCommandEditor, Devart.Data.QuickBooks.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
 		public new QuickBooksCommand DeleteCommand
 		{
 			get { return (QuickBooksCommand)base.DeleteCommand; }
