@@ -175,35 +175,57 @@ namespace QuickBooks.Tests
 			}
 		}
 
-		[Fact]
-		public void WebLoginFillsCompanyIdAndRefreshTokenFromTheStandIn()
+		// Clicks Web Login on the form (custom app, the stand-in's Redirect URL) with a browser that follows the redirects; returns the messages shown.
+		private List<string> WebLogin(QuickBooksConnectForm form)
 		{
 			Action<string> browser = OAuthExternalBrowserExecutor.OpenBrowser;
 			OAuthExternalBrowserExecutor.OpenBrowser = url => ThreadPool.QueueUserWorkItem(_ =>
 			{
-				using (WebResponse response = WebRequest.Create(url).GetResponse())
+				try
+				{
+					WebRequest.Create(url).GetResponse().Dispose();
+				}
+				catch (WebException)
 				{
 				}
 			});
 			try
 			{
-				QuickBooksConnection connection = new QuickBooksConnection(standIn.ConnectionString.Replace(standIn.Server.RefreshToken, "").Replace(standIn.Server.RealmId, ""));
-				using (QuickBooksConnectForm form = new QuickBooksConnectForm(connection))
-				{
-					form.Show();
-					Find<TextBox>(form, "tbRedirectUrl").Text = standIn.Server.RedirectUri;
-					Assert.Empty(Click(Find<Button>(form, "btOAuthConnect")));
-					Assert.Equal(standIn.Server.RealmId, Find<TextBox>(form, "tbCompanyId").Text);
-					Assert.Equal(standIn.Server.RefreshToken, Find<TextBox>(form, "tbAccessToken").Text);
-					using (QuickBooksConnection opened = standIn.Open(form.ConnectionString))
-						Assert.Equal(System.Data.ConnectionState.Open, opened.State);
-				}
+				form.Show();
+				Find<TextBox>(form, "tbRedirectUrl").Text = standIn.Server.RedirectUri;
+				return Click(Find<Button>(form, "btOAuthConnect"));
 			}
 			finally
 			{
 				OAuthExternalBrowserExecutor.OpenBrowser = browser;
 			}
+		}
+
+		[Fact]
+		public void WebLoginFillsCompanyIdAndRefreshTokenFromTheStandIn()
+		{
+			QuickBooksConnection connection = new QuickBooksConnection(standIn.ConnectionString.Replace(standIn.Server.RefreshToken, "").Replace(standIn.Server.RealmId, ""));
+			using (QuickBooksConnectForm form = new QuickBooksConnectForm(connection))
+			{
+				Assert.Empty(WebLogin(form));
+				Assert.Equal(standIn.Server.RealmId, Find<TextBox>(form, "tbCompanyId").Text);
+				Assert.Equal(standIn.Server.RefreshToken, Find<TextBox>(form, "tbAccessToken").Text);
+				using (QuickBooksConnection opened = standIn.Open(form.ConnectionString))
+					Assert.Equal(ConnectionState.Open, opened.State);
+			}
 			Assert.Contains(standIn.Server.Requests, r => r.StartsWith("GET /connect/oauth2"));
+		}
+
+		[Fact]
+		public void WebLoginShowsTheTokenErrorAndKeepsTheFields()
+		{
+			QuickBooksConnection connection = new QuickBooksConnection(standIn.ConnectionString.Replace("Client Secret=", "Client Secret=x"));
+			using (QuickBooksConnectForm form = new QuickBooksConnectForm(connection))
+			{
+				List<string> messages = WebLogin(form);
+				Assert.Contains("invalid_client", Assert.Single(messages));
+				Assert.Equal(standIn.Server.RefreshToken, Find<TextBox>(form, "tbAccessToken").Text);
+			}
 		}
 
 		[Fact]
@@ -217,7 +239,7 @@ namespace QuickBooks.Tests
 				form.Show();
 				Assert.Equal("", Find<TextBox>(form, "tbCompanyId").Text);
 				List<string> messages = Click(Find<Button>(form, "btConnect"));
-				Assert.Single(messages);
+				Assert.Contains(Record.Exception(() => new QuickBooksConnection(original).Open()).Message, Assert.Single(messages));
 				Assert.NotEqual(DialogResult.OK, form.DialogResult);
 				form.Close();
 			}
