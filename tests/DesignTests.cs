@@ -111,7 +111,7 @@ namespace QuickBooks.Tests
 			}
 
 			public object Instance { get; private set; }
-			public IContainer Container { get { return null; } }
+			public IContainer Container { get; set; }
 			public PropertyDescriptor PropertyDescriptor { get { return null; } }
 
 			public object GetService(Type serviceType)
@@ -314,16 +314,18 @@ namespace QuickBooks.Tests
 		}
 
 		[Fact]
-		public void LoaderDesignerCreatesColumnsAndEditorListsTables()
+		public void LoaderEditorsPickConnectionAndTableAndDesignerCreatesColumns()
 		{
 			using (QuickBooksConnection connection = standIn.Open())
 			using (DesignSurface surface = new DesignSurface(typeof(UserControl)))
 			{
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				host.Container.Add(connection, "connection1");
 				QuickBooksLoader loader = (QuickBooksLoader)host.CreateComponent(typeof(QuickBooksLoader), "loader1");
-				loader.Connection = connection;
+				EditorHost pick = new EditorHost(loader, list => ((ListBox)list).SelectedIndex = ((ListBox)list).FindStringExact("connection1")) { Container = host.Container };
+				loader.Connection = (QuickBooksConnection)UITypeEditorFor(loader, "Connection").EditValue(pick, pick, null);
+				Assert.Same(connection, loader.Connection);
 				EditorHost editor = new EditorHost(loader, list => ((ListBox)list.Controls.Cast<Control>().First(c => c is ListBox)).SelectedItem = "Customer");
-				UITypeEditorFor(loader, "TableName").EditValue(editor, editor, "");
 				loader.TableName = (string)UITypeEditorFor(loader, "TableName").EditValue(editor, editor, "");
 				Assert.Equal("Customer", loader.TableName);
 				host.GetDesigner(loader).Verbs.Cast<DesignerVerb>().Single(v => v.Text == "Create Columns").Invoke();
@@ -343,8 +345,11 @@ namespace QuickBooks.Tests
 				adapter.SelectCommand = new QuickBooksCommand("SELECT * FROM Customer WHERE Id = :id", connection);
 				adapter.SelectCommand.Parameters.Add(new QuickBooksParameter("id", DbType.String) { SourceColumn = "Id" });
 				adapter.DeleteCommand = new QuickBooksCommand("DELETE FROM Customer WHERE Id = :id", connection);
+				host.Container.Add(connection, "connection1");
 				QuickBooksLoader loader = (QuickBooksLoader)host.CreateComponent(typeof(QuickBooksLoader), "loader1");
-				loader.Connection = connection;
+				EditorHost pick = new EditorHost(loader, list => ((ListBox)list).SelectedIndex = ((ListBox)list).FindStringExact("connection1")) { Container = host.Container };
+				loader.Connection = (QuickBooksConnection)UITypeEditorFor(loader, "Connection").EditValue(pick, pick, null);
+				Assert.Same(connection, loader.Connection);
 				loader.TableName = "Customer";
 				loader.BatchSize = 10;
 				DesignerSerializationManager manager = new DesignerSerializationManager(host);
