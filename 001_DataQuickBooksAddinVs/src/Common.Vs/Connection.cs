@@ -24,6 +24,7 @@ namespace Devart.Common.Vs
     private EnvDTE.BuildEvents m_buildEventHandler = null;
     private EnvDTE._DTE dte;
     private bool dteChecked;
+    protected AddinHost addin;
 
     protected abstract Guid GetProductGuid();
 

@@ -60,42 +60,47 @@ namespace Devart.Data.QuickBooks.Vs
 		}
 		#endregion
 
-		protected override AddinHost GetAddin2()
+		protected override AddinHost GetAddin()
 		{
 			return addin ?? (addin = new QuickBooksAddin(WaitForDte));
 		}
 
-		protected override string GetFullName()
+		protected override string GetOfficialName()
 		{
 			return "Devart dotConnect for QuickBooks";
 		}
 
-		protected override string GetDescription()
+		protected override string GetProductDetails()
 		{
 			return "Devart dotConnect for QuickBooks\r\nCopyright © Devart 2015-2024. All rights reserved.\r\nWeb: www.vendor.example/dotconnect/QuickBooks\r\nSupport: support@vendor.example";
 		}
 
-		protected override string GetVersion()
+		protected override string GetProductId()
 		{
 			return "2.1.10.0";
 		}
 
-		protected override Guid GetPackageId()
+		protected override Guid GetProductGuid()
 		{
 			return PackageIdentifiers.PackageGuid;
 		}
 
-		protected override string GetShortName()
+		protected override string GetPublisherName()
+		{
+			return "Devart";
+		}
+
+		protected override string GetAppName()
 		{
 			return "dotConnect for QuickBooks";
 		}
 
-		protected override string GetShortVersion()
+		protected override string GetAppVersion()
 		{
 			return Devart.Common.Utils.TruncateVersion("2.1.10", 2);
 		}
 
-		protected override string GetEdition()
+		protected string GetEdition()
 		{
 			return "Trial";
 		}

@@ -9,5 +9,12 @@ namespace Devart.Common
 		{
 			return ignoreCase ? new Hashtable(StringComparer.OrdinalIgnoreCase) : new Hashtable();
 		}
+
+		// The first parts of a dotted version: TruncateVersion("2.1.10", 2) is "2.1".
+		public static string TruncateVersion(string version, int parts)
+		{
+			string[] items = version.Split('.');
+			return string.Join(".", items, 0, Math.Min(parts, items.Length));
+		}
 	}
 }

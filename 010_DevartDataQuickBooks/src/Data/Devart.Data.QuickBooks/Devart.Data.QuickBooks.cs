@@ -28,7 +28,7 @@ namespace Devart.Data.QuickBooks
 	{
 		static QuickBooksConnection()
 		{
-			ProviderInitializer.Initialize();
+			SqlShimUtils.EnableTls12();
 		}
 
 		public QuickBooksConnection()

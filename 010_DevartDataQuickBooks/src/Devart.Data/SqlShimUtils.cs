@@ -2,10 +2,10 @@ using System.Net;
 
 namespace Devart.Data
 {
-	internal static class ProviderInitializer
+	internal static partial class SqlShimUtils
 	{
 		// QuickBooks Online accepts TLS 1.2 only; older .NET Framework defaults leave it off.
-		public static void Initialize()
+		public static void EnableTls12()
 		{
 			ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
 		}
