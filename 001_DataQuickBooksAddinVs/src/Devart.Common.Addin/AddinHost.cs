@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.Design;
-using System.Diagnostics;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -146,7 +145,7 @@ namespace Devart.Common.Addin
 		{
 			try
 			{
-				Process.Start(url);
+				System.Diagnostics.Process.Start(url);
 			}
 			catch (Exception e)
 			{

@@ -25,7 +25,7 @@ namespace Devart.Common.Vs.DDEX
 
 		public int QueryStatus(ref Guid pguidCmdGroup, uint cCmds, OLECMD[] prgCmds, IntPtr pCmdText)
 		{
-			return (int)Constants.OLECMDERR_E_NOTSUPPORTED;
+			return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
 		}
 
 		public int Exec(ref Guid pguidCmdGroup, uint nCmdID, uint nCmdexecopt, IntPtr pvaIn, IntPtr pvaOut)
@@ -36,7 +36,7 @@ namespace Devart.Common.Vs.DDEX
 				if (handler != null)
 					handler(this, EventArgs.Empty);
 			}
-			return (int)Constants.OLECMDERR_E_NOTSUPPORTED;
+			return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
 		}
 
 		public void Dispose()

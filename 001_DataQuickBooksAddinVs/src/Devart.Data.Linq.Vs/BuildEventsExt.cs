@@ -20,7 +20,8 @@ namespace Devart.Data.Linq.Vs
 				}
 				catch (QuickBooksException e)
 				{
-					OutputWindowPane pane = application.ToolWindows.OutputWindow.OutputWindowPanes.Item("Build");
+					OutputWindow output = (OutputWindow)application.Windows.Item(Constants.vsWindowKindOutput).Object;
+					OutputWindowPane pane = output.OutputWindowPanes.Item("Build");
 					pane.OutputString("dotConnect for QuickBooks: " + e.Message + System.Environment.NewLine);
 				}
 			};
