@@ -77,7 +77,10 @@ namespace Devart.Common.Addin
 		// Puts the provider's components (and the DataLink) on a Toolbox tab of their own.
 		internal void RegisterServerActiveObject()
 		{
+			ThreadHelper.ThrowIfNotOnUIThread();
 			IToolboxService toolbox = (IToolboxService)new ServiceProvider((Microsoft.VisualStudio.OLE.Interop.IServiceProvider)Application).GetService(typeof(IToolboxService));
+			if (toolbox == null)
+				return;
 			Type connectionType = null;
 			foreach (string className in Info.ProviderFactoryClasses)
 			{
@@ -93,6 +96,7 @@ namespace Devart.Common.Addin
 		// Visual Studio's own connection dialog, where the DDEX provider is offered.
 		internal void ConnectionManager()
 		{
+			ThreadHelper.ThrowIfNotOnUIThread();
 			Application.ExecuteCommand("Tools.ConnecttoDatabase", "");
 		}
 

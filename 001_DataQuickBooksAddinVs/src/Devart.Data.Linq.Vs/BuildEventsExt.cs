@@ -20,6 +20,7 @@ namespace Devart.Data.Linq.Vs
 				}
 				catch (QuickBooksException e)
 				{
+					Microsoft.VisualStudio.Shell.ThreadHelper.ThrowIfNotOnUIThread();
 					OutputWindow output = (OutputWindow)application.Windows.Item(Constants.vsWindowKindOutput).Object;
 					OutputWindowPane pane = output.OutputWindowPanes.Item("Build");
 					pane.OutputString("dotConnect for QuickBooks: " + e.Message + System.Environment.NewLine);
