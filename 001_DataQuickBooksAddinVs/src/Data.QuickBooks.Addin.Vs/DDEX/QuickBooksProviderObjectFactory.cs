@@ -11,7 +11,7 @@ namespace Devart.Data.QuickBooks.Vs.DDEX
 		public QuickBooksProviderObjectFactory() :
 			base()
 		{
-			SqlShimUtils.EnableTls12();
+			ProviderInitializer.Initialize();
 		}
 
 		public override object CreateObject(Type objType)

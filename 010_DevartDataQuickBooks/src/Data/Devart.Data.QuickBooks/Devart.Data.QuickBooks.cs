@@ -28,7 +28,7 @@ namespace Devart.Data.QuickBooks
 	{
 		static QuickBooksConnection()
 		{
-			SqlShimUtils.EnableTls12();
+			ProviderInitializer.Initialize();
 		}
 
 		public QuickBooksConnection()

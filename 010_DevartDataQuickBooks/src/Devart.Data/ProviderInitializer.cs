@@ -2,10 +2,10 @@ using System.Net;
 
 namespace Devart.Data
 {
-	internal static partial class SqlShimUtils
+	internal static class ProviderInitializer
 	{
 		// QuickBooks Online accepts TLS 1.2 only; older .NET Framework defaults leave it off.
-		public static void EnableTls12()
+		public static void Initialize()
 		{
 			ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
 		}
