@@ -111,7 +111,7 @@ namespace QuickBooks.Tests
 			}
 
 			public object Instance { get; private set; }
-			public IContainer Container { get { return null; } }
+			public IContainer Container { get; set; }
 			public PropertyDescriptor PropertyDescriptor { get { return null; } }
 
 			public object GetService(Type serviceType)
@@ -175,35 +175,57 @@ namespace QuickBooks.Tests
 			}
 		}
 
-		[Fact]
-		public void WebLoginFillsCompanyIdAndRefreshTokenFromTheStandIn()
+		// Clicks Web Login on the form (custom app, the stand-in's Redirect URL) with a browser that follows the redirects; returns the messages shown.
+		private List<string> WebLogin(QuickBooksConnectForm form)
 		{
 			Action<string> browser = OAuthExternalBrowserExecutor.OpenBrowser;
 			OAuthExternalBrowserExecutor.OpenBrowser = url => ThreadPool.QueueUserWorkItem(_ =>
 			{
-				using (WebResponse response = WebRequest.Create(url).GetResponse())
+				try
+				{
+					WebRequest.Create(url).GetResponse().Dispose();
+				}
+				catch (WebException)
 				{
 				}
 			});
 			try
 			{
-				QuickBooksConnection connection = new QuickBooksConnection(standIn.ConnectionString.Replace(standIn.Server.RefreshToken, "").Replace(standIn.Server.RealmId, ""));
-				using (QuickBooksConnectForm form = new QuickBooksConnectForm(connection))
-				{
-					form.Show();
-					Find<TextBox>(form, "tbRedirectUrl").Text = standIn.Server.RedirectUri;
-					Assert.Empty(Click(Find<Button>(form, "btOAuthConnect")));
-					Assert.Equal(standIn.Server.RealmId, Find<TextBox>(form, "tbCompanyId").Text);
-					Assert.Equal(standIn.Server.RefreshToken, Find<TextBox>(form, "tbAccessToken").Text);
-					using (QuickBooksConnection opened = standIn.Open(form.ConnectionString))
-						Assert.Equal(System.Data.ConnectionState.Open, opened.State);
-				}
+				form.Show();
+				Find<TextBox>(form, "tbRedirectUrl").Text = standIn.Server.RedirectUri;
+				return Click(Find<Button>(form, "btOAuthConnect"));
 			}
 			finally
 			{
 				OAuthExternalBrowserExecutor.OpenBrowser = browser;
 			}
+		}
+
+		[Fact]
+		public void WebLoginFillsCompanyIdAndRefreshTokenFromTheStandIn()
+		{
+			QuickBooksConnection connection = new QuickBooksConnection(standIn.ConnectionString.Replace(standIn.Server.RefreshToken, "").Replace(standIn.Server.RealmId, ""));
+			using (QuickBooksConnectForm form = new QuickBooksConnectForm(connection))
+			{
+				Assert.Empty(WebLogin(form));
+				Assert.Equal(standIn.Server.RealmId, Find<TextBox>(form, "tbCompanyId").Text);
+				Assert.Equal(standIn.Server.RefreshToken, Find<TextBox>(form, "tbAccessToken").Text);
+				using (QuickBooksConnection opened = standIn.Open(form.ConnectionString))
+					Assert.Equal(ConnectionState.Open, opened.State);
+			}
 			Assert.Contains(standIn.Server.Requests, r => r.StartsWith("GET /connect/oauth2"));
+		}
+
+		[Fact]
+		public void WebLoginShowsTheTokenErrorAndKeepsTheFields()
+		{
+			QuickBooksConnection connection = new QuickBooksConnection(standIn.ConnectionString.Replace("Client Secret=", "Client Secret=x"));
+			using (QuickBooksConnectForm form = new QuickBooksConnectForm(connection))
+			{
+				List<string> messages = WebLogin(form);
+				Assert.Contains("invalid_client", Assert.Single(messages));
+				Assert.Equal(standIn.Server.RefreshToken, Find<TextBox>(form, "tbAccessToken").Text);
+			}
 		}
 
 		[Fact]
@@ -217,7 +239,7 @@ namespace QuickBooks.Tests
 				form.Show();
 				Assert.Equal("", Find<TextBox>(form, "tbCompanyId").Text);
 				List<string> messages = Click(Find<Button>(form, "btConnect"));
-				Assert.Single(messages);
+				Assert.Contains(Record.Exception(() => new QuickBooksConnection(original).Open()).Message, Assert.Single(messages));
 				Assert.NotEqual(DialogResult.OK, form.DialogResult);
 				form.Close();
 			}
@@ -248,7 +270,7 @@ namespace QuickBooks.Tests
 					Find<TextBox>(form, "edValue").Text = "1";
 					Find<Button>(form, "btOK").PerformClick();
 				});
-				Assert.Equal("SELECT * FROM Customer WHERE Id = :id", new QuickBooksCommandTextEditor().EditValue(host, host, ""));
+				Assert.Equal("SELECT * FROM Customer WHERE Id = :id", UITypeEditorFor(command, "CommandText").EditValue(host, host, ""));
 				Assert.Equal("SELECT * FROM Customer WHERE Id = :id", command.CommandText);
 				Assert.Equal(DbType.String, command.Parameters["id"].DbType);
 				Assert.Single(StandIn.Rows(command));
@@ -258,7 +280,7 @@ namespace QuickBooks.Tests
 					Find<Button>(form, "btAdd").PerformClick();
 					Find<Button>(form, "btCancel").PerformClick();
 				});
-				Assert.Same(command.Parameters, new QuickBooksCommandParametersEditor().EditValue(cancel, cancel, command.Parameters));
+				Assert.Same(command.Parameters, UITypeEditorFor(command, "Parameters").EditValue(cancel, cancel, command.Parameters));
 				Assert.Equal(1, command.Parameters.Count);
 			}
 		}
@@ -292,16 +314,18 @@ namespace QuickBooks.Tests
 		}
 
 		[Fact]
-		public void LoaderDesignerCreatesColumnsAndEditorListsTables()
+		public void LoaderEditorsPickConnectionAndTableAndDesignerCreatesColumns()
 		{
 			using (QuickBooksConnection connection = standIn.Open())
 			using (DesignSurface surface = new DesignSurface(typeof(UserControl)))
 			{
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				host.Container.Add(connection, "connection1");
 				QuickBooksLoader loader = (QuickBooksLoader)host.CreateComponent(typeof(QuickBooksLoader), "loader1");
-				loader.Connection = connection;
+				EditorHost pick = new EditorHost(loader, list => ((ListBox)list).SelectedIndex = ((ListBox)list).FindStringExact("connection1")) { Container = host.Container };
+				loader.Connection = (QuickBooksConnection)UITypeEditorFor(loader, "Connection").EditValue(pick, pick, null);
+				Assert.Same(connection, loader.Connection);
 				EditorHost editor = new EditorHost(loader, list => ((ListBox)list.Controls.Cast<Control>().First(c => c is ListBox)).SelectedItem = "Customer");
-				UITypeEditorFor(loader, "TableName").EditValue(editor, editor, "");
 				loader.TableName = (string)UITypeEditorFor(loader, "TableName").EditValue(editor, editor, "");
 				Assert.Equal("Customer", loader.TableName);
 				host.GetDesigner(loader).Verbs.Cast<DesignerVerb>().Single(v => v.Text == "Create Columns").Invoke();
@@ -321,8 +345,11 @@ namespace QuickBooks.Tests
 				adapter.SelectCommand = new QuickBooksCommand("SELECT * FROM Customer WHERE Id = :id", connection);
 				adapter.SelectCommand.Parameters.Add(new QuickBooksParameter("id", DbType.String) { SourceColumn = "Id" });
 				adapter.DeleteCommand = new QuickBooksCommand("DELETE FROM Customer WHERE Id = :id", connection);
+				host.Container.Add(connection, "connection1");
 				QuickBooksLoader loader = (QuickBooksLoader)host.CreateComponent(typeof(QuickBooksLoader), "loader1");
-				loader.Connection = connection;
+				EditorHost pick = new EditorHost(loader, list => ((ListBox)list).SelectedIndex = ((ListBox)list).FindStringExact("connection1")) { Container = host.Container };
+				loader.Connection = (QuickBooksConnection)UITypeEditorFor(loader, "Connection").EditValue(pick, pick, null);
+				Assert.Same(connection, loader.Connection);
 				loader.TableName = "Customer";
 				loader.BatchSize = 10;
 				DesignerSerializationManager manager = new DesignerSerializationManager(host);
