@@ -10,12 +10,10 @@ namespace Microsoft.VisualStudio.Data.AdoDotNet
 	// Connection properties kept in the provider's own connection string builder, from the registered provider factory.
 	public class AdoDotNetConnectionProperties : DataConnectionProperties
 	{
-		private readonly string providerInvariantName;
 		private readonly DbConnectionStringBuilder builder;
 
 		public AdoDotNetConnectionProperties(string providerInvariantName)
 		{
-			this.providerInvariantName = providerInvariantName;
 			builder = DbProviderFactories.GetFactory(providerInvariantName).CreateConnectionStringBuilder();
 		}
 
@@ -45,11 +43,6 @@ namespace Microsoft.VisualStudio.Data.AdoDotNet
 			return builder.ConnectionString;
 		}
 
-		public override string ToString()
-		{
-			return builder.ConnectionString;
-		}
-
 		public override bool IsComplete
 		{
 			get { return true; }
@@ -58,15 +51,6 @@ namespace Microsoft.VisualStudio.Data.AdoDotNet
 		public override string[] GetBasicProperties()
 		{
 			return builder.Keys.Cast<string>().ToArray();
-		}
-
-		public override void Test()
-		{
-			using (DbConnection connection = DbProviderFactories.GetFactory(providerInvariantName).CreateConnection())
-			{
-				connection.ConnectionString = ToFullString();
-				connection.Open();
-			}
 		}
 	}
 
@@ -90,10 +74,7 @@ namespace Microsoft.VisualStudio.Data.AdoDotNet
 		{
 			DbConnection connection = (DbConnection)Connection.ConnectionSupport.ProviderObject;
 			string[] values = restrictions == null ? null : restrictions.Select(r => r == null ? null : r.ToString()).ToArray();
-			DataTable table = connection.GetSchema((string)parameters[0], values);
-			if (!string.IsNullOrEmpty(sort))
-				table.DefaultView.Sort = sort;
-			return table.DefaultView.ToTable().CreateDataReader();
+			return connection.GetSchema((string)parameters[0], values).CreateDataReader();
 		}
 	}
 }

@@ -3,7 +3,6 @@
 // object support's XML says).
 using System;
 using System.Data;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace Microsoft.VisualStudio.Data
@@ -26,8 +25,6 @@ namespace Microsoft.VisualStudio.Data
 		public abstract bool IsComplete { get; }
 
 		public abstract string[] GetBasicProperties();
-
-		public abstract void Test();
 	}
 
 	public abstract class DataConnectionUIControl : UserControl
