@@ -13,5 +13,10 @@ namespace Devart.Data
 				return name;
 			return "\"" + name.Replace("\"", "\"\"") + "\"";
 		}
+
+		public static void EnableTls12()
+		{
+			ProviderInitializer.Initialize();
+		}
 	}
 }
