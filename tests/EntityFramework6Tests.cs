@@ -95,8 +95,8 @@ namespace QuickBooks.Tests
 			using (Context context = new Context(standIn.Open()))
 			{
 				var rows = context.Invoices.Where(i => i.Customer.DisplayName.StartsWith("C") || i.TotalAmt > 350).OrderBy(i => i.DocNumber)
-					.Select(i => new { i.DocNumber, i.Customer.DisplayName }).ToList();
-				Assert.Equal(new[] { "1001 Amy's Bird Sanctuary", "1003 Cool Cars" }, rows.Select(r => r.DocNumber + " " + r.DisplayName));
+					.Select(i => new { i.DocNumber, DisplayName = i.Customer.DisplayName.ToUpper() }).ToList();
+				Assert.Equal(new[] { "1001 AMY'S BIRD SANCTUARY", "1003 COOL CARS" }, rows.Select(r => r.DocNumber + " " + r.DisplayName));
 
 				Invoice invoice = context.Invoices.Include(i => i.Customer).Single(i => i.DocNumber == "1004");
 				Assert.Equal((string)standIn.Server.Get("Customer", "6")["DisplayName"], invoice.Customer.DisplayName);

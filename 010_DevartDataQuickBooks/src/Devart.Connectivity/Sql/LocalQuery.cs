@@ -22,6 +22,7 @@ namespace Devart.Connectivity.Sql
 		private static readonly Dictionary<string, int[]> Functions = new Dictionary<string, int[]>(StringComparer.OrdinalIgnoreCase)
 		{
 			{ "UPPER", new[] { 1, 1 } }, { "LOWER", new[] { 1, 1 } }, { "LENGTH", new[] { 1, 1 } }, { "LEN", new[] { 1, 1 } },
+			{ "TOUPPER", new[] { 1, 1 } }, { "TOLOWER", new[] { 1, 1 } }, // Entity Framework's canonical names
 			{ "SUBSTR", new[] { 2, 3 } }, { "SUBSTRING", new[] { 2, 3 } }, { "TRIM", new[] { 1, 1 } }, { "LTRIM", new[] { 1, 1 } },
 			{ "RTRIM", new[] { 1, 1 } }, { "REPLACE", new[] { 3, 3 } }, { "COALESCE", new[] { 1, int.MaxValue } }, { "IFNULL", new[] { 2, 2 } },
 			{ "ISNULL", new[] { 2, 2 } }, { "NVL", new[] { 2, 2 } }, { "NULLIF", new[] { 2, 2 } }, { "CONCAT", new[] { 1, int.MaxValue } },
@@ -1153,8 +1154,10 @@ namespace Devart.Connectivity.Sql
 			switch (name)
 			{
 				case "UPPER":
+				case "TOUPPER":
 					return Function(args, typeof(string), v => Text(v[0]).ToUpperInvariant());
 				case "LOWER":
+				case "TOLOWER":
 					return Function(args, typeof(string), v => Text(v[0]).ToLowerInvariant());
 				case "LENGTH":
 				case "LEN":
