@@ -4,6 +4,9 @@ using System.Data;
 using Devart.Data.QuickBooks;
 using QuickBooksOnline;
 
+// One test at a time: WinForms and System.Drawing on Mono (libgdiplus) crash the test host when tests use them from two threads.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace QuickBooks.Tests
 {
 	// One QuickBooks Online stand-in per test class, on a free loopback port.
