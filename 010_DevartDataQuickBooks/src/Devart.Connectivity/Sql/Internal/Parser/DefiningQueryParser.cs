@@ -696,7 +696,7 @@ namespace Devart.Connectivity.Sql.Internal.Parser
 					if (token.Value == "(")
 					{
 						if (IsQueryStart())
-							return ParseScalarSubquery();
+							return ParseQueryTerm(); // (SELECT ...) as a value
 						index++;
 						SqlNode expression = ParseExpression();
 						ExpectSymbol(")");
@@ -705,15 +705,6 @@ namespace Devart.Connectivity.Sql.Internal.Parser
 					break;
 			}
 			throw Error("expression");
-		}
-
-		// (SELECT ...) as a value.
-		private SqlInput ParseScalarSubquery()
-		{
-			ExpectSymbol("(");
-			SqlInput query = ParseQuery();
-			ExpectSymbol(")");
-			return query;
 		}
 
 		// A keyword literal, CASE, EXISTS, a function call or a column reference.
