@@ -37,14 +37,6 @@ namespace Devart.Common.Entity
       }
     }
 
-    // Strings are joined with ||, as the provider's SQL does.
-    protected override string GenerateOperator(SqlBinaryExpression binaryExpression)
-    {
-      if (binaryExpression.OperatorType == ExpressionType.Add && binaryExpression.Type == typeof(string))
-        return " || ";
-      return base.GenerateOperator(binaryExpression);
-    }
-
     protected override Expression VisitSqlConstant(SqlConstantExpression constantExpression)
     {
       if (constantExpression.Value != null)
