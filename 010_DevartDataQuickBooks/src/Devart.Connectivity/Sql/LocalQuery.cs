@@ -447,7 +447,7 @@ namespace Devart.Connectivity.Sql
 					throw Error("The select list contains an empty item.");
 				if (column.IsStar)
 				{
-					string qualifier = column.OwnerAlias ?? column.TableName;
+					string qualifier = column.Qualifier;
 					bool found = false;
 					foreach (Source source in scope.Sources)
 						if (qualifier == null || source.Matches(qualifier))
@@ -488,7 +488,7 @@ namespace Devart.Connectivity.Sql
 				}
 				node = item.Node;
 			}
-			else if (column != null && !column.IsExpression && column.TableName == null && column.OwnerAlias == null && Resolve(column, scope, false) == null)
+			else if (column != null && !column.IsExpression && column.Qualifier == null && Resolve(column, scope, false) == null)
 			{
 				int index = FindItem(items, column);
 				if (index >= 0 && items[index].Node != null)
@@ -509,7 +509,7 @@ namespace Devart.Connectivity.Sql
 
 		private static int FindItem(List<Item> items, SqlColumn column)
 		{
-			if (column.IsExpression || column.IsStar || column.TableName != null || column.OwnerAlias != null)
+			if (column.IsExpression || column.IsStar || column.Qualifier != null)
 				return -1;
 			int found = -1;
 			for (int i = 0; i < items.Count; i++)
@@ -762,7 +762,7 @@ namespace Devart.Connectivity.Sql
 				return Compile(column.Expression, scope);
 			if (column.IsStar)
 				throw Error("'*' is not allowed here.");
-			string qualifier = column.OwnerAlias ?? column.TableName;
+			string qualifier = column.Qualifier;
 			Binding binding = Resolve(column, scope, true);
 			if (binding == null)
 			{
@@ -783,7 +783,7 @@ namespace Devart.Connectivity.Sql
 		// Finds the column in the innermost scope that has it; null when there is no such column.
 		private Binding Resolve(SqlColumn column, Scope scope, bool mark)
 		{
-			string qualifier = column.OwnerAlias ?? column.TableName;
+			string qualifier = column.Qualifier;
 			for (Scope current = scope; current != null; current = current.Parent)
 			{
 				Binding found = null;

@@ -98,7 +98,7 @@ namespace Devart.Connectivity.Sql
 		// The column is qualified by the table's alias or name, or not at all.
 		private static bool References(SqlColumn column, SqlTable from)
 		{
-			return (column.OwnerAlias ?? column.TableName) == null || string.Equals(column.OwnerAlias ?? column.TableName, from.Alias ?? from.Name, StringComparison.OrdinalIgnoreCase);
+			return column.Qualifier == null || string.Equals(column.Qualifier, from.Alias ?? from.Name, StringComparison.OrdinalIgnoreCase);
 		}
 
 		// column op value, column LIKE value, column IN (values), where the column can be filtered on and each value is a constant or a parameter.

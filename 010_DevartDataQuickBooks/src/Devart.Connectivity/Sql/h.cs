@@ -196,7 +196,7 @@ namespace Devart.Connectivity.Sql
 				return false;
 			SqlColumn column = node as SqlColumn;
 			if (column != null && !column.IsExpression)
-				return (column.OwnerAlias ?? column.TableName) == null ? onlyTable : string.Equals(column.OwnerAlias ?? column.TableName, table.Alias ?? table.Name, StringComparison.OrdinalIgnoreCase);
+				return column.Qualifier == null ? onlyTable : string.Equals(column.Qualifier, table.Alias ?? table.Name, StringComparison.OrdinalIgnoreCase);
 			foreach (System.Reflection.PropertyInfo property in node.GetType().GetProperties())
 			{
 				object value = property.GetIndexParameters().Length == 0 ? property.GetValue(node, null) : null;

@@ -258,7 +258,7 @@ namespace Devart.Connectivity.Sql.Expressions
 						WriteExpression(text, column.Expression);
 						return;
 					}
-					string qualifier = column.OwnerAlias ?? column.TableName;
+					string qualifier = column.Qualifier;
 					if (qualifier != null)
 						text.Append(Quote(qualifier)).Append('.');
 					text.Append(column.IsStar ? "*" : Quote(column.Name));

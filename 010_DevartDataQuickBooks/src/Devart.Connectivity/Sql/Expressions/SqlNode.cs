@@ -255,6 +255,12 @@ namespace Devart.Connectivity.Sql.Expressions
 
 		public string OwnerAlias { get; set; }
 
+		// What qualifies the column: the translator's owner alias, else the table name the parser reads.
+		public string Qualifier
+		{
+			get { return OwnerAlias ?? TableName; }
+		}
+
 		public string Alias { get; set; }
 
 		public SqlNode Expression { get; set; }
