@@ -171,12 +171,7 @@ namespace Devart.Data.QuickBooks
 
 		private void RefreshAccessToken()
 		{
-			string url = string.IsNullOrEmpty(settings.GetServer()) ? TokenUrl : settings.GetServer().TrimEnd('/') + TokenPath;
-			string body = "grant_type=refresh_token&refresh_token=" + Uri.EscapeDataString(refreshToken);
-			string credentials = Convert.ToBase64String(Encoding.UTF8.GetBytes(settings.GetClientId() + ":" + settings.GetClientSecret()));
-			HttpStatusCode status;
-			string text = Send("POST", url, "Basic " + credentials, "application/x-www-form-urlencoded", body, out status);
-			JObject response = ParseResponse(status, text);
+			JObject response = RequestTokens("grant_type=refresh_token&refresh_token=" + Uri.EscapeDataString(refreshToken));
 			accessToken = (string)response["access_token"];
 			refreshToken = (string)response["refresh_token"] ?? refreshToken;
 			Dictionary<string, string> tokens = new Dictionary<string, string>();
@@ -188,12 +183,17 @@ namespace Devart.Data.QuickBooks
 		// Exchanges the code of an OAuth sign-in (Web Login) for the tokens; returns the refresh token.
 		internal string ExchangeCode(string code, string redirectUri)
 		{
+			return (string)RequestTokens("grant_type=authorization_code&code=" + Uri.EscapeDataString(code) + "&redirect_uri=" + Uri.EscapeDataString(redirectUri))["refresh_token"];
+		}
+
+		// Posts a grant to the OAuth token endpoint with the app's credentials.
+		private JObject RequestTokens(string body)
+		{
 			string url = string.IsNullOrEmpty(settings.GetServer()) ? TokenUrl : settings.GetServer().TrimEnd('/') + TokenPath;
-			string body = "grant_type=authorization_code&code=" + Uri.EscapeDataString(code) + "&redirect_uri=" + Uri.EscapeDataString(redirectUri);
 			string credentials = Convert.ToBase64String(Encoding.UTF8.GetBytes(settings.GetClientId() + ":" + settings.GetClientSecret()));
 			HttpStatusCode status;
 			string text = Send("POST", url, "Basic " + credentials, "application/x-www-form-urlencoded", body, out status);
-			return (string)ParseResponse(status, text)["refresh_token"];
+			return ParseResponse(status, text);
 		}
 
 		// Sends a request to the API; an expired access token is refreshed once and the request repeated.
