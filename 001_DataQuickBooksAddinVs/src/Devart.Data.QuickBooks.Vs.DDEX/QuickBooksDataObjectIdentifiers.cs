@@ -55,7 +55,7 @@ namespace Devart.Data.QuickBooks.Vs.DDEX
 			List<string> parts = new List<string>();
 			foreach (object part in identifier)
 				if (part != null)
-					parts.Add(Quote(part.ToString()));
+					parts.Add(SqlShimUtils.QuoteIfNeed(part.ToString()));
 			return string.Join(".", parts);
 		}
 
@@ -88,14 +88,6 @@ namespace Devart.Data.QuickBooks.Vs.DDEX
 			}
 			parts.Add(part.ToString());
 			return new QuickBooksDataObjectIdentifierResolver(connection).ExpandIdentifier(typeName, parts.ToArray());
-		}
-
-		private static string Quote(string name)
-		{
-			bool plain = name.Length > 0 && (char.IsLetter(name[0]) || name[0] == '_');
-			foreach (char c in name)
-				plain &= char.IsLetterOrDigit(c) || c == '_';
-			return plain ? name : "\"" + name.Replace("\"", "\"\"") + "\"";
 		}
 	}
 }
