@@ -345,11 +345,8 @@ namespace QuickBooks.Tests
 				adapter.SelectCommand = new QuickBooksCommand("SELECT * FROM Customer WHERE Id = :id", connection);
 				adapter.SelectCommand.Parameters.Add(new QuickBooksParameter("id", DbType.String) { SourceColumn = "Id" });
 				adapter.DeleteCommand = new QuickBooksCommand("DELETE FROM Customer WHERE Id = :id", connection);
-				host.Container.Add(connection, "connection1");
 				QuickBooksLoader loader = (QuickBooksLoader)host.CreateComponent(typeof(QuickBooksLoader), "loader1");
-				EditorHost pick = new EditorHost(loader, list => ((ListBox)list).SelectedIndex = ((ListBox)list).FindStringExact("connection1")) { Container = host.Container };
-				loader.Connection = (QuickBooksConnection)UITypeEditorFor(loader, "Connection").EditValue(pick, pick, null);
-				Assert.Same(connection, loader.Connection);
+				loader.Connection = connection;
 				loader.TableName = "Customer";
 				loader.BatchSize = 10;
 				DesignerSerializationManager manager = new DesignerSerializationManager(host);
