@@ -95,6 +95,10 @@ namespace QuickBooks.Tests
 				string part = "ird";
 				Assert.Equal("1", context.Customers.Single(c => c.DisplayName.Contains(part)).Id);
 				Assert.Empty(context.Customers.Where(c => c.DisplayName.Contains("_") || c.DisplayName.EndsWith("%")));
+				string underscore = "_", percent = "%";
+				Assert.Empty(context.Customers.Where(c => c.DisplayName.Contains(underscore) || c.DisplayName.StartsWith(percent)));
+				string[] names = context.Customers.OrderBy(c => c.DisplayName).Select(c => c.DisplayName).ToArray();
+				Assert.Equal(names.Skip(3), context.Customers.OrderBy(c => c.DisplayName).Skip(3).Select(c => c.DisplayName).ToArray());
 				Assert.Equal(new[] { "Cool Cars", "Detailing" }, context.Customers.OrderBy(c => c.DisplayName).Skip(2).Take(2).Select(c => c.DisplayName).ToArray());
 				Assert.Equal(2, context.Invoices.Count(i => i.TotalAmt >= 300 && i.CustomerRefId != "6"));
 			}
@@ -183,6 +187,24 @@ namespace QuickBooks.Tests
 		}
 
 		[Fact]
+		public void ContextsLeaveTheGivenConnectionOpen()
+		{
+			using (QuickBooksConnection connection = standIn.Open())
+				for (int i = 0; i < 2; i++)
+				{
+					CountCustomers(connection);
+					GC.Collect();
+					GC.WaitForPendingFinalizers();
+				}
+		}
+
+		private static void CountCustomers(QuickBooksConnection connection)
+		{
+			using (Context context = new Context(connection))
+				Assert.NotEmpty(context.Customers.ToList());
+		}
+
+		[Fact]
 		public void ScaffoldingReadsTheSysTables()
 		{
 			Assembly provider = typeof(QuickBooksDbContextOptionsBuilderExtensions).Assembly;
@@ -203,6 +225,8 @@ namespace QuickBooks.Tests
 			IForeignKey line = model.FindEntityType("InvoiceLineItem").GetForeignKeys().Single();
 			Assert.Equal("InvoiceId", line.Properties.Single().Name);
 			Assert.Equal("Invoice", line.PrincipalEntityType.Name);
+			Assert.True(model.FindEntityType("Invoice").FindProperty("LinkedTxn").IsNullable);
+			Assert.False(model.FindEntityType("Invoice").FindProperty("Line").IsNullable);
 
 			ScaffoldedModel code = design.GetRequiredService<IModelCodeGeneratorSelector>().Select("C#").GenerateModel(model,
 				new ModelCodeGenerationOptions { ContextName = "QuickBooksContext", ConnectionString = standIn.ConnectionString, ModelNamespace = "Scaffolded", ContextNamespace = "Scaffolded" });

@@ -7,7 +7,7 @@ namespace Devart.Common.Entity
   using Microsoft.EntityFrameworkCore.Query.SqlExpressions;
 
   // string.StartsWith/Contains/EndsWith(string) as LIKE: a constant becomes the pattern itself
-  // (with ESCAPE only when it holds a wildcard), any other value is joined to '%' in SQL.
+  // (with ESCAPE only when it holds a wildcard), any other value is escaped by REPLACE and joined to '%' in SQL.
   internal class LikeTranslator : IMethodCallTranslator
   {
     private const char EscapeChar = '\\';
@@ -41,6 +41,8 @@ namespace Devart.Common.Entity
         return factory.Like(instance, factory.Constant(pattern), escaped ? factory.Constant(EscapeChar.ToString()) : null);
       }
 
+      foreach (string c in new[] { EscapeChar.ToString(), "%", "_" })
+        value = factory.Function("REPLACE", new[] { value, factory.Constant(c), factory.Constant(EscapeChar + c) }, typeof(string), value.TypeMapping);
       SqlExpression percent = factory.Constant("%");
       switch (likeType)
       {
@@ -56,7 +58,7 @@ namespace Devart.Common.Entity
         default:
           throw ExceptionFactory.UnexpectedLikeType(likeType);
       }
-      return factory.Like(instance, value);
+      return factory.Like(instance, value, factory.Constant(EscapeChar.ToString()));
     }
 
     private static string Wrap(string text, LikeType likeType)

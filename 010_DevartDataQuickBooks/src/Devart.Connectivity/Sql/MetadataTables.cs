@@ -36,7 +36,7 @@ namespace Devart.Connectivity.Sql
 						foreach (ColumnMetadata column in table.GetColumns())
 						{
 							string type = GetDataType(column.GetDbType());
-							rows.Rows.Add(new object[] { table.Name, column.GetName(), column.GetOrdinal(), column.IsNullable() ? "YES" : "NO", type,
+							rows.Rows.Add(new object[] { table.Name, column.GetName(), column.GetOrdinal(), column.IsNullable() || column.IsArray() && !column.IsRequired() ? "YES" : "NO", type,
 								type == "string" ? (object)column.GetSize() : null, type == "decimal" ? (object)22 : null, type == "decimal" ? (object)4 : null,
 								column.GetDefaultValue() == null ? null : Convert.ToString(column.GetDefaultValue()),
 								(column.IsInsertable() ? 1 : 0) | (column.IsUpdatable() ? 2 : 0), false });

@@ -122,7 +122,7 @@ namespace Devart.Common.Entity
     {
       base.Dispose(disposing);
 
-      if(GetInnerConnection() != null)
+      if(disposing && GetInnerConnection() != null)
         GetInnerConnection().Dispose();
     }
   }

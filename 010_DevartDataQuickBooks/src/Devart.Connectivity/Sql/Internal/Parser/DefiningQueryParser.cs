@@ -303,7 +303,7 @@ namespace Devart.Connectivity.Sql.Internal.Parser
 			if (AcceptKeyword("LIMIT"))
 			{
 				limit = new SqlLimit();
-				limit.Count = ParseLimitValue();
+				limit.Count = ParseLimitCount();
 				if (AcceptSymbol(","))
 				{
 					limit.Offset = limit.Count;
@@ -317,9 +317,20 @@ namespace Devart.Connectivity.Sql.Internal.Parser
 				limit = new SqlLimit();
 				limit.Offset = ParseLimitValue();
 				if (AcceptKeyword("LIMIT"))
-					limit.Count = ParseLimitValue();
+					limit.Count = ParseLimitCount();
 			}
 			return limit;
+		}
+
+		// LIMIT -1 (what EF Core's generator writes for an offset alone) means no limit.
+		private SqlNode ParseLimitCount()
+		{
+			if (!AcceptSymbol("-"))
+				return ParseLimitValue();
+			SqlConstant count = ParseLimitValue() as SqlConstant;
+			if (count == null || Convert.ToInt64(count.Value) != 1)
+				throw Error("an integer or a parameter");
+			return null;
 		}
 
 		private SqlNode ParseLimitValue()
