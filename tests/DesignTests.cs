@@ -313,6 +313,35 @@ namespace QuickBooks.Tests
 			}
 		}
 
+		// Each visible control lies within its parent's client area, on each tab of a tab control.
+		private static void AssertInside(Control parent)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				if (control is TabPage)
+					((TabControl)parent).SelectedTab = (TabPage)control;
+				if (!control.Visible)
+					continue;
+				Assert.True(parent.ClientRectangle.Contains(control.Bounds), string.Format("{0} {1} in {2} {3}", control.Name, control.Bounds, parent.Name, parent.ClientRectangle));
+				AssertInside(control);
+			}
+		}
+
+		[Fact]
+		public void EditorDialogsLayTheirControlsInsideTheirWindows()
+		{
+			using (DesignSurface surface = new DesignSurface(typeof(UserControl)))
+			{
+				EditorHost command = new EditorHost(new QuickBooksCommand(), AssertInside);
+				UITypeEditorFor(command.Instance, "CommandText").EditValue(command, command, "");
+				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				QuickBooksDataAdapter adapter = (QuickBooksDataAdapter)host.CreateComponent(typeof(QuickBooksDataAdapter), "adapter1");
+				Drive(() => host.GetDesigner(adapter).Verbs.Cast<DesignerVerb>().Single(v => v.Text == "Configure Data Adapter...").Invoke(), f => f.Name == "QuickBooksDataAdapterEditorForm", AssertInside);
+				EditorHost mapping = new EditorHost(new Devart.Common.DbDataTable(), AssertInside);
+				new DataTableMapppingEditor().EditValue(mapping, mapping, null);
+			}
+		}
+
 		[Fact]
 		public void LoaderEditorsPickConnectionAndTableAndDesignerCreatesColumns()
 		{

@@ -33,8 +33,8 @@ namespace Devart.Common.Design
 			};
 			btGenerate.Click += btGenerate_Click;
 			chkAll.CheckedChanged += (s, e) => FillTables();
-			Controls.AddRange(new Control[] { lbCommandType, cbCommandType, cbDBObject, chkAll, btGenerate, edCommandText });
 			Size = new System.Drawing.Size(481, 288);
+			Controls.AddRange(new Control[] { lbCommandType, cbCommandType, cbDBObject, chkAll, btGenerate, edCommandText });
 		}
 
 		// The command edited: its text and type are shown; Save writes them back.

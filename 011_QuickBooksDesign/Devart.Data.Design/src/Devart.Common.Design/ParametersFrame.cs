@@ -53,8 +53,8 @@ namespace Devart.Common.Design
 			edSize.TextChanged += changed;
 			cbSourceColumn.TextChanged += changed;
 			cbSourceVersion.SelectedIndexChanged += changed;
-			Controls.AddRange(new Control[] { lbParameterName, lvParamName, btAdd, btRemove, panel1 });
 			Size = new System.Drawing.Size(481, 288);
+			Controls.AddRange(new Control[] { lbParameterName, lvParamName, btAdd, btRemove, panel1 });
 		}
 
 		private Label Caption<T>(string text, string name, ref int y, out T editor) where T : Control, new()

@@ -28,10 +28,10 @@ namespace Devart.Common.Design
 			Button btOK = new Button { Name = "btOK", Text = "OK", Location = new System.Drawing.Point(252, 296), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
 			Button btCancel = new Button { Name = "btCancel", Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new System.Drawing.Point(333, 296), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
 			btOK.Click += btOK_Click;
+			ClientSize = new System.Drawing.Size(416, 327);
 			Controls.AddRange(new Control[] { lbSourceTable, edSourceTable, dgMappings, btOK, btCancel });
 			AcceptButton = btOK;
 			CancelButton = btCancel;
-			ClientSize = new System.Drawing.Size(416, 327);
 			StartPosition = FormStartPosition.CenterParent;
 			Text = "Table Mapping Editor";
 			FillMappings();
