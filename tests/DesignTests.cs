@@ -357,8 +357,13 @@ namespace QuickBooks.Tests
 				EditorHost editor = new EditorHost(loader, list => ((ListBox)list.Controls.Cast<Control>().First(c => c is ListBox)).SelectedItem = "Customer");
 				loader.TableName = (string)UITypeEditorFor(loader, "TableName").EditValue(editor, editor, "");
 				Assert.Equal("Customer", loader.TableName);
-				host.GetDesigner(loader).Verbs.Cast<DesignerVerb>().Single(v => v.Text == "Create Columns").Invoke();
+				DesignerVerb createColumns = host.GetDesigner(loader).Verbs.Cast<DesignerVerb>().Single(v => v.Text == "Create Columns");
+				createColumns.Invoke();
 				Assert.Contains(loader.Columns, c => c.Name == "DisplayName");
+				loader.TableName = "Item";
+				createColumns.Invoke();
+				Assert.Contains(loader.Columns, c => c.Name == "UnitPrice");
+				Assert.DoesNotContain(loader.Columns, c => c.Name == "DisplayName");
 			}
 		}
 

@@ -93,7 +93,7 @@ namespace Devart.Data
 		public string TableName
 		{
 			get { return tableName; }
-			set { tableName = value; }
+			set { tableName = value; _table = null; }
 		}
 
 		public LoaderColumnCollection Columns
