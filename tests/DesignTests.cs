@@ -383,6 +383,8 @@ namespace QuickBooks.Tests
 				loader.Connection = connection;
 				loader.TableName = "Customer";
 				loader.BatchSize = 10;
+				loader.Columns.Add("DisplayName");
+				loader.Columns.Add("CompanyName");
 				DesignerSerializationManager manager = new DesignerSerializationManager(host);
 				// What the designer loader adds (.NET finds it through CodeDomSerializer's DefaultSerializationProvider, which Mono's lacks).
 				((IDesignerSerializationManager)manager).AddSerializationProvider((IDesignerSerializationProvider)Activator.CreateInstance(typeof(CodeDomSerializer).Assembly.GetType("System.ComponentModel.Design.Serialization.CodeDomSerializationProvider"), true));
@@ -409,6 +411,7 @@ namespace QuickBooks.Tests
 				Assert.Same(recreated.connection1, recreated.loader1.Connection);
 				Assert.Equal("Customer", (string)recreated.loader1.TableName);
 				Assert.Equal(10, (int)recreated.loader1.BatchSize);
+				Assert.Equal(new[] { "DisplayName", "CompanyName" }, ((Devart.Data.LoaderColumnCollection)recreated.loader1.Columns).Select(c => c.Name));
 			}
 		}
 

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Linq;
 using Devart.Connectivity;
 
@@ -26,6 +28,7 @@ namespace Devart.Data
 		public string ErrorText { get; set; }
 	}
 
+	[TypeConverter(typeof(LoaderColumnConverter))]
 	public sealed class LoaderColumn
 	{
 		public LoaderColumn(string name)
@@ -34,6 +37,22 @@ namespace Devart.Data
 		}
 
 		public string Name { get; set; }
+	}
+
+	// Lets the designer's code create a column by its name.
+	internal sealed class LoaderColumnConverter : TypeConverter
+	{
+		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
+		{
+			return destinationType == typeof(InstanceDescriptor) || base.CanConvertTo(context, destinationType);
+		}
+
+		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+		{
+			if (destinationType == typeof(InstanceDescriptor))
+				return new InstanceDescriptor(typeof(LoaderColumn).GetConstructor(new[] { typeof(string) }), new object[] { ((LoaderColumn)value).Name });
+			return base.ConvertTo(context, culture, value, destinationType);
+		}
 	}
 
 	public sealed class LoaderColumnCollection : Collection<LoaderColumn>
@@ -96,6 +115,7 @@ namespace Devart.Data
 			set { tableName = value; _table = null; }
 		}
 
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public LoaderColumnCollection Columns
 		{
 			get { return columns; }
