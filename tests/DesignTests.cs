@@ -313,6 +313,35 @@ namespace QuickBooks.Tests
 			}
 		}
 
+		// Each visible control lies within its parent's client area, on each tab of a tab control.
+		private static void AssertInside(Control parent)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				if (control is TabPage)
+					((TabControl)parent).SelectedTab = (TabPage)control;
+				if (!control.Visible)
+					continue;
+				Assert.True(parent.ClientRectangle.Contains(control.Bounds), string.Format("{0} {1} in {2} {3}", control.Name, control.Bounds, parent.Name, parent.ClientRectangle));
+				AssertInside(control);
+			}
+		}
+
+		[Fact]
+		public void EditorDialogsLayTheirControlsInsideTheirWindows()
+		{
+			using (DesignSurface surface = new DesignSurface(typeof(UserControl)))
+			{
+				EditorHost command = new EditorHost(new QuickBooksCommand(), AssertInside);
+				UITypeEditorFor(command.Instance, "CommandText").EditValue(command, command, "");
+				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				QuickBooksDataAdapter adapter = (QuickBooksDataAdapter)host.CreateComponent(typeof(QuickBooksDataAdapter), "adapter1");
+				Drive(() => host.GetDesigner(adapter).Verbs.Cast<DesignerVerb>().Single(v => v.Text == "Configure Data Adapter...").Invoke(), f => f.Name == "QuickBooksDataAdapterEditorForm", AssertInside);
+				EditorHost mapping = new EditorHost(new Devart.Common.DbDataTable(), AssertInside);
+				new DataTableMapppingEditor().EditValue(mapping, mapping, null);
+			}
+		}
+
 		[Fact]
 		public void LoaderEditorsPickConnectionAndTableAndDesignerCreatesColumns()
 		{
@@ -328,8 +357,13 @@ namespace QuickBooks.Tests
 				EditorHost editor = new EditorHost(loader, list => ((ListBox)list.Controls.Cast<Control>().First(c => c is ListBox)).SelectedItem = "Customer");
 				loader.TableName = (string)UITypeEditorFor(loader, "TableName").EditValue(editor, editor, "");
 				Assert.Equal("Customer", loader.TableName);
-				host.GetDesigner(loader).Verbs.Cast<DesignerVerb>().Single(v => v.Text == "Create Columns").Invoke();
+				DesignerVerb createColumns = host.GetDesigner(loader).Verbs.Cast<DesignerVerb>().Single(v => v.Text == "Create Columns");
+				createColumns.Invoke();
 				Assert.Contains(loader.Columns, c => c.Name == "DisplayName");
+				loader.TableName = "Item";
+				createColumns.Invoke();
+				Assert.Contains(loader.Columns, c => c.Name == "UnitPrice");
+				Assert.DoesNotContain(loader.Columns, c => c.Name == "DisplayName");
 			}
 		}
 
@@ -349,6 +383,8 @@ namespace QuickBooks.Tests
 				loader.Connection = connection;
 				loader.TableName = "Customer";
 				loader.BatchSize = 10;
+				loader.Columns.Add("DisplayName");
+				loader.Columns.Add("CompanyName");
 				DesignerSerializationManager manager = new DesignerSerializationManager(host);
 				// What the designer loader adds (.NET finds it through CodeDomSerializer's DefaultSerializationProvider, which Mono's lacks).
 				((IDesignerSerializationManager)manager).AddSerializationProvider((IDesignerSerializationProvider)Activator.CreateInstance(typeof(CodeDomSerializer).Assembly.GetType("System.ComponentModel.Design.Serialization.CodeDomSerializationProvider"), true));
@@ -375,6 +411,7 @@ namespace QuickBooks.Tests
 				Assert.Same(recreated.connection1, recreated.loader1.Connection);
 				Assert.Equal("Customer", (string)recreated.loader1.TableName);
 				Assert.Equal(10, (int)recreated.loader1.BatchSize);
+				Assert.Equal(new[] { "DisplayName", "CompanyName" }, ((Devart.Data.LoaderColumnCollection)recreated.loader1.Columns).Select(c => c.Name));
 			}
 		}
 
