@@ -118,14 +118,10 @@ namespace Devart.Data.Expressions
         {
           statement.Table = (SqlTable)tree.Target.Expression.Accept(visitor);
           FNameMapping.Bind("target", statement.Table);
-          bool omitNulls = ProviderSettings.GetCurrent().GetInsertNullBehaviour() == InsertNullBehaviour.Omit;
           foreach (DbSetClause clause in tree.SetClauses)
           {
-            if (!omitNulls || clause.Value.ExpressionKind != DbExpressionKind.Null)
-            {
-              statement.AddColumn((SqlColumn)clause.Property.Accept(this));
-              statement.AddValue(clause.Value.Accept(this));
-            }
+            statement.AddColumn((SqlColumn)clause.Property.Accept(this));
+            statement.AddValue(clause.Value.Accept(this));
           }
           statement.Where = tree.Predicate.Accept(this);
           if (tree.Returning != null)
