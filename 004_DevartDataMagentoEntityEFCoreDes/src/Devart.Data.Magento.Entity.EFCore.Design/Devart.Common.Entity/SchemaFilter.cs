@@ -35,7 +35,7 @@ namespace Devart.Common.Entity
 			var empty = new List<string>();
 			foreach (var schemaName in p_schemaNames)
 			{
-				m_selection.Add(schemaName, empty);
+				m_selection.Add(schemaName, new List<string>(empty));
 			}
 		}
 
