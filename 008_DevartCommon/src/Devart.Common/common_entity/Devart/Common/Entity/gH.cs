@@ -43,7 +43,7 @@ namespace Devart.Common.Entity
 
         protected override System.Data.Common.DbParameter GetParameter(int index) => (System.Data.Common.DbParameter)this.parameters[index];
 
-        public override int IndexOf(string parameterName) => this.parameters.IndexOf((DbParameterBase)this.GetParameter(parameterName));
+        public override int IndexOf(string parameterName) => this.parameters.FindIndex((Predicate<DbParameterBase>)(parameter => parameter.ParameterName == parameterName));
 
         public override int IndexOf(object value)
         {
