@@ -52,6 +52,7 @@ namespace Devart.Common.Entity
     public new void Dispose()
     {
       base.Dispose();
+      this.InternalTransaction?.Dispose();
       this.connection = null;
       this.InternalTransaction = null;
     }
