@@ -5,6 +5,6 @@ namespace Devart.Data.Magento.Vs
   internal static class PackageGuids
   {
     public const string ProviderGuidString = "2BF5A141-9FAD-45B7-92B8-8BC7ACCF5B3E";
-    public static readonly Guid ProviderGuid = new Guid("9BD8D41F-6E54-4770-BDE6-D59D5CCF40B9");
+    public static readonly Guid ProviderGuid = new Guid(ProviderGuidString);
   }
 }
