@@ -792,7 +792,7 @@ namespace Devart.Connectivity.Sql
 				{
 					if (qualifier != null && !source.Matches(qualifier))
 						continue;
-					qualified = true;
+					qualified = qualifier != null;
 					for (int i = 0; i < source.Names.Count; i++)
 						if (string.Equals(source.Names[i], column.Name, StringComparison.OrdinalIgnoreCase))
 						{
