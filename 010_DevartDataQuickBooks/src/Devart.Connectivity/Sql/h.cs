@@ -144,6 +144,9 @@ namespace Devart.Connectivity.Sql
 				FindSubqueries(select.Where, owners);
 				foreach (SqlColumn column in select.Columns)
 					FindSubqueries(column, owners);
+				FindSubqueries(select.Having, owners);
+				foreach (OrderItem item in select.OrderBy)
+					FindSubqueries(item.Argument, owners);
 			}
 			else if (union != null)
 			{
