@@ -96,6 +96,16 @@ namespace Devart.Connectivity
 					return System.Convert.ToDateTime(value, CultureInfo.InvariantCulture);
 				case DbType.Boolean:
 					return System.Convert.ToBoolean(value, CultureInfo.InvariantCulture);
+				case DbType.Byte:
+					return System.Convert.ToByte(value, CultureInfo.InvariantCulture);
+				case DbType.Int16:
+					return System.Convert.ToInt16(value, CultureInfo.InvariantCulture);
+				case DbType.Int32:
+					return System.Convert.ToInt32(value, CultureInfo.InvariantCulture);
+				case DbType.Int64:
+					return System.Convert.ToInt64(value, CultureInfo.InvariantCulture);
+				case DbType.Decimal:
+					return System.Convert.ToDecimal(value, CultureInfo.InvariantCulture);
 				default:
 					return System.Convert.ToString(value, CultureInfo.InvariantCulture);
 			}
