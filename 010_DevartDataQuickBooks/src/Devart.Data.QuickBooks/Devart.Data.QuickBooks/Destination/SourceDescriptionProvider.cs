@@ -282,7 +282,7 @@ namespace Devart.Data.QuickBooks
       AddField(table, "TotalAmt", NativeType.Double, false, false, nullable, nullableSimpleType, 0);
       AddField(table, "HomeTotalAmt", "*", "", "", NativeType.Double, false, true, false, false, 0);
 
-      column = AddField(table, "TransactionLocationType", "*", "", "", NativeType.Double, false, false, false, false, 0);
+      column = AddField(table, "TransactionLocationType", "*", "", "", NativeType.Enum, false, false, false, false, 50);
       SetEnumValues(column, "WithinFrance,FranceOverseas,OutsideFranceWithEU,OutsideEU");
 
       column = AddField(table, "GlobalTaxCalculation", "*", "", "", NativeType.Enum, false, false, false, false, 50);
