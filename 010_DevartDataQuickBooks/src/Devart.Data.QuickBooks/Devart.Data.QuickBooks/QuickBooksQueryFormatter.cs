@@ -63,7 +63,7 @@ namespace Devart.Data.QuickBooks
                 }
                 else if (((FieldDescriptor) column).ad() || (((ColumnTypeInfo) column).ad() == 7))
                 {
-                    if (((value == null) || (value is DBNull)) || (((string) value).Trim() == string.Empty))
+                    if (((value == null) || (value is DBNull)) || (Convert.ToString(value, CultureInfo.InvariantCulture).Trim() == string.Empty))
                     {
                         value = "0";
                     }
