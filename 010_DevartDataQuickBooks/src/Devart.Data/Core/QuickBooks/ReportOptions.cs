@@ -79,7 +79,7 @@ namespace Devart.Data.QuickBooks
       glOption.AddParameter("SelectColumns", "columns", DbType.String, false, false);
       glOption.AddParameter("SummarizeColumnBy", "summarize_column_by", DbType.String, false, false);
       glOption.AddParameter("SortOrder", "sort_order", DbType.Boolean, false, false);
-      glOption.AddParameter("SortBy", "sort_by", DbType.Boolean, false, false);
+      glOption.AddParameter("SortBy", "sort_by", DbType.String, false, false);
       SetSortOption(glOption);
 
       ReportDefinition plOption = new ReportDefinition(ReportRegistry.ProfitAndLossName);
