@@ -311,12 +311,18 @@ namespace Devart.Data.QuickBooks
                         KeyValuePair<FieldDescriptor, int> vendorRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsVendorRefEntryFilter ?? (FilterCache.IsVendorRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsVendorRefEntry))));
                         converter.i(nameOf.Key.w());
                         DmlCommand.a nameOfValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
-                        ap.g employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Employee");
-                        ((ap.c)employeeValue).f("{\"value\":");
-                        ((ap.c)employeeValue).g("}");
-                        ap.g vendorValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Vendor");
-                        ((ap.c)vendorValue).f("{\"value\":");
-                        ((ap.c)vendorValue).g("}");
+                        if (employeeRef.Key != null)
+                        {
+                            ap.g employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Employee");
+                            ((ap.c)employeeValue).f("{\"value\":");
+                            ((ap.c)employeeValue).g("}");
+                        }
+                        if (vendorRef.Key != null)
+                        {
+                            ap.g vendorValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Vendor");
+                            ((ap.c)vendorValue).f("{\"value\":");
+                            ((ap.c)vendorValue).g("}");
+                        }
                     }
                 }
             }
@@ -328,9 +334,12 @@ namespace Devart.Data.QuickBooks
                     KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForUpdateFilter ?? (FilterCache.IsParentRefEntryForUpdateFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForUpdate))));
                     converter.i(subItem.Key.w());
                     DmlCommand.a subItemValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
-                    ap.g parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.n(), DbType.Boolean, (object)true);
-                    ((ap.c)parentRefValue).f("{\"value\":");
-                    ((ap.c)parentRefValue).g("}");
+                    if (parentRef.Key != null)
+                    {
+                        ap.g parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.n(), DbType.Boolean, (object)true);
+                        ((ap.c)parentRefValue).f("{\"value\":");
+                        ((ap.c)parentRefValue).g("}");
+                    }
                 }
             }
         }
