@@ -104,7 +104,7 @@ namespace Devart.Data.QuickBooks {
                 this.AddField(table, "ToAccountRefId", "ToAccountRef", "ToAccountRef", "value", NativeType.Reference, true, false, notRecurring, alsoNotRecurring, 0);
                 this.AddField(table, "ToAccountRefName", "ToAccountRef", "ToAccountRef", "name", NativeType.Attr, false, true, false, false, 0);
                 this.AddField(table, "Amount", NativeType.Double, true, false, false, false, 0);
-                                FieldDescriptor field = this.AddField(table, "TransactionLocationType", "*", "", "", NativeType.Double, false, false, false, false, 0);
+                                FieldDescriptor field = this.AddField(table, "TransactionLocationType", "*", "", "", NativeType.Enum, false, false, false, false, 0);
                 this.SetEnumValues(field, "WithinFrance,FranceOverseas,OutsideFranceWithEU,OutsideEU");
                 this.AddField(table, "CurrencyRefId", "*", "CurrencyRef", "value", NativeType.Reference, false, false, notRecurring, alsoNotRecurring, 0);
                 this.AddField(table, "CurrencyRefName", "*", "CurrencyRef", "name", NativeType.Attr, false, true, notRecurring, alsoNotRecurring, 0);
