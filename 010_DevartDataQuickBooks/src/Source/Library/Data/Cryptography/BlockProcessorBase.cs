@@ -16,6 +16,10 @@ namespace Devart.Cryptography
         public virtual byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount)
         {
             byte[] output = new byte[inputCount];
+            if (inputCount == 0)
+            {
+                return output;
+            }
             this.TransformBlock(inputBuffer, inputOffset, inputCount, output, 0);
             return output;
         }
