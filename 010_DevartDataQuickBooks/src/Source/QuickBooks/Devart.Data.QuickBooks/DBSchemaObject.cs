@@ -149,12 +149,12 @@ namespace Devart.Data.QuickBooks
 			SetEnumValues(col, "Asset,Equity,Expense,Liability,Revenue");
 			col.SetRestricted(true);
 			col = AddField(table, "AccountType", NativeType.Enum, false, false, true, false, 50);
-			SetEnumValues(col, "Bank, Other Current Asset,Fixed Asset,Other Asset,Accounts Receivable,Equity,Expense,OtherExpense,CostOfGoodsSold,Accounts Payable,CreditCard,LongTermLiability,OtherCurrentLiability,Income,OtherIncom");
+			SetEnumValues(col, "Bank, Other Current Asset,Fixed Asset,Other Asset,Accounts Receivable,Equity,Expense,OtherExpense,CostOfGoodsSold,Accounts Payable,CreditCard,LongTermLiability,OtherCurrentLiability,Income,OtherIncome");
 			col.SetReloadOnUpdate(false);
 			col.SetRestricted(true);
 			col = AddField(table, "AccountSubType", NativeType.Enum, false, 255);
 			SetEnumValues(col, "CashOnHand,Checking,MoneyMarket,RentsHeldInTrust,Savings,TrustAccounts,AllowanceForBadDebts,DevelopmentCosts,EmployeeCashAdvances,OtherCurrentAssets,Inventory,Investment_MortgageRealEstateLoans,\r\n"+
-				"Investment_Other,Investment_TaxExemptSecurities,Investment_USGovernmentObligations,LoansToOfficers,LoansToStockholders,PrepaidExpenses,Retainage,UndepositedFun,AccumulatedDepletion,AccumulatedDepreciation,\r\n"+
+				"Investment_Other,Investment_TaxExemptSecurities,Investment_USGovernmentObligations,LoansToOfficers,LoansToStockholders,PrepaidExpenses,Retainage,UndepositedFunds,AccumulatedDepletion,AccumulatedDepreciation,\r\n"+
 				"DepletableAssets,FurnitureAndFixtures,Land,LeaseholdImprovements,OtherFixedAssets,AccumulatedAmortization,Buildings,IntangibleAssets,MachineryAndEquipment,Vehicles,LeaseBuyout,OtherLongTermAssets,SecurityDeposits,\r\n"+
 				"AccumulatedAmortizationOfOtherAssets,Goodwill,Licenses,OrganizationalCosts,AccountsReceivable,OpeningBalanceEquity,PartnersEquity,RetainedEarnings,AccumulatedAdjustment,OwnersEquity,PaidInCapitalOrSurplus,PartnerContributions,\r\n"+
 				"PartnerDistributions,PreferredStock,CommonStock,TreasuryStock,AdvertisingPromotional,BadDebts,BankCharges,CharitableContributions,Entertainment,EntertainmentMeals,EquipmentRental,GlobalTaxExpense,Insurance,InterestPaid,\r\n"+
