@@ -69,7 +69,7 @@ namespace Devart.Common.Design
 			ArrayList tables = new ArrayList();
 			ConnectionHelperService helper = ConnectionHelperService;
 			if (command != null && command.Connection != null && (helper == null || helper.OpenConnection(command.Connection)))
-				GetInternalTables(command.Connection, tables, chkAll.Checked);
+				GetInternalTables(command.Connection, tables, !chkAll.Checked);
 			return tables;
 		}
 
