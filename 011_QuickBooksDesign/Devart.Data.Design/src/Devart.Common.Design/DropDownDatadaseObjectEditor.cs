@@ -43,9 +43,9 @@ namespace Devart.Common.Design
 				list.Items.Clear();
 				try
 				{
-					if (items == null || DynamicValueList || all.Checked)
-						items = GetItems(all.Checked, instance);
-					foreach (object item in items)
+					if (!all.Checked && (items == null || DynamicValueList))
+						items = GetItems(false, instance);
+					foreach (object item in all.Checked ? GetItems(true, instance) : items)
 						list.Items.Add(item);
 				}
 				catch (Exception e)
