@@ -63,7 +63,7 @@ namespace Devart.Common.Design
 		{
 			DataTableMapping mapping = new DataTableMapping(edSourceTable.Text, table.TableName);
 			foreach (DataGridViewRow row in dgMappings.Rows)
-				if (!row.IsNewRow && row.Cells[0].Value != null)
+				if (!row.IsNewRow && row.Cells[0].Value != null && !mapping.ColumnMappings.Contains(Convert.ToString(row.Cells[0].Value)))
 					mapping.ColumnMappings.Add(Convert.ToString(row.Cells[0].Value), Convert.ToString(row.Cells[1].Value ?? row.Cells[0].Value));
 			EditedTableMapping = new DbDataTable { TableName = table.TableName, TableMapping = mapping };
 			DialogResult = DialogResult.OK;
