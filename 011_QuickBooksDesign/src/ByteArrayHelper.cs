@@ -30,7 +30,7 @@ namespace Devart.Common
             dest[offset + 3] = (Byte)(value & 0xFF);
         }
         public static UInt64 ReadUInt64BE(Byte[] src) {
-            return (UInt64)((src[0]) << 24 | (src[1]) << 16 | (src[2]) << 8 | (src[3]) | src[4] << 24 | src[5] << 16 | src[6] << 8 | src[7]);
+            return ((UInt64)src[0] << 56) | ((UInt64)src[1] << 48) | ((UInt64)src[2] << 40) | ((UInt64)src[3] << 32) | ((UInt64)src[4] << 24) | ((UInt64)src[5] << 16) | ((UInt64)src[6] << 8) | (UInt64)src[7];
 		}
 
         public static void XorBytes(byte[] src, int srcOffset, int count, byte[] dest, int destOffset) {
