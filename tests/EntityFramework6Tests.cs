@@ -136,7 +136,7 @@ namespace QuickBooks.Tests
 				customer.GivenName = null;
 				Assert.Equal(InsertNullBehaviour.Omit, options.InsertNullBehaviour);
 				context.SaveChanges();
-				Assert.Equal("Diego", (string)standIn.Server.Get("Customer", customer.Id)["GivenName"]);
+				Assert.Null(standIn.Server.Get("Customer", customer.Id)["GivenName"]);
 
 				customer.GivenName = "Dee";
 				context.SaveChanges();

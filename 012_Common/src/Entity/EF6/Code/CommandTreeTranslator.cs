@@ -111,11 +111,8 @@ namespace Devart.Data.Expressions
         {
           update.Table = (SqlTable)tree.Target.Expression.Accept(other);
           aliases.RegisterAlias("target", update.Table);
-          bool omit = ProviderConfigRegistry.GetDmlConfig().GetInsertNullBehaviour() == InsertNullBehaviour.Omit;
           foreach (DbSetClause item in tree.SetClauses)
           {
-            if (omit && item.Value.ExpressionKind == DbExpressionKind.Null)
-              continue;
             update.AddColumn((SqlColumn)item.Property.Accept(this));
             update.AddValue(item.Value.Accept(this));
           }
