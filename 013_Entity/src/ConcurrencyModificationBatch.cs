@@ -24,13 +24,13 @@ namespace Devart.Common.Entity
       this.CheckConcurrency(reader);
     }
     
-    protected override Task ConsumeAsync(RelationalDataReader reader, CancellationToken cancellationToken = default(CancellationToken))
+    protected override async Task ConsumeAsync(RelationalDataReader reader, CancellationToken cancellationToken = default(CancellationToken))
     {
       Task result;
      
       result = base.ConsumeAsync(reader, cancellationToken);
+      await result.ConfigureAwait(false);
       this.CheckConcurrency(reader);
-      return result;
     }
       
     private void CheckConcurrency(RelationalDataReader dataReader)
