@@ -392,7 +392,7 @@ internal abstract partial class MappingSourceBase : Microsoft.EntityFrameworkCor
 
   public BaseTypeMapping GetMappingForType(Type clrType)
   {
-    return (BaseTypeMapping)FindMapping(clrType);
+    return FindMapping(clrType) as BaseTypeMapping;
   }
 
   public override CoreTypeMapping FindMapping(Type clrType)
