@@ -338,7 +338,7 @@ namespace Devart.Common.Entity
         return (T)(object)GetChar(ordinal);
       if (ClrTypeHelper.IsEnumType(fieldType))
       {
-        return (T)Enum.ToObject(typeof (T), GetInt64(ordinal));
+        return (T)Enum.ToObject(fieldType, GetInt64(ordinal));
       }
 
       return this.innerReader.GetFieldValue<T>(ordinal);
