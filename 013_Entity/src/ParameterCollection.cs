@@ -72,7 +72,7 @@ namespace Devart.Common.Entity
 
     public override int IndexOf(string parameterName)
     {
-      return this.parameters.IndexOf((DbParameterBase)this.GetParameter(parameterName));
+      return this.parameters.FindIndex(it => ((DbParameter)it).ParameterName == parameterName);
     }
 
     public override int IndexOf(object value)
