@@ -34,7 +34,7 @@ namespace Devart.Common.Entity
     {
     }
 
-    protected override BaseTypeMapping CloneWithStoreType(string storeType, int? size) => (BaseTypeMapping) new DbTypeMapping(this.StoreType, this.ClrType, this.DatabaseSpecificType);
+    protected override BaseTypeMapping CloneWithStoreType(string storeType, int? size) => (BaseTypeMapping) new DbTypeMapping(this.Parameters.WithStoreTypeAndSize(storeType, size), this.PrimitiveTypeKind, this.DatabaseSpecificType);
 
     protected override BaseTypeMapping CloneWithValueConverter(ValueConverter converter) => (BaseTypeMapping) new DbTypeMapping(this.Parameters.WithComposedConverter(converter), this.PrimitiveTypeKind, this.DatabaseSpecificType);
 
