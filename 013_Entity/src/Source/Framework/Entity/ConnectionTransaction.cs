@@ -31,6 +31,13 @@ namespace Devart.Common.Entity
       this.InternalTransaction = (DbTransaction) null;
     }
 
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && this.InternalTransaction != null)
+        this.InternalTransaction.Dispose();
+      base.Dispose(disposing);
+    }
+
     public DbTransaction InternalTransaction { get; private set; }
   }
 }
