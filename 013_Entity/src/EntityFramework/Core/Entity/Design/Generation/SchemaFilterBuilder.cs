@@ -27,7 +27,7 @@ namespace Devart.Common.Entity
 
       List<string> tempList = new List<string>();
       foreach (string name in values)
-        tablesBySchema.Add(name, tempList);
+        tablesBySchema.Add(name, new List<string>(tempList));
     }
 
     /// <summary>
