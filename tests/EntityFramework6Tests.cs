@@ -86,6 +86,7 @@ namespace QuickBooks.Tests
 				Assert.Contains("ORDER BY DisplayName ASC STARTPOSITION 2 MAXRESULTS 2", standIn.Server.Requests.Last(r => r.Contains("/query?")));
 
 				Assert.Equal(CustomerNames().Count(n => n.StartsWith("C")), context.Customers.Count(c => c.DisplayName.StartsWith("C")));
+				Assert.Equal(CustomerNames().Count(n => n.Contains("%")), context.Customers.Count(c => c.DisplayName.Contains("%")));
 			}
 		}
 
