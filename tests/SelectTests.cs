@@ -61,6 +61,10 @@ namespace QuickBooks.Tests
 			Assert.Equal(new[] { "1001 Amy's Bird Sanctuary", "1003 Cool Cars", "1004 Detailing" }, rows.Select(r => r[0] + " " + r[1]));
 			rows = Query("SELECT CustomerRefId, COUNT(*) AS n, SUM(TotalAmt) AS total FROM Invoice GROUP BY CustomerRefId HAVING SUM(TotalAmt) >= 300 ORDER BY 1");
 			Assert.Equal(new[] { "1 1 400", "3 1 300", "6 1 300" }, rows.Select(r => string.Format("{0} {1} {2:0}", r[0], r[1], r[2])));
+			rows = Query("SELECT CustomerRefId FROM Invoice GROUP BY CustomerRefId HAVING SUM(TotalAmt) >= (SELECT MAX(TotalAmt) FROM Invoice WHERE CustomerRefId = '3') ORDER BY (SELECT COUNT(*) FROM Vendor), 1");
+			Assert.Equal(new[] { "1", "3", "6" }, rows.Select(r => r[0]));
+			rows = Query("SELECT c.Id FROM Customer c WHERE EXISTS (SELECT * FROM Invoice i WHERE i.CustomerRefId = c.Id AND i.CustomerRefName = DisplayName AND i.TotalAmt >= 300) ORDER BY 1");
+			Assert.Equal(new[] { "1", "3" }, rows.Select(r => r[0]));
 		}
 
 		[Fact]
