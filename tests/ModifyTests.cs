@@ -86,6 +86,23 @@ namespace QuickBooks.Tests
 		}
 
 		[Fact]
+		public void FieldsWrittenThroughAnotherField()
+		{
+			using (QuickBooksConnection connection = standIn.Open())
+			{
+				JObject time = standIn.Server.Get("TimeActivity", (string)Command(connection, "INSERT INTO TimeActivity (NameOf, VendorRefId, TxnDate, Hours, Minutes) VALUES ('Vendor', '2', '2026-01-05', 2, 0) RETURNING Id").ExecuteScalar());
+				Assert.Equal("2", (string)time.SelectToken("VendorRef.value"));
+				Assert.Null(time["EmployeeRef"]);
+
+				Assert.Equal(1, Command(connection, "UPDATE Item SET SubItem = false WHERE Id = '1'").ExecuteNonQuery());
+				Assert.False((bool)standIn.Server.Get("Item", "1")["SubItem"]);
+
+				JObject transfer = standIn.Server.Get("Transfer", (string)Command(connection, "INSERT INTO Transfer (FromAccountRefId, ToAccountRefId, Amount, TransactionLocationType) VALUES ('1', '5', 5, 'WithinFrance') RETURNING Id").ExecuteScalar());
+				Assert.Equal("WithinFrance", (string)transfer["TransactionLocationType"]);
+			}
+		}
+
+		[Fact]
 		public void DataAdapterWithCommandBuilder()
 		{
 			using (QuickBooksConnection connection = standIn.Open())
