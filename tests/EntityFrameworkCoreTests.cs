@@ -214,10 +214,15 @@ namespace QuickBooks.Tests
 			((IDesignTimeServices)Activator.CreateInstance(provider.GetType(typeName, true))).ConfigureDesignTimeServices(services);
 			ServiceProvider design = services.BuildServiceProvider();
 
-			DatabaseModel database;
+			DatabaseModel database, keyless;
 			using (QuickBooksConnection connection = standIn.Open())
+			{
 				database = design.GetRequiredService<IDatabaseModelFactory>().Create(connection,
 					new DatabaseModelFactoryOptions(new[] { "Customer", "Invoice", "InvoiceLineItem" }, new string[0]));
+				keyless = design.GetRequiredService<IDatabaseModelFactory>().Create(connection, new DatabaseModelFactoryOptions(new[] { "PaymentLineItem" }, new string[0]));
+			}
+			Assert.Null(keyless.Tables.Single().PrimaryKey);
+			Assert.Contains(keyless.Tables.Single().Columns, c => c.Name == "Amount");
 			IModel model = design.GetRequiredService<IScaffoldingModelFactory>().Create(database, true);
 
 			Assert.Equal(new[] { "Customer", "Invoice", "InvoiceLineItem" }, model.GetEntityTypes().Select(e => e.Name).OrderBy(n => n));
