@@ -86,6 +86,7 @@ namespace QuickBooks.Tests
 				Assert.Contains("ORDER BY DisplayName ASC STARTPOSITION 2 MAXRESULTS 2", standIn.Server.Requests.Last(r => r.Contains("/query?")));
 
 				Assert.Equal(CustomerNames().Count(n => n.StartsWith("C")), context.Customers.Count(c => c.DisplayName.StartsWith("C")));
+				Assert.Equal(CustomerNames().Count(n => n.Contains("%")), context.Customers.Count(c => c.DisplayName.Contains("%")));
 			}
 		}
 
@@ -136,7 +137,7 @@ namespace QuickBooks.Tests
 				customer.GivenName = null;
 				Assert.Equal(InsertNullBehaviour.Omit, options.InsertNullBehaviour);
 				context.SaveChanges();
-				Assert.Equal("Diego", (string)standIn.Server.Get("Customer", customer.Id)["GivenName"]);
+				Assert.Null(standIn.Server.Get("Customer", customer.Id)["GivenName"]);
 
 				customer.GivenName = "Dee";
 				context.SaveChanges();
