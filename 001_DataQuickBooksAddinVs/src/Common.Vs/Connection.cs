@@ -52,7 +52,7 @@ namespace Devart.Common.Vs
       if (mcs != null)
       {
 
-        cmd = new MenuCommand(OnFirstCommand, new CommandID(GetProductGuid(), 256));
+        cmd = new MenuCommand(OnRegisterServerActiveObjectCommand, new CommandID(GetProductGuid(), 256));
         cmd.Visible = ShouldInstallHelpFiles();
         mcs.AddCommand(cmd);
 
@@ -64,11 +64,11 @@ namespace Devart.Common.Vs
         cmd.Visible = false;
         mcs.AddCommand(cmd);
 
-        cmd = new MenuCommand(OnFourthCommand, new CommandID(GetProductGuid(), 1280));
+        cmd = new MenuCommand(OnConnectionManagerCommand, new CommandID(GetProductGuid(), 1280));
         cmd.Visible = this.GetAddin().AddVisualStudioMenuItems;
         mcs.AddCommand(cmd);
 
-        cmd = new MenuCommand(OnFifthCommand, new CommandID(GetProductGuid(), 1024));
+        cmd = new MenuCommand(OnLicenseDialogCommand, new CommandID(GetProductGuid(), 1024));
         cmd.Visible = this.GetAddin().ShowWizards;
         mcs.AddCommand(cmd);
 
@@ -80,10 +80,10 @@ namespace Devart.Common.Vs
         cmd.Visible = false;
         mcs.AddCommand(cmd);
 
-        cmd = new MenuCommand(OnEighthCommand, new CommandID(GetProductGuid(), 4608));
+        cmd = new MenuCommand(OnFeedbackCommand, new CommandID(GetProductGuid(), 4608));
         mcs.AddCommand(cmd);
 
-        cmd = new MenuCommand(OnNinthCommand, new CommandID(GetProductGuid(), 1792));
+        cmd = new MenuCommand(OnHelpCommand, new CommandID(GetProductGuid(), 1792));
         mcs.AddCommand(cmd);
 
         cmd = new MenuCommand(OnTenthCommand, new CommandID(GetProductGuid(), 2048));
@@ -94,17 +94,17 @@ namespace Devart.Common.Vs
         cmd.Visible = false;
         mcs.AddCommand(cmd);
 
-        cmd = new MenuCommand(OnTwelfthCommand, new CommandID(GetProductGuid(), 4096));
+        cmd = new MenuCommand(OnEnvironmentCommand, new CommandID(GetProductGuid(), 4096));
         mcs.AddCommand(cmd);
 
-        cmd = new MenuCommand(OnThirteenthCommand, new CommandID(GetProductGuid(), 4352));
+        cmd = new MenuCommand(OnSamplesCommand, new CommandID(GetProductGuid(), 4352));
         mcs.AddCommand(cmd);
 
-        cmd = new MenuCommand(OnFourteenthCommand, new CommandID(GetProductGuid(), 5120));
+        cmd = new MenuCommand(OnSupportCommand, new CommandID(GetProductGuid(), 5120));
         cmd.Visible = GetAddin().SendUsageStatistics;
         mcs.AddCommand(cmd);
 
-        cmd = new MenuCommand(OnFifteenthCommand, new CommandID(GetProductGuid(), 5376));
+        cmd = new MenuCommand(OnBlogCommand, new CommandID(GetProductGuid(), 5376));
         cmd.Visible = GetAddin().ShowAdvertising;
         mcs.AddCommand(cmd);
       }
@@ -170,7 +170,7 @@ namespace Devart.Common.Vs
       return 0;
     }
 
-    protected void OnFirstCommand(object sender, EventArgs e)
+    protected void OnRegisterServerActiveObjectCommand(object sender, EventArgs e)
     {
       GetAddin().RegisterServerActiveObject();
     }
@@ -183,12 +183,12 @@ namespace Devart.Common.Vs
     {
     }
 
-    protected void OnFourthCommand(object sender, EventArgs e)
+    protected void OnConnectionManagerCommand(object sender, EventArgs e)
     {
       GetAddin().ConnectionManager();
     }
 
-    protected void OnFifthCommand(object sender, EventArgs e)
+    protected void OnLicenseDialogCommand(object sender, EventArgs e)
     {
       GetAddin().LicenseDialog();
     }
@@ -201,12 +201,12 @@ namespace Devart.Common.Vs
     {
     }
 
-    protected void OnEighthCommand(object sender, EventArgs e)
+    protected void OnFeedbackCommand(object sender, EventArgs e)
     {
       GetAddin().Feedback();
     }
 
-    protected void OnNinthCommand(object sender, EventArgs e)
+    protected void OnHelpCommand(object sender, EventArgs e)
     {
       GetAddin().Help();
     }
@@ -219,22 +219,22 @@ namespace Devart.Common.Vs
     {
     }
 
-    protected void OnTwelfthCommand(object sender, EventArgs e)
+    protected void OnEnvironmentCommand(object sender, EventArgs e)
     {
       GetAddin().Environment();
     }
 
-    protected void OnThirteenthCommand(object sender, EventArgs e)
+    protected void OnSamplesCommand(object sender, EventArgs e)
     {
       GetAddin().Samples();
     }
 
-    protected void OnFourteenthCommand(object sender, EventArgs e)
+    protected void OnSupportCommand(object sender, EventArgs e)
     {
       GetAddin().Support();
     }
 
-    protected void OnFifteenthCommand(object sender, EventArgs e)
+    protected void OnBlogCommand(object sender, EventArgs e)
     {
       GetAddin().Blog();
     }
