@@ -9,9 +9,9 @@ namespace Devart.Common.Vs
 {
 	internal class DteReadyListener : IVsBroadcastMessageEvents
 	{
-		public DteReadyListener(AddinPackageBase tsqlPackage)
+		public DteReadyListener(AddinPackageBase package)
 		{
-			m_pkg = tsqlPackage;
+			m_pkg = package;
 		}
 
 		public int OnBroadcastMessage(uint msg, IntPtr wParam, IntPtr lParam)

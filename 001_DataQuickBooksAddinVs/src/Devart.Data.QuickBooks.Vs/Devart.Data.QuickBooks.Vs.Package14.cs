@@ -40,7 +40,7 @@ namespace Devart.Data.QuickBooks.Vs
 		protected override async Task InitializeAsync(CancellationToken cancellationToken,
 			IProgress<ServiceProgressData> progress)
 		{
-			((IAsyncServiceContainer)this).AddService(typeof(QuickBooksProviderObjectFactory), ProvideProfiderObjectFactoryServiceAsync, true);
+			((IAsyncServiceContainer)this).AddService(typeof(QuickBooksProviderObjectFactory), ProvideProviderObjectFactoryServiceAsync, true);
 			await base.InitializeAsync(cancellationToken, progress);
 		}
 
@@ -51,9 +51,9 @@ namespace Devart.Data.QuickBooks.Vs
 
 		#region private
 
-		private Task<object> ProvideProfiderObjectFactoryServiceAsync(IAsyncServiceContainer arg1, CancellationToken arg2, Type arg3)
+		private Task<object> ProvideProviderObjectFactoryServiceAsync(IAsyncServiceContainer container, CancellationToken cancellationToken, Type serviceType)
 		{
-			if (arg3 == typeof(QuickBooksProviderObjectFactory))
+			if (serviceType == typeof(QuickBooksProviderObjectFactory))
 				return Task.FromResult<object>(new QuickBooksProviderObjectFactory());
 
 			return Task.FromResult<object>(null);
