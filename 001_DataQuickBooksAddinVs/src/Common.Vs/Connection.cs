@@ -6,6 +6,7 @@ namespace Devart.Common.Vs
   using Devart.Common;
   using Devart.Common.Addin;
   using Devart.Data.Linq.Vs;
+  using Microsoft.VisualStudio;
   using Microsoft.VisualStudio.Shell.Interop;
   using System.Threading.Tasks;
   using Microsoft.Win32;
@@ -143,31 +144,31 @@ namespace Devart.Common.Vs
     public int IdBmpSplash(out uint pIdBmp)
     {
       pIdBmp = 101;
-      return 0;
+      return VSConstants.S_OK;
     }
 
     public int IdIcoLogoForAboutbox(out uint pIdIco)
     {
       pIdIco = 101;
-      return 0;
+      return VSConstants.S_OK;
     }
 
     public int OfficialName(out string pbstrName)
     {
       pbstrName = this.GetOfficialName();
-      return 0;
+      return VSConstants.S_OK;
     }
 
     public int ProductDetails(out string pbstrProductDetails)
     {
       pbstrProductDetails = this.GetProductDetails();
-      return 0;
+      return VSConstants.S_OK;
     }
 
     public int ProductID(out string pbstrPID)
     {
       pbstrPID = this.GetProductId();
-      return 0;
+      return VSConstants.S_OK;
     }
 
     protected void OnRegisterServerActiveObjectCommand(object sender, EventArgs e)
