@@ -381,10 +381,10 @@ namespace Devart.Data.QuickBooks.Design
       }
 
 
-      QuickBooksOAuthProvider providerBase = new QuickBooksOAuthProvider(ckbSandbox.Checked, ckbCustomApp.Checked, id, secret, redirectUrl);
-      providerBase.Server = new QuickBooksConnectionStringBuilder(connectionString).Server;
-      if(!providerBase.SupportsInternalBrowserOAuth) {
-        using(OAuthExternalBrowserExecutor exec = new OAuthExternalBrowserExecutor(providerBase)) {
+      QuickBooksOAuthProvider oauthProvider = new QuickBooksOAuthProvider(ckbSandbox.Checked, ckbCustomApp.Checked, id, secret, redirectUrl);
+      oauthProvider.Server = new QuickBooksConnectionStringBuilder(connectionString).Server;
+      if(!oauthProvider.SupportsInternalBrowserOAuth) {
+        using(OAuthExternalBrowserExecutor exec = new OAuthExternalBrowserExecutor(oauthProvider)) {
           string connStr = exec.Run(this.ParentForm);
           if(!string.IsNullOrEmpty(connStr)) {
             string[] pair = connStr.Split(';');
@@ -394,9 +394,9 @@ namespace Devart.Data.QuickBooks.Design
         }
       } 
       else {
-        using(OAuthConnectionForm conn = new OAuthConnectionForm(providerBase)) {
-          if(conn.ShowDialog(this.ParentForm) == DialogResult.OK) {
-            string[] pair = conn.ConnectionString.Split(';');
+        using(OAuthConnectionForm oauthForm = new OAuthConnectionForm(oauthProvider)) {
+          if(oauthForm.ShowDialog(this.ParentForm) == DialogResult.OK) {
+            string[] pair = oauthForm.ConnectionString.Split(';');
             tbCompanyId.Text = pair[0];
             tbAccessToken.Text = pair[1];
           }
