@@ -77,6 +77,6 @@ namespace Devart.Data.QuickBooks.Design
       return result.ToString();
     }
 
-    protected override ConnectionHelperService ConnectionHelperService { get { return new QuickBooksConnectionHelperService((IServiceProvider)null); } }
+    protected override ConnectionHelperService ConnectionHelperService { get { return new QuickBooksConnectionHelperService(null); } }
   }
 }
