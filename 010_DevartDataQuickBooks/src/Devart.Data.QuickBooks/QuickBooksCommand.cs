@@ -110,9 +110,9 @@ namespace Devart.Data.QuickBooks
 				switch (statement.Type)
 				{
 					case SqlNodeType.Select:
-						return new ActiveFilterSelectRewriter(context, (SqlSelect)statement, true).GetDataReader(values, CommandBehavior2.Default);
+						return new ActiveFilterSelectRewriter(context, (SqlSelect)statement, true).GetDataReader(values, CommandBehavior.Default);
 					case SqlNodeType.Union:
-						return new ActiveFilterSelectRewriter(context, (SqlUnion)statement, false).GetDataReader(values, CommandBehavior2.Default);
+						return new ActiveFilterSelectRewriter(context, (SqlUnion)statement, false).GetDataReader(values, CommandBehavior.Default);
 					case SqlNodeType.StoredProcedure:
 						return new QuickBooksStoredProcedure(context, (SqlStoredProcedure)statement) { OverridePreparation = (behavior & CommandBehavior.SchemaOnly) != 0 }.Execute(values);
 					case SqlNodeType.Insert:

@@ -158,7 +158,7 @@ namespace Devart.Data.QuickBooks
 				SqlIn active = new SqlIn(new SqlColumn("Active"), new List<SqlNode> { new SqlConstant(true), new SqlConstant(false) }, null);
 				select.Where = where == null ? (SqlNode)active : new SqlBinary(BinaryOperation.And, where, active);
 			}
-			using (System.Data.Common.DbDataReader reader = new ActiveFilterSelectRewriter(connection, select, true).GetDataReader(values, CommandBehavior2.Default))
+			using (System.Data.Common.DbDataReader reader = new ActiveFilterSelectRewriter(connection, select, true).GetDataReader(values, CommandBehavior.Default))
 				while (reader.Read())
 					rows[reader.GetString(0)] = new object[] { reader.GetString(0), reader.GetString(1) };
 			return rows;

@@ -6,11 +6,6 @@ using Devart.Connectivity.Sql.Expressions;
 
 namespace Devart.Connectivity.Sql
 {
-	internal enum CommandBehavior2
-	{
-		Default
-	}
-
 	// Builds and sends the service's query for a one-table select, and reads its answer.
 	internal abstract class b
 	{
@@ -74,7 +69,7 @@ namespace Devart.Connectivity.Sql
 
 		protected abstract b CreateCommandBuilder(SqlSelect select);
 
-		public DbDataReader Execute(CompiledStatement statement, CommandBehavior2 behavior)
+		public DbDataReader Execute(CompiledStatement statement, CommandBehavior behavior)
 		{
 			return GetDataReader(statement ?? new CompiledStatement(), behavior);
 		}
@@ -83,7 +78,7 @@ namespace Devart.Connectivity.Sql
 		{
 		}
 
-		public DbDataReader GetDataReader(CompiledStatement statement, CommandBehavior2 behavior)
+		public DbDataReader GetDataReader(CompiledStatement statement, CommandBehavior behavior)
 		{
 			statement = statement ?? new CompiledStatement();
 			SqlSelect select = query as SqlSelect;

@@ -495,7 +495,7 @@ namespace Devart.Data.QuickBooks
 				object[] tmp = new object[_fixedColumns.Count];
 				using (ActiveFilterSelectRewriter reader = new ActiveFilterSelectRewriter((IQuickBooksGateway)_connection, stmt, false))
 				{
-					using (var dr = reader.Execute(null, CommandBehavior2.Default))
+					using (var dr = reader.Execute(null, System.Data.CommandBehavior.Default))
 					{
 						while (dr.Read())
 						{

@@ -203,7 +203,7 @@ namespace Devart.Data.QuickBooks
 					rewriter = new ActiveFilterSelectRewriter(provider, (SqlUnion)selectOrUnion, false);
 				else
 					rewriter = new ActiveFilterSelectRewriter(provider, (SqlSelect)selectOrUnion, true);
-				return rewriter.GetDataReader(null, CommandBehavior2.Default);
+				return rewriter.GetDataReader(null, CommandBehavior.Default);
 			}
 
 			string GetDisplayOrNameColumn(EntitySchema o)
