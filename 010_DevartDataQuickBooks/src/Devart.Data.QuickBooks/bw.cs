@@ -8,12 +8,12 @@ using Devart.Connectivity.Sql.Expressions;
 namespace Devart.Data.QuickBooks
 {
 	// Sends a one-table select as a QuickBooks query and reads the answer a page at a time.
-	internal sealed class bw : b
+	internal sealed class QuickBooksTableSelectCommand : TableSelectCommand
 	{
 		private readonly IQuickBooksGateway gateway;
 		private readonly SqlSelect select;
 
-		public bw(IQuickBooksGateway gateway, SqlSelect select)
+		public QuickBooksTableSelectCommand(IQuickBooksGateway gateway, SqlSelect select)
 		{
 			this.gateway = gateway;
 			this.select = select;

@@ -7,7 +7,7 @@ using Devart.Connectivity.Sql.Expressions;
 namespace Devart.Connectivity.Sql
 {
 	// Builds and sends the service's query for a one-table select, and reads its answer.
-	internal abstract class b
+	internal abstract class TableSelectCommand
 	{
 		public abstract DbDataReader Execute(CompiledStatement statement);
 	}
@@ -67,7 +67,7 @@ namespace Devart.Connectivity.Sql
 			return SelectRewriter.RewriteSelect(h(), select, true);
 		}
 
-		protected abstract b CreateCommandBuilder(SqlSelect select);
+		protected abstract TableSelectCommand CreateCommandBuilder(SqlSelect select);
 
 		public DbDataReader Execute(CompiledStatement statement, CommandBehavior behavior)
 		{

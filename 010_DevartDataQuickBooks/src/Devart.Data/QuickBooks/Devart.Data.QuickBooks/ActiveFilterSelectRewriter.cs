@@ -93,9 +93,9 @@ namespace Devart.Data.QuickBooks
             return false;
         }
 
-        protected override Devart.Connectivity.Sql.b CreateCommandBuilder(Devart.Connectivity.Sql.Expressions.SqlSelect select)
+        protected override Devart.Connectivity.Sql.TableSelectCommand CreateCommandBuilder(Devart.Connectivity.Sql.Expressions.SqlSelect select)
         {
-            return new bw(base.g(), select);
+            return new QuickBooksTableSelectCommand(base.g(), select);
         }
     }
 }
