@@ -22,21 +22,21 @@ namespace Devart.Connectivity.Sql
 		}
 
 		// The schema model.
-		protected ConnectivityContext h()
+		protected ConnectivityContext GetSchema()
 		{
 			return ((DataConnection)connection).QueryShema;
 		}
 	}
 
 	// Runs a SELECT or UNION: what the service can answer goes to it, the rest is evaluated on the rows it returns.
-	internal abstract class h<TGateway, TCommand> : SelectExecutorBase, IDisposable where TGateway : class
+	internal abstract class SelectExecutor<TGateway, TCommand> : SelectExecutorBase, IDisposable where TGateway : class
 	{
 		private readonly TGateway gateway;
 		private readonly SqlInput query;
 		private readonly bool whole;
 
 		// whole: a select that the service can answer as a whole is sent as it is.
-		protected h(TGateway gateway, SqlSelect select, bool whole, ConnectionBase connection)
+		protected SelectExecutor(TGateway gateway, SqlSelect select, bool whole, ConnectionBase connection)
 			: base(gateway)
 		{
 			this.gateway = gateway;
@@ -44,7 +44,7 @@ namespace Devart.Connectivity.Sql
 			this.whole = whole;
 		}
 
-		protected h(TGateway gateway, SqlUnion union, bool whole, ConnectionBase connection)
+		protected SelectExecutor(TGateway gateway, SqlUnion union, bool whole, ConnectionBase connection)
 			: base(gateway)
 		{
 			this.gateway = gateway;
@@ -52,19 +52,19 @@ namespace Devart.Connectivity.Sql
 			this.whole = whole;
 		}
 
-		protected TGateway g()
+		protected TGateway GetGateway()
 		{
 			return gateway;
 		}
 
 		protected virtual SqlSelect RewriteSelect(SqlSelect select)
 		{
-			return SelectRewriter.RewriteSelect(h(), select, false);
+			return SelectRewriter.RewriteSelect(GetSchema(), select, false);
 		}
 
 		protected virtual SqlSelect RewriteSelectWithActive(SqlSelect select)
 		{
-			return SelectRewriter.RewriteSelect(h(), select, true);
+			return SelectRewriter.RewriteSelect(GetSchema(), select, true);
 		}
 
 		protected abstract TableSelectCommand CreateCommandBuilder(SqlSelect select);
@@ -97,7 +97,7 @@ namespace Devart.Connectivity.Sql
 		// Reads a table with the conditions of its select that name only its columns.
 		private RowSet ReadTable(SqlTable table, SqlSelect owner, CompiledStatement statement)
 		{
-			RowSet metadata = MetadataTables.Read(h(), table.Name);
+			RowSet metadata = MetadataTables.Read(GetSchema(), table.Name);
 			if (metadata != null)
 				return metadata;
 			SqlSelect tableSelect = new SqlSelect { From = new SqlTable(table.Name) { Alias = table.Alias } };

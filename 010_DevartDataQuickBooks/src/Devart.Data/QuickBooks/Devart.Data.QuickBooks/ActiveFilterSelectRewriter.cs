@@ -9,7 +9,7 @@ namespace Devart.Data.QuickBooks
     using System.Data.Common;
     using System.Runtime.CompilerServices;
 
-    internal sealed partial class ActiveFilterSelectRewriter : Devart.Connectivity.Sql.h<IQuickBooksGateway, DmlCommand>
+    internal sealed partial class ActiveFilterSelectRewriter : Devart.Connectivity.Sql.SelectExecutor<IQuickBooksGateway, DmlCommand>
     {
         private bool filterOnActive;
 
@@ -23,8 +23,8 @@ namespace Devart.Data.QuickBooks
 
         protected override Devart.Connectivity.Sql.Expressions.SqlSelect RewriteSelect(Devart.Connectivity.Sql.Expressions.SqlSelect select)
         {
-            Devart.Connectivity.Sql.Expressions.SqlSelect selectTransform = SelectRewriter.RewriteSelect(base.h(), select, false);
-            if (selectTransform == null && (select.From != null) && (select.From.Type == Devart.Connectivity.Sql.Expressions.SqlNodeType.Table) && ((RecurringTransactionTable) base.h().a(((Devart.Connectivity.Sql.Expressions.SqlTable) select.From).Name)).a())
+            Devart.Connectivity.Sql.Expressions.SqlSelect selectTransform = SelectRewriter.RewriteSelect(base.GetSchema(), select, false);
+            if (selectTransform == null && (select.From != null) && (select.From.Type == Devart.Connectivity.Sql.Expressions.SqlNodeType.Table) && ((RecurringTransactionTable) base.GetSchema().a(((Devart.Connectivity.Sql.Expressions.SqlTable) select.From).Name)).a())
             {
                 this.filterOnActive = ReferencesActiveColumn(select.Where);
             }
@@ -33,7 +33,7 @@ namespace Devart.Data.QuickBooks
 
         protected override Devart.Connectivity.Sql.Expressions.SqlSelect RewriteSelectWithActive(Devart.Connectivity.Sql.Expressions.SqlSelect select)
         {
-            Devart.Connectivity.Sql.Expressions.SqlSelect selectTransform = SelectRewriter.RewriteSelect(base.h(), select, true);
+            Devart.Connectivity.Sql.Expressions.SqlSelect selectTransform = SelectRewriter.RewriteSelect(base.GetSchema(), select, true);
             if ((selectTransform != null) && this.filterOnActive)
             {
                 SqlColumn column = new SqlColumn {
@@ -95,7 +95,7 @@ namespace Devart.Data.QuickBooks
 
         protected override Devart.Connectivity.Sql.TableSelectCommand CreateCommandBuilder(Devart.Connectivity.Sql.Expressions.SqlSelect select)
         {
-            return new QuickBooksTableSelectCommand(base.g(), select);
+            return new QuickBooksTableSelectCommand(base.GetGateway(), select);
         }
     }
 }
