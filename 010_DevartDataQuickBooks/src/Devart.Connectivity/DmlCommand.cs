@@ -25,20 +25,20 @@ namespace Devart.Connectivity
 		}
 
 		// A part of the text.
-		internal abstract class b
+		internal abstract class Part
 		{
 			internal abstract void Write(DmlCommandBase owner, CompiledStatement statement, StringBuilder text);
 		}
 
 		// The value of a parameter; an array parameter is written by ToJsonString.
-		internal class a : b
+		internal class ParameterValue : Part
 		{
 			private readonly int index;
 			private readonly ColumnNameInfo column;
 			private readonly string arrayObject;
 			private readonly object defaultValue;
 
-			internal a(int index, ColumnNameInfo column, string arrayObject, object defaultValue)
+			internal ParameterValue(int index, ColumnNameInfo column, string arrayObject, object defaultValue)
 			{
 				this.index = index;
 				this.column = column;
@@ -72,7 +72,7 @@ namespace Devart.Connectivity
 			}
 		}
 
-		internal sealed class Literal : b
+		internal sealed class Literal : Part
 		{
 			private readonly string value;
 
@@ -88,9 +88,9 @@ namespace Devart.Connectivity
 		}
 
 		// A JSON fragment that is known only when the values are: it gives a member list, or nothing.
-		internal class e : a
+		internal class DeferredFragment : ParameterValue
 		{
-			public e(int index, ColumnMetadata column, object defaultValue)
+			public DeferredFragment(int index, ColumnMetadata column, object defaultValue)
 				: base(index, column, null, defaultValue)
 			{
 			}
@@ -116,7 +116,7 @@ namespace Devart.Connectivity
 		}
 
 		// A member whose value is written between a prefix and a suffix.
-		internal abstract class c : b
+		internal abstract class WrappedMember : Part
 		{
 			protected string prefix = "";
 			protected string suffix = "";
@@ -133,7 +133,7 @@ namespace Devart.Connectivity
 		}
 
 		// A member that is written only when another parameter has the given value.
-		internal sealed class g : c
+		internal sealed class ConditionalMember : WrappedMember
 		{
 			private readonly int index;
 			private readonly ColumnNameInfo column;
@@ -142,7 +142,7 @@ namespace Devart.Connectivity
 			private readonly DbType conditionType;
 			private readonly object conditionValue;
 
-			internal g(int index, ColumnNameInfo column, string name, int conditionIndex, DbType conditionType, object conditionValue)
+			internal ConditionalMember(int index, ColumnNameInfo column, string name, int conditionIndex, DbType conditionType, object conditionValue)
 			{
 				this.index = index;
 				this.column = column;
@@ -169,7 +169,7 @@ namespace Devart.Connectivity
 		}
 
 		// JSON structure: an object or array bracket, a member name, a literal value.
-		internal sealed class Token : b
+		internal sealed class Token : Part
 		{
 			private readonly char bracket;
 			private readonly string name;
@@ -263,7 +263,7 @@ namespace Devart.Connectivity
 			return null;
 		}
 
-		protected virtual string ToJsonString(b parameter, object value)
+		protected virtual string ToJsonString(Part parameter, object value)
 		{
 			return Convert.ToString(value, CultureInfo.InvariantCulture);
 		}
@@ -285,9 +285,9 @@ namespace Devart.Connectivity
 	// The text of a request to the service, made of literal parts and parameter values that are written when it is sent.
 	internal class DmlCommand : DmlCommandBase
 	{
-		private readonly List<b> parts = new List<b>();
+		private readonly List<Part> parts = new List<Part>();
 
-		protected void Add(b part)
+		protected void Add(Part part)
 		{
 			parts.Add(part);
 		}
@@ -299,17 +299,17 @@ namespace Devart.Connectivity
 		}
 
 		// Appends the value of a parameter.
-		public new a b(int index, ColumnNameInfo column, object defaultValue)
+		public ParameterValue b(int index, ColumnNameInfo column, object defaultValue)
 		{
-			a part = new a(index, column, null, defaultValue);
+			ParameterValue part = new ParameterValue(index, column, null, defaultValue);
 			parts.Add(part);
 			return part;
 		}
 
 		// Appends the value of an array parameter.
-		public new a c(int index, ColumnNameInfo column, string arrayObject, object defaultValue)
+		public ParameterValue c(int index, ColumnNameInfo column, string arrayObject, object defaultValue)
 		{
-			a part = new a(index, column, arrayObject ?? "", defaultValue);
+			ParameterValue part = new ParameterValue(index, column, arrayObject ?? "", defaultValue);
 			parts.Add(part);
 			return part;
 		}
@@ -319,7 +319,7 @@ namespace Devart.Connectivity
 		{
 			StringBuilder text = new StringBuilder();
 			BeginWrite();
-			foreach (b part in parts)
+			foreach (Part part in parts)
 				part.Write(this, statement, text);
 			return text.ToString();
 		}

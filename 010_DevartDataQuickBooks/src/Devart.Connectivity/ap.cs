@@ -43,19 +43,19 @@ namespace Devart.Connectivity
 		}
 
 		// A literal value.
-		public new void e(object value, DbType dbType, ColumnNameInfo column)
+		public void e(object value, DbType dbType, ColumnNameInfo column)
 		{
 			Add(new Token('\0', null, value, dbType, column));
 		}
 
-		public new void a(e fragment)
+		public void a(DeferredFragment fragment)
 		{
 			Add(fragment);
 		}
 
-		public new g a(int index, ColumnNameInfo column, string name, int conditionIndex, DbType conditionType, object conditionValue)
+		public ConditionalMember a(int index, ColumnNameInfo column, string name, int conditionIndex, DbType conditionType, object conditionValue)
 		{
-			g member = new g(index, column, name, conditionIndex, conditionType, conditionValue);
+			ConditionalMember member = new ConditionalMember(index, column, name, conditionIndex, conditionType, conditionValue);
 			Add(member);
 			return member;
 		}

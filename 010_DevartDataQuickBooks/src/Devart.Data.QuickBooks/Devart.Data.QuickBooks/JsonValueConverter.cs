@@ -40,14 +40,14 @@ namespace Devart.Data.QuickBooks
             return null;
         }
 
-        protected override string ToJsonString(DmlCommand.b parameter, object value)
+        protected override string ToJsonString(DmlCommand.Part parameter, object value)
         {
             if ((value is DBNull) || string.IsNullOrEmpty(value as string))
             {
                 return "[]";
             }
             JArray qbComplexValue = null;
-            FieldDescriptor field = (FieldDescriptor) ((DmlCommand.a) parameter).o();
+            FieldDescriptor field = (FieldDescriptor) ((DmlCommand.ParameterValue) parameter).o();
             JArray parsed = null;
             try
             {
@@ -197,7 +197,7 @@ namespace Devart.Data.QuickBooks
             }
         }
 
-        internal class ParentRefValueProvider : ap.e
+        internal class ParentRefValueProvider : ap.DeferredFragment
         {
             public ParentRefValueProvider(int index, ColumnMetadata column) : base(index, column, null)
             {
@@ -226,7 +226,7 @@ namespace Devart.Data.QuickBooks
             }
         }
 
-        internal class NullableRefValueProvider : ap.e
+        internal class NullableRefValueProvider : ap.DeferredFragment
         {
             private bool isCreate;
 

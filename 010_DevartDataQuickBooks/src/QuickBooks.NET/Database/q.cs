@@ -278,7 +278,7 @@ namespace Devart.Data.QuickBooks
                                     bool isInsert = ((SqlNode)(object)statementBase).Type == SqlNodeType.Insert;
                                     KeyValuePair<FieldDescriptor, int> customerRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsCustomerRefEntryForSplitFilter ?? (FilterCache.IsCustomerRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomerRefEntryForSplit))));
                                     JsonValueConverter.NullableRefValueProvider provider = new JsonValueConverter.NullableRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[customerRef.Value]).Name), customerRef.Key, isInsert);
-                                    converter.a((ap.e)provider);
+                                    converter.a((ap.DeferredFragment)provider);
                                 }
                             }
                         }
@@ -288,7 +288,7 @@ namespace Devart.Data.QuickBooks
                             {
                                 KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForSplitFilter ?? (FilterCache.IsParentRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSplit))));
                                 JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
-                                converter.a((ap.e)provider);
+                                converter.a((ap.DeferredFragment)provider);
                             }
                         }
                     }
@@ -298,7 +298,7 @@ namespace Devart.Data.QuickBooks
                         {
                             KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForSelectFilter ?? (FilterCache.IsParentRefEntryForSelectFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSelect))));
                             JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
-                            converter.a((ap.e)provider);
+                            converter.a((ap.DeferredFragment)provider);
                         }
                     }
                 }
@@ -310,18 +310,18 @@ namespace Devart.Data.QuickBooks
                         KeyValuePair<FieldDescriptor, int> employeeRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsEmployeeRefEntryFilter ?? (FilterCache.IsEmployeeRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsEmployeeRefEntry))));
                         KeyValuePair<FieldDescriptor, int> vendorRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsVendorRefEntryFilter ?? (FilterCache.IsVendorRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsVendorRefEntry))));
                         converter.i(nameOf.Key.w());
-                        DmlCommand.a nameOfValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
+                        DmlCommand.ParameterValue nameOfValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
                         if (employeeRef.Key != null)
                         {
-                            ap.g employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Employee");
-                            ((ap.c)employeeValue).f("{\"value\":");
-                            ((ap.c)employeeValue).g("}");
+                            ap.ConditionalMember employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Employee");
+                            ((ap.WrappedMember)employeeValue).f("{\"value\":");
+                            ((ap.WrappedMember)employeeValue).g("}");
                         }
                         if (vendorRef.Key != null)
                         {
-                            ap.g vendorValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Vendor");
-                            ((ap.c)vendorValue).f("{\"value\":");
-                            ((ap.c)vendorValue).g("}");
+                            ap.ConditionalMember vendorValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Vendor");
+                            ((ap.WrappedMember)vendorValue).f("{\"value\":");
+                            ((ap.WrappedMember)vendorValue).g("}");
                         }
                     }
                 }
@@ -333,12 +333,12 @@ namespace Devart.Data.QuickBooks
                     KeyValuePair<FieldDescriptor, int> subItem = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsSubItemEntryFilter ?? (FilterCache.IsSubItemEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubItemEntry))));
                     KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForUpdateFilter ?? (FilterCache.IsParentRefEntryForUpdateFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForUpdate))));
                     converter.i(subItem.Key.w());
-                    DmlCommand.a subItemValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
+                    DmlCommand.ParameterValue subItemValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
                     if (parentRef.Key != null)
                     {
-                        ap.g parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.n(), DbType.Boolean, (object)true);
-                        ((ap.c)parentRefValue).f("{\"value\":");
-                        ((ap.c)parentRefValue).g("}");
+                        ap.ConditionalMember parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.n(), DbType.Boolean, (object)true);
+                        ((ap.WrappedMember)parentRefValue).f("{\"value\":");
+                        ((ap.WrappedMember)parentRefValue).g("}");
                     }
                 }
             }
