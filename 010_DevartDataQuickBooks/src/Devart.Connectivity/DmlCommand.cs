@@ -46,12 +46,12 @@ namespace Devart.Connectivity
 				this.defaultValue = defaultValue;
 			}
 
-			public int n()
+			public int GetIndex()
 			{
 				return index;
 			}
 
-			public ColumnMetadata o()
+			public ColumnMetadata GetColumn()
 			{
 				return (ColumnMetadata)column;
 			}
@@ -121,12 +121,12 @@ namespace Devart.Connectivity
 			protected string prefix = "";
 			protected string suffix = "";
 
-			public void f(string value)
+			public void SetPrefix(string value)
 			{
 				prefix = value;
 			}
 
-			public void g(string value)
+			public void SetSuffix(string value)
 			{
 				suffix = value;
 			}

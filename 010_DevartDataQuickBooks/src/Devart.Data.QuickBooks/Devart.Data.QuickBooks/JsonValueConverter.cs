@@ -47,7 +47,7 @@ namespace Devart.Data.QuickBooks
                 return "[]";
             }
             JArray qbComplexValue = null;
-            FieldDescriptor field = (FieldDescriptor) ((DmlCommand.ParameterValue) parameter).o();
+            FieldDescriptor field = (FieldDescriptor) ((DmlCommand.ParameterValue) parameter).GetColumn();
             JArray parsed = null;
             try
             {
@@ -205,8 +205,8 @@ namespace Devart.Data.QuickBooks
 
             public override string BuildParentRefClause(CompiledStatement statement)
             {
-                string str = statement.a(base.n()).c() as string;
-                if (base.o().aj() == "Customer")
+                string str = statement.a(base.GetIndex()).c() as string;
+                if (base.GetColumn().aj() == "Customer")
                 {
                     if (string.IsNullOrEmpty(str))
                     {
@@ -214,7 +214,7 @@ namespace Devart.Data.QuickBooks
                     }
                     return ("\"Job\": true, \"ParentRef\":{ \"value\": \"" + str + "\" }");
                 }
-                if (base.o().aj() == "Department")
+                if (base.GetColumn().aj() == "Department")
                 {
                     if (string.IsNullOrEmpty(str))
                     {
@@ -237,12 +237,12 @@ namespace Devart.Data.QuickBooks
 
             private FieldDescriptor GetField()
             {
-                return (FieldDescriptor) base.o();
+                return (FieldDescriptor) base.GetColumn();
             }
 
             public override string BuildRefClause(CompiledStatement statement)
             {
-                string str = statement.a(base.n()).c() as string;
+                string str = statement.a(base.GetIndex()).c() as string;
                 string parentNode = this.GetField().ParentNodes[0];
                 if (string.IsNullOrEmpty(str))
                 {

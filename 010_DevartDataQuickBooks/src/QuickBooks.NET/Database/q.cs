@@ -313,15 +313,15 @@ namespace Devart.Data.QuickBooks
                         DmlCommand.ParameterValue nameOfValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
                         if (employeeRef.Key != null)
                         {
-                            ap.ConditionalMember employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Employee");
-                            ((ap.WrappedMember)employeeValue).f("{\"value\":");
-                            ((ap.WrappedMember)employeeValue).g("}");
+                            ap.ConditionalMember employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Employee");
+                            ((ap.WrappedMember)employeeValue).SetPrefix("{\"value\":");
+                            ((ap.WrappedMember)employeeValue).SetSuffix("}");
                         }
                         if (vendorRef.Key != null)
                         {
-                            ap.ConditionalMember vendorValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Vendor");
-                            ((ap.WrappedMember)vendorValue).f("{\"value\":");
-                            ((ap.WrappedMember)vendorValue).g("}");
+                            ap.ConditionalMember vendorValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Vendor");
+                            ((ap.WrappedMember)vendorValue).SetPrefix("{\"value\":");
+                            ((ap.WrappedMember)vendorValue).SetSuffix("}");
                         }
                     }
                 }
@@ -336,9 +336,9 @@ namespace Devart.Data.QuickBooks
                     DmlCommand.ParameterValue subItemValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
                     if (parentRef.Key != null)
                     {
-                        ap.ConditionalMember parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.n(), DbType.Boolean, (object)true);
-                        ((ap.WrappedMember)parentRefValue).f("{\"value\":");
-                        ((ap.WrappedMember)parentRefValue).g("}");
+                        ap.ConditionalMember parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.GetIndex(), DbType.Boolean, (object)true);
+                        ((ap.WrappedMember)parentRefValue).SetPrefix("{\"value\":");
+                        ((ap.WrappedMember)parentRefValue).SetSuffix("}");
                     }
                 }
             }
