@@ -248,12 +248,12 @@ namespace Devart.Connectivity
 			return name;
 		}
 
-		public void o(string format)
+		public void SetDateFormat(string format)
 		{
 			dateFormat = format;
 		}
 
-		public void q(string format)
+		public void SetDateTimeFormat(string format)
 		{
 			dateTimeFormat = format;
 		}
@@ -293,13 +293,13 @@ namespace Devart.Connectivity
 		}
 
 		// Appends literal text.
-		public void s(string value)
+		public void AppendText(string value)
 		{
 			parts.Add(new Literal(value));
 		}
 
 		// Appends the value of a parameter.
-		public ParameterValue b(int index, ColumnNameInfo column, object defaultValue)
+		public ParameterValue AppendParameter(int index, ColumnNameInfo column, object defaultValue)
 		{
 			ParameterValue part = new ParameterValue(index, column, null, defaultValue);
 			parts.Add(part);
@@ -307,7 +307,7 @@ namespace Devart.Connectivity
 		}
 
 		// Appends the value of an array parameter.
-		public ParameterValue c(int index, ColumnNameInfo column, string arrayObject, object defaultValue)
+		public ParameterValue AppendArrayParameter(int index, ColumnNameInfo column, string arrayObject, object defaultValue)
 		{
 			ParameterValue part = new ParameterValue(index, column, arrayObject ?? "", defaultValue);
 			parts.Add(part);
@@ -315,7 +315,7 @@ namespace Devart.Connectivity
 		}
 
 		// The text with the values of the statement's parameters.
-		public object d(CompiledStatement statement)
+		public object BuildText(CompiledStatement statement)
 		{
 			StringBuilder text = new StringBuilder();
 			BeginWrite();
@@ -326,7 +326,7 @@ namespace Devart.Connectivity
 
 		public virtual object BuildUrlParameters(CompiledStatement statement)
 		{
-			return d(statement);
+			return BuildText(statement);
 		}
 
 		public string GetQueryStringUrl(CompiledStatement statement)

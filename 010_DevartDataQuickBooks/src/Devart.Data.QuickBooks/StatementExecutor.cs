@@ -36,7 +36,7 @@ namespace Devart.Data.QuickBooks
 		{
 			List<JObject> bodies = new List<JObject>();
 			foreach (CompiledStatement row in rows.GetRows())
-				bodies.Add(JObject.Parse((string)body.d(row)));
+				bodies.Add(JObject.Parse((string)body.BuildText(row)));
 			List<NameFlagPair> results = new List<NameFlagPair>();
 			string entity = table.IsRecurring() ? "RecurringTransaction" : table.Name;
 			for (int start = 0; start < bodies.Count; start += MaxBatchItems)

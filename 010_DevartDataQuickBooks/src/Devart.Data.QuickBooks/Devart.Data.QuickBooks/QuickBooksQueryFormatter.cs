@@ -14,8 +14,8 @@ namespace Devart.Data.QuickBooks
 
         public QuickBooksQueryFormatter()
         {
-            this.o("yyyy-MM-dd");
-            this.q("yyyy-MM-ddTHH:mm:ssZ");
+            this.SetDateFormat("yyyy-MM-dd");
+            this.SetDateTimeFormat("yyyy-MM-ddTHH:mm:ssZ");
         }
 
         public bool GetRequired()
@@ -50,7 +50,7 @@ namespace Devart.Data.QuickBooks
 
         public void WriteValue(object value, DbType dbType = DbType.String, ColumnNameInfo column = null)
         {
-            base.s(this.FormatValue(value, dbType, column));
+            base.AppendText(this.FormatValue(value, dbType, column));
         }
 
         protected override string FormatValue(object value, DbType dbType, ColumnNameInfo column)
@@ -90,7 +90,7 @@ namespace Devart.Data.QuickBooks
 
         public override object BuildUrlParameters(CompiledStatement statement)
         {
-            string parameters = Uri.EscapeDataString((string) base.d(statement));
+            string parameters = Uri.EscapeDataString((string) base.BuildText(statement));
             parameters = parameters.Replace("'", Uri.HexEscape('\''));
             parameters = parameters + $"&minorversion={65}";
             if (!string.IsNullOrEmpty(this.GetExtraQuery()))

@@ -88,7 +88,7 @@ namespace Devart.Data.QuickBooks
             else
             {
                 writer.i(((ColumnNameInfo)table.m(((SqlColumn)(object)left).Name)).a());
-                ((DmlCommand)writer).b(statement.c(((SqlParameter)(object)right).Name), (ColumnNameInfo)null, (object)null);
+                ((DmlCommand)writer).AppendParameter(statement.c(((SqlParameter)(object)right).Name), (ColumnNameInfo)null, (object)null);
             }
         }
 
@@ -136,11 +136,11 @@ namespace Devart.Data.QuickBooks
                 converter.i(pair.Key.w());
                 if (pair.Key.ay() != 9)
                 {
-                    ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
+                    ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
                 }
                 else
                 {
-                    ((DmlCommand)converter).c(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, pair.Key.ArrayObject, (object)null);
+                    ((DmlCommand)converter).AppendArrayParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, pair.Key.ArrayObject, (object)null);
                 }
             }
         }
@@ -163,11 +163,11 @@ namespace Devart.Data.QuickBooks
                     converter.i(pair.Key.ChildFieldName);
                     if (pair.Key.ay() != 9)
                     {
-                        ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
+                        ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
                     }
                     else
                     {
-                        ((DmlCommand)converter).c(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, pair.Key.ArrayObject, (object)null);
+                        ((DmlCommand)converter).AppendArrayParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, pair.Key.ArrayObject, (object)null);
                     }
                 }
                 if (source2.Count<KeyValuePair<FieldDescriptor, int>>() > 0)
@@ -193,7 +193,7 @@ namespace Devart.Data.QuickBooks
                 converter.i("Type");
                 converter.e((object)"StringType", DbType.String, (ColumnNameInfo)null);
                 converter.i("StringValue");
-                ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
+                ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
                 converter.ac();
             }
             converter.ad();
@@ -310,7 +310,7 @@ namespace Devart.Data.QuickBooks
                         KeyValuePair<FieldDescriptor, int> employeeRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsEmployeeRefEntryFilter ?? (FilterCache.IsEmployeeRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsEmployeeRefEntry))));
                         KeyValuePair<FieldDescriptor, int> vendorRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsVendorRefEntryFilter ?? (FilterCache.IsVendorRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsVendorRefEntry))));
                         converter.i(nameOf.Key.w());
-                        DmlCommand.ParameterValue nameOfValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
+                        DmlCommand.ParameterValue nameOfValue = ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
                         if (employeeRef.Key != null)
                         {
                             ap.ConditionalMember employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Employee");
@@ -333,7 +333,7 @@ namespace Devart.Data.QuickBooks
                     KeyValuePair<FieldDescriptor, int> subItem = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsSubItemEntryFilter ?? (FilterCache.IsSubItemEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubItemEntry))));
                     KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForUpdateFilter ?? (FilterCache.IsParentRefEntryForUpdateFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForUpdate))));
                     converter.i(subItem.Key.w());
-                    DmlCommand.ParameterValue subItemValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
+                    DmlCommand.ParameterValue subItemValue = ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
                     if (parentRef.Key != null)
                     {
                         ap.ConditionalMember parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.GetIndex(), DbType.Boolean, (object)true);
@@ -421,7 +421,7 @@ namespace Devart.Data.QuickBooks
             {
                 if (!this.table.b())
                 {
-                    this.formatter.s("SELECT ");
+                    this.formatter.AppendText("SELECT ");
                     string str = "";
                     bool flag = false;
                     if (this.table.IsRecurring())
@@ -454,28 +454,28 @@ namespace Devart.Data.QuickBooks
                             }
                         }
                     }
-                    this.formatter.s(str);
+                    this.formatter.AppendText(str);
                     string str1 = (this.table.IsRecurring() ? "RecurringTransaction" : ((SqlTable)(object)select.From).Name);
-                    this.formatter.s(" FROM " + str1 + " ");
+                    this.formatter.AppendText(" FROM " + str1 + " ");
                     if ((object)select.Where != null)
                     {
-                        this.formatter.s(" WHERE ");
+                        this.formatter.AppendText(" WHERE ");
                         this.AppendCondition(select.Where, this.formatter);
                     }
                     if (this.table.IsRecurring())
                     {
-                        this.formatter.s(((object)select.Where == null ? " WHERE " : " AND "));
-                        this.formatter.s("Type = '" + this.table.GetBaseName() + "' ");
+                        this.formatter.AppendText(((object)select.Where == null ? " WHERE " : " AND "));
+                        this.formatter.AppendText("Type = '" + this.table.GetBaseName() + "' ");
                     }
                     if (select.OrderBy != null && select.OrderBy.Count > 0)
                     {
-                        this.formatter.s(" ORDER BY ");
+                        this.formatter.AppendText(" ORDER BY ");
                         for (int j = 0; j < select.OrderBy.Count; j++)
                         {
-                            this.formatter.s(string.Concat(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)select.OrderBy[j].Argument).Name, false), " ", (select.OrderBy[j].Ascending ? "ASC" : "DESC")));
+                            this.formatter.AppendText(string.Concat(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)select.OrderBy[j].Argument).Name, false), " ", (select.OrderBy[j].Ascending ? "ASC" : "DESC")));
                             if (j < select.OrderBy.Count - 1)
                             {
-                                this.formatter.s(",");
+                                this.formatter.AppendText(",");
                             }
                         }
                     }
@@ -484,21 +484,21 @@ namespace Devart.Data.QuickBooks
                 {
                     RecurringTransactionTable wTable = (RecurringTransactionTable)(object)this.table.ak().a(this.table.c());
                     string str2 = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.c());
-                    this.formatter.s("SELECT * FROM " + str2);
+                    this.formatter.AppendText("SELECT * FROM " + str2);
                     if ((object)select.Where != null)
                     {
-                        this.formatter.s(" WHERE ");
+                        this.formatter.AppendText(" WHERE ");
                         this.AppendCondition(select.Where, this.formatter);
                     }
                     if (wTable.IsRecurring())
                     {
-                        this.formatter.s(((object)select.Where == null ? " WHERE " : " AND "));
-                        this.formatter.s("Type = '" + wTable.GetBaseName() + "' ");
+                        this.formatter.AppendText(((object)select.Where == null ? " WHERE " : " AND "));
+                        this.formatter.AppendText("Type = '" + wTable.GetBaseName() + "' ");
                     }
                     else if (select.OrderBy != null && select.OrderBy.Count == 1)
                     {
-                        this.formatter.s(" ORDER BY ");
-                        this.formatter.s(string.Concat(((FieldDescriptor)(object)((IEnumerable<ColumnMetadata>)wTable.al()).Single<ColumnMetadata>(OrderKeyCache.KeyFilter ?? (OrderKeyCache.KeyFilter = new Func<ColumnMetadata, bool>(OrderKeyCache.Instance.IsKeyAttribute)))).ApiName, " ", (select.OrderBy[0].Ascending ? "ASC" : "DESC")));
+                        this.formatter.AppendText(" ORDER BY ");
+                        this.formatter.AppendText(string.Concat(((FieldDescriptor)(object)((IEnumerable<ColumnMetadata>)wTable.al()).Single<ColumnMetadata>(OrderKeyCache.KeyFilter ?? (OrderKeyCache.KeyFilter = new Func<ColumnMetadata, bool>(OrderKeyCache.Instance.IsKeyAttribute)))).ApiName, " ", (select.OrderBy[0].Ascending ? "ASC" : "DESC")));
                     }
                 }
                 int offset = -1;
@@ -513,10 +513,10 @@ namespace Devart.Data.QuickBooks
                 }
                 this.statement.a(":offset", DbType.Int32, (object)offset);
                 this.statement.a(":limit", DbType.Int32, (object)limit);
-                this.formatter.s(" STARTPOSITION ");
-                this.formatter.b(this.statement.c(":offset"), (ColumnNameInfo)null, (object)null);
-                this.formatter.s(" MAXRESULTS ");
-                this.formatter.b(this.statement.c(":limit"), (ColumnNameInfo)null, (object)null);
+                this.formatter.AppendText(" STARTPOSITION ");
+                this.formatter.AppendParameter(this.statement.c(":offset"), (ColumnNameInfo)null, (object)null);
+                this.formatter.AppendText(" MAXRESULTS ");
+                this.formatter.AppendParameter(this.statement.c(":limit"), (ColumnNameInfo)null, (object)null);
                 this.formatter.SetRequired(this.table.IsDeleted());
                 this.formatter.SetExtraQuery(StatementBuilder.BuildRequiredQueryParameters(this.table, select.Columns));
             }
@@ -526,7 +526,7 @@ namespace Devart.Data.QuickBooks
                 if (IsAndNode(node))
                 {
                     this.AppendCondition(((SqlBinary)(object)node).Left, target);
-                    target.s(" AND ");
+                    target.AppendText(" AND ");
                     this.AppendCondition(((SqlBinary)(object)node).Right, target);
                 }
                 else
@@ -534,10 +534,10 @@ namespace Devart.Data.QuickBooks
                     if (node.Type == SqlNodeType.Unary)
                     {
                         SqlUnary argument = (SqlUnary)(object)node;
-                        target.s(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)argument.Argument).Name, false));
+                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)argument.Argument).Name, false));
                         if (argument.Operation == UnaryOperation.IsNull)
                         {
-                            target.s(SelectBuilder.GetOperator(BinaryOperation.Equal));
+                            target.AppendText(SelectBuilder.GetOperator(BinaryOperation.Equal));
                         }
                         else if (argument.Operation != UnaryOperation.IsNotNull)
                         {
@@ -545,35 +545,35 @@ namespace Devart.Data.QuickBooks
                         }
                         else
                         {
-                            target.s(SelectBuilder.GetOperator(BinaryOperation.NotEqual));
+                            target.AppendText(SelectBuilder.GetOperator(BinaryOperation.NotEqual));
                         }
-                        target.s("' '");
+                        target.AppendText("' '");
                     }
                     else if (node.Type == SqlNodeType.Binary)
                     {
                         SqlBinary sqlBinary = (SqlBinary)(object)node;
-                        target.s(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)sqlBinary.Left).Name, false) + SelectBuilder.GetOperator(sqlBinary.Operation));
+                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)sqlBinary.Left).Name, false) + SelectBuilder.GetOperator(sqlBinary.Operation));
                         this.AppendValue(sqlBinary.Right, (SqlColumn)(object)sqlBinary.Left, target);
                     }
                     else if (node.Type == SqlNodeType.Like)
                     {
                         SqlLike sqlLike = (SqlLike)(object)node;
-                        target.s(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)sqlLike.Argument).Name, false) + " LIKE ");
+                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)sqlLike.Argument).Name, false) + " LIKE ");
                         this.AppendValue(sqlLike.Pattern, (SqlColumn)(object)sqlLike.Argument, target);
                     }
                     else if (node.Type == SqlNodeType.In)
                     {
                         SqlIn sqlIn = (SqlIn)(object)node;
-                        target.s(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)sqlIn.Argument).Name, false) + " IN (");
+                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)sqlIn.Argument).Name, false) + " IN (");
                         for (int i = 0; i < sqlIn.Expressions.Count; i++)
                         {
                             if (i > 0)
                             {
-                                target.s(",");
+                                target.AppendText(",");
                             }
                             this.AppendValue(sqlIn.Expressions[i], (SqlColumn)(object)sqlIn.Argument, target);
                         }
-                        target.s(")");
+                        target.AppendText(")");
                     }
                 }
             }
@@ -631,7 +631,7 @@ namespace Devart.Data.QuickBooks
                 }
                 else
                 {
-                    target.b(this.statement.c(((SqlParameter)(object)node).Name), (ColumnNameInfo)(object)metadata, (object)(null));
+                    target.AppendParameter(this.statement.c(((SqlParameter)(object)node).Name), (ColumnNameInfo)(object)metadata, (object)(null));
                 }
             }
 
