@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 namespace Devart.Connectivity
 {
 	// Writes the JSON body of a create, update or delete request.
-	internal class ap : DmlCommand
+	internal class JsonDmlCommand : DmlCommand
 	{
 		private string dateFormat = "yyyy-MM-dd";
 		private string dateTimeFormat = "yyyy-MM-ddTHH:mm:ssK";

@@ -10,7 +10,7 @@ namespace Devart.Data.QuickBooks
     using System.Linq;
     using System.Runtime.CompilerServices;
 
-    internal class JsonValueConverter : ap
+    internal class JsonValueConverter : JsonDmlCommand
     {
         protected override object GetDefaultValue(ColumnNameInfo column)
         {
@@ -197,7 +197,7 @@ namespace Devart.Data.QuickBooks
             }
         }
 
-        internal class ParentRefValueProvider : ap.DeferredFragment
+        internal class ParentRefValueProvider : JsonDmlCommand.DeferredFragment
         {
             public ParentRefValueProvider(int index, ColumnMetadata column) : base(index, column, null)
             {
@@ -226,7 +226,7 @@ namespace Devart.Data.QuickBooks
             }
         }
 
-        internal class NullableRefValueProvider : ap.DeferredFragment
+        internal class NullableRefValueProvider : JsonDmlCommand.DeferredFragment
         {
             private bool isCreate;
 

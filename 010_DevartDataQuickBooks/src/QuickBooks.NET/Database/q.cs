@@ -26,7 +26,7 @@ namespace Devart.Data.QuickBooks
             converter.aa();
             converter.i("sparse");
             converter.e((object)"true", DbType.String, (ColumnNameInfo)null);
-            AppendKeyConditions(context.Metadata, statement, (ap)converter, (SqlBinary)(object)sqlUpdate.Where);
+            AppendKeyConditions(context.Metadata, statement, (JsonDmlCommand)converter, (SqlBinary)(object)sqlUpdate.Where);
 
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source = sqlUpdate.Columns.Select(new Func<SqlColumn, int, KeyValuePair<FieldDescriptor, int>>(context.CreateEntry));
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source1 = SplitSpecialFields(context.Metadata, (SqlUpdateStatementBase)sqlUpdate, ref source);
@@ -76,7 +76,7 @@ namespace Devart.Data.QuickBooks
             return (DmlCommand)converter;
         }
 
-        private static void AppendKeyConditions(RecurringTransactionTable table, CompiledStatement statement, ap writer, SqlBinary sqlBinary)
+        private static void AppendKeyConditions(RecurringTransactionTable table, CompiledStatement statement, JsonDmlCommand writer, SqlBinary sqlBinary)
         {
             SqlNode left = sqlBinary.Left;
             SqlNode right = sqlBinary.Right;
@@ -94,7 +94,7 @@ namespace Devart.Data.QuickBooks
 
         internal static DmlCommand BuildDelete(RecurringTransactionTable table, SqlDelete sqlDelete, CompiledStatement statement)
         {
-            ap writer = new ap();
+            JsonDmlCommand writer = new JsonDmlCommand();
             writer.aa();
             if (table.IsRecurring())
             {
@@ -278,7 +278,7 @@ namespace Devart.Data.QuickBooks
                                     bool isInsert = ((SqlNode)(object)statementBase).Type == SqlNodeType.Insert;
                                     KeyValuePair<FieldDescriptor, int> customerRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsCustomerRefEntryForSplitFilter ?? (FilterCache.IsCustomerRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomerRefEntryForSplit))));
                                     JsonValueConverter.NullableRefValueProvider provider = new JsonValueConverter.NullableRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[customerRef.Value]).Name), customerRef.Key, isInsert);
-                                    converter.a((ap.DeferredFragment)provider);
+                                    converter.a((JsonDmlCommand.DeferredFragment)provider);
                                 }
                             }
                         }
@@ -288,7 +288,7 @@ namespace Devart.Data.QuickBooks
                             {
                                 KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForSplitFilter ?? (FilterCache.IsParentRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSplit))));
                                 JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
-                                converter.a((ap.DeferredFragment)provider);
+                                converter.a((JsonDmlCommand.DeferredFragment)provider);
                             }
                         }
                     }
@@ -298,7 +298,7 @@ namespace Devart.Data.QuickBooks
                         {
                             KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForSelectFilter ?? (FilterCache.IsParentRefEntryForSelectFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSelect))));
                             JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
-                            converter.a((ap.DeferredFragment)provider);
+                            converter.a((JsonDmlCommand.DeferredFragment)provider);
                         }
                     }
                 }
@@ -313,15 +313,15 @@ namespace Devart.Data.QuickBooks
                         DmlCommand.ParameterValue nameOfValue = ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
                         if (employeeRef.Key != null)
                         {
-                            ap.ConditionalMember employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Employee");
-                            ((ap.WrappedMember)employeeValue).SetPrefix("{\"value\":");
-                            ((ap.WrappedMember)employeeValue).SetSuffix("}");
+                            JsonDmlCommand.ConditionalMember employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Employee");
+                            ((JsonDmlCommand.WrappedMember)employeeValue).SetPrefix("{\"value\":");
+                            ((JsonDmlCommand.WrappedMember)employeeValue).SetSuffix("}");
                         }
                         if (vendorRef.Key != null)
                         {
-                            ap.ConditionalMember vendorValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Vendor");
-                            ((ap.WrappedMember)vendorValue).SetPrefix("{\"value\":");
-                            ((ap.WrappedMember)vendorValue).SetSuffix("}");
+                            JsonDmlCommand.ConditionalMember vendorValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Vendor");
+                            ((JsonDmlCommand.WrappedMember)vendorValue).SetPrefix("{\"value\":");
+                            ((JsonDmlCommand.WrappedMember)vendorValue).SetSuffix("}");
                         }
                     }
                 }
@@ -336,9 +336,9 @@ namespace Devart.Data.QuickBooks
                     DmlCommand.ParameterValue subItemValue = ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
                     if (parentRef.Key != null)
                     {
-                        ap.ConditionalMember parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.GetIndex(), DbType.Boolean, (object)true);
-                        ((ap.WrappedMember)parentRefValue).SetPrefix("{\"value\":");
-                        ((ap.WrappedMember)parentRefValue).SetSuffix("}");
+                        JsonDmlCommand.ConditionalMember parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.GetIndex(), DbType.Boolean, (object)true);
+                        ((JsonDmlCommand.WrappedMember)parentRefValue).SetPrefix("{\"value\":");
+                        ((JsonDmlCommand.WrappedMember)parentRefValue).SetSuffix("}");
                     }
                 }
             }
