@@ -13,47 +13,47 @@ namespace Devart.Connectivity
 		private string dateTimeFormat = "yyyy-MM-ddTHH:mm:ssK";
 
 		// {
-		public void aa()
+		public void BeginObject()
 		{
 			Add(new Token('{', null, null, DbType.Object, null));
 		}
 
 		// [
-		public void ab()
+		public void BeginArray()
 		{
 			Add(new Token('[', null, null, DbType.Object, null));
 		}
 
 		// }
-		public void ac()
+		public void EndObject()
 		{
 			Add(new Token('}', null, null, DbType.Object, null));
 		}
 
 		// ]
-		public void ad()
+		public void EndArray()
 		{
 			Add(new Token(']', null, null, DbType.Object, null));
 		}
 
 		// A member name.
-		public void i(string name)
+		public void WriteName(string name)
 		{
 			Add(new Token('\0', name, null, DbType.Object, null));
 		}
 
 		// A literal value.
-		public void e(object value, DbType dbType, ColumnNameInfo column)
+		public void WriteValue(object value, DbType dbType, ColumnNameInfo column)
 		{
 			Add(new Token('\0', null, value, dbType, column));
 		}
 
-		public void a(DeferredFragment fragment)
+		public void AppendFragment(DeferredFragment fragment)
 		{
 			Add(fragment);
 		}
 
-		public ConditionalMember a(int index, ColumnNameInfo column, string name, int conditionIndex, DbType conditionType, object conditionValue)
+		public ConditionalMember AppendConditionalMember(int index, ColumnNameInfo column, string name, int conditionIndex, DbType conditionType, object conditionValue)
 		{
 			ConditionalMember member = new ConditionalMember(index, column, name, conditionIndex, conditionType, conditionValue);
 			Add(member);
@@ -61,7 +61,7 @@ namespace Devart.Connectivity
 		}
 
 		// Converts a value to the type of a column, as it goes into the JSON.
-		public object d(object value, DbType dbType, ColumnMetadata column)
+		public object ConvertValue(object value, DbType dbType, ColumnMetadata column)
 		{
 			if (value == null || value is DBNull)
 				return null;
@@ -96,7 +96,7 @@ namespace Devart.Connectivity
 
 		protected override string FormatValue(object value, DbType dbType, ColumnNameInfo column)
 		{
-			object converted = d(value, dbType, (ColumnMetadata)column);
+			object converted = ConvertValue(value, dbType, (ColumnMetadata)column);
 			if (converted == null)
 				return "null";
 			if (converted is bool)

@@ -67,7 +67,7 @@ namespace Devart.Data.QuickBooks
                 qbComplexValue = new JArray();
                 foreach (JValue element in parsed)
                 {
-                    qbComplexValue.Add(new JValue(base.d(element.Value, (DbType) dbType, field)));
+                    qbComplexValue.Add(new JValue(base.ConvertValue(element.Value, (DbType) dbType, field)));
                 }
             }
             return qbComplexValue.ToString();
@@ -112,7 +112,7 @@ namespace Devart.Data.QuickBooks
                             }
                             else
                             {
-                                fieldValue = base.d(((JValue) common[attribute.w()]).Value, attribute.ax(), attribute);
+                                fieldValue = base.ConvertValue(((JValue) common[attribute.w()]).Value, attribute.ax(), attribute);
                             }
                             list.Add(new KeyValuePair<FieldDescriptor, object>(attribute, fieldValue));
                             continue;
@@ -138,7 +138,7 @@ namespace Devart.Data.QuickBooks
                         JValue value = node[attribute.ChildFieldName] as JValue;
                         if (value != null)
                         {
-                            object nestedValue = base.d(value.Value, attribute.ax(), attribute);
+                            object nestedValue = base.ConvertValue(value.Value, attribute.ax(), attribute);
                             list.Add(new KeyValuePair<FieldDescriptor, object>(attribute, nestedValue));
                             continue;
                         }

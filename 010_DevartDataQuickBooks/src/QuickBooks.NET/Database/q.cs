@@ -23,9 +23,9 @@ namespace Devart.Data.QuickBooks
             context.Metadata = table;
 
             JsonValueConverter converter = new JsonValueConverter();
-            converter.aa();
-            converter.i("sparse");
-            converter.e((object)"true", DbType.String, (ColumnNameInfo)null);
+            converter.BeginObject();
+            converter.WriteName("sparse");
+            converter.WriteValue((object)"true", DbType.String, (ColumnNameInfo)null);
             AppendKeyConditions(context.Metadata, statement, (JsonDmlCommand)converter, (SqlBinary)(object)sqlUpdate.Where);
 
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source = sqlUpdate.Columns.Select(new Func<SqlColumn, int, KeyValuePair<FieldDescriptor, int>>(context.CreateEntry));
@@ -40,7 +40,7 @@ namespace Devart.Data.QuickBooks
             AppendCustomFields(converter, (SqlUpdateStatementBase)sqlUpdate, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source4);
             AppendSpecialFields(context.Metadata, converter, (SqlUpdateStatementBase)sqlUpdate, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source1);
 
-            converter.ac();
+            converter.EndObject();
             return (DmlCommand)converter;
         }
 
@@ -50,11 +50,11 @@ namespace Devart.Data.QuickBooks
             context.Metadata = table;
 
             JsonValueConverter converter = new JsonValueConverter();
-            converter.aa();
+            converter.BeginObject();
             if (context.Metadata.IsRecurring())
             {
-                converter.i(context.Metadata.GetBaseName());
-                converter.aa();
+                converter.WriteName(context.Metadata.GetBaseName());
+                converter.BeginObject();
             }
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source = sqlInsert.Columns.Select(new Func<SqlColumn, int, KeyValuePair<FieldDescriptor, int>>(context.CreateEntry));
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source1 = SplitSpecialFields(context.Metadata, (SqlUpdateStatementBase)sqlInsert, ref source);
@@ -70,9 +70,9 @@ namespace Devart.Data.QuickBooks
 
             if (context.Metadata.IsRecurring())
             {
-                converter.ac();
+                converter.EndObject();
             }
-            converter.ac();
+            converter.EndObject();
             return (DmlCommand)converter;
         }
 
@@ -87,7 +87,7 @@ namespace Devart.Data.QuickBooks
             }
             else
             {
-                writer.i(((ColumnNameInfo)table.m(((SqlColumn)(object)left).Name)).a());
+                writer.WriteName(((ColumnNameInfo)table.m(((SqlColumn)(object)left).Name)).a());
                 ((DmlCommand)writer).AppendParameter(statement.c(((SqlParameter)(object)right).Name), (ColumnNameInfo)null, (object)null);
             }
         }
@@ -95,13 +95,13 @@ namespace Devart.Data.QuickBooks
         internal static DmlCommand BuildDelete(RecurringTransactionTable table, SqlDelete sqlDelete, CompiledStatement statement)
         {
             JsonDmlCommand writer = new JsonDmlCommand();
-            writer.aa();
+            writer.BeginObject();
             if (table.IsRecurring())
             {
-                writer.i(table.GetBaseName());
-                writer.aa();
+                writer.WriteName(table.GetBaseName());
+                writer.BeginObject();
                 AppendKeyConditions(table, statement, writer, (SqlBinary)(object)sqlDelete.Where);
-                writer.ac();
+                writer.EndObject();
             }
             else if (table.aa() != "TimeActivity" && table.aa() != "Attachable")
             {
@@ -109,23 +109,23 @@ namespace Devart.Data.QuickBooks
 
                 if (!table.a())
                 {
-                    writer.i("Line");
-                    writer.ab();
-                    writer.aa();
-                    writer.i("Id");
-                    writer.e((object)"1", DbType.String, (ColumnNameInfo)null);
-                    writer.ac();
-                    writer.ad();
+                    writer.WriteName("Line");
+                    writer.BeginArray();
+                    writer.BeginObject();
+                    writer.WriteName("Id");
+                    writer.WriteValue((object)"1", DbType.String, (ColumnNameInfo)null);
+                    writer.EndObject();
+                    writer.EndArray();
                 }
                 else
                 {
-                    writer.i("sparse");
-                    writer.e((object)"true", DbType.String, (ColumnNameInfo)null);
-                    writer.i("Active");
-                    writer.e((object)"false", DbType.String, (ColumnNameInfo)null);
+                    writer.WriteName("sparse");
+                    writer.WriteValue((object)"true", DbType.String, (ColumnNameInfo)null);
+                    writer.WriteName("Active");
+                    writer.WriteValue((object)"false", DbType.String, (ColumnNameInfo)null);
                 }
             }
-            writer.ac();
+            writer.EndObject();
             return (DmlCommand)writer;
         }
 
@@ -133,7 +133,7 @@ namespace Devart.Data.QuickBooks
         {
             foreach (KeyValuePair<FieldDescriptor, int> pair in fields)
             {
-                converter.i(pair.Key.w());
+                converter.WriteName(pair.Key.w());
                 if (pair.Key.ay() != 9)
                 {
                     ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
@@ -152,15 +152,15 @@ namespace Devart.Data.QuickBooks
             foreach (IGrouping<string, KeyValuePair<FieldDescriptor, int>> group in from v in fields
                                                                                     group v by v.Key.ParentNodes[depth])
             {
-                converter.i(group.Key);
-                converter.aa();
+                converter.WriteName(group.Key);
+                converter.BeginObject();
                 IEnumerable<KeyValuePair<FieldDescriptor, int>> pairs = from v in @group
                                                                         where v.Key.ParentNodes.Length == depth + 1
                                                                         select v;
                 IEnumerable<KeyValuePair<FieldDescriptor, int>> source2 = group.Where(groupContext.ChildFilter ?? (groupContext.ChildFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(groupContext.HasDeeperNodes)));
                 foreach (KeyValuePair<FieldDescriptor, int> pair in pairs)
                 {
-                    converter.i(pair.Key.ChildFieldName);
+                    converter.WriteName(pair.Key.ChildFieldName);
                     if (pair.Key.ay() != 9)
                     {
                         ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
@@ -174,29 +174,29 @@ namespace Devart.Data.QuickBooks
                 {
                     AppendSubFields(converter, statementBase, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source2, groupContext.Depth + 1);
                 }
-                converter.ac();
+                converter.EndObject();
             }
         }
 
         private static void AppendCustomFields(JsonValueConverter converter, SqlUpdateStatementBase statementBase, CompiledStatement statement, IEnumerable<KeyValuePair<FieldDescriptor, int>> fields)
         {
-            converter.i("CustomField");
-            converter.ab();
+            converter.WriteName("CustomField");
+            converter.BeginArray();
             foreach (KeyValuePair<FieldDescriptor, int> pair in fields)
             {
-                converter.aa();
+                converter.BeginObject();
 
-                converter.i("DefinitionId");
-                converter.e((object)pair.Key.CustomFieldId, DbType.String, (ColumnNameInfo)null);
-                converter.i("Name");
-                converter.e((object)pair.Key.ApiName, DbType.String, (ColumnNameInfo)null);
-                converter.i("Type");
-                converter.e((object)"StringType", DbType.String, (ColumnNameInfo)null);
-                converter.i("StringValue");
+                converter.WriteName("DefinitionId");
+                converter.WriteValue((object)pair.Key.CustomFieldId, DbType.String, (ColumnNameInfo)null);
+                converter.WriteName("Name");
+                converter.WriteValue((object)pair.Key.ApiName, DbType.String, (ColumnNameInfo)null);
+                converter.WriteName("Type");
+                converter.WriteValue((object)"StringType", DbType.String, (ColumnNameInfo)null);
+                converter.WriteName("StringValue");
                 ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
-                converter.ac();
+                converter.EndObject();
             }
-            converter.ad();
+            converter.EndArray();
         }
 
         private static IEnumerable<KeyValuePair<FieldDescriptor, int>> SplitSpecialFields(RecurringTransactionTable table, SqlUpdateStatementBase statementBase, ref IEnumerable<KeyValuePair<FieldDescriptor, int>> source)
@@ -278,7 +278,7 @@ namespace Devart.Data.QuickBooks
                                     bool isInsert = ((SqlNode)(object)statementBase).Type == SqlNodeType.Insert;
                                     KeyValuePair<FieldDescriptor, int> customerRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsCustomerRefEntryForSplitFilter ?? (FilterCache.IsCustomerRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomerRefEntryForSplit))));
                                     JsonValueConverter.NullableRefValueProvider provider = new JsonValueConverter.NullableRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[customerRef.Value]).Name), customerRef.Key, isInsert);
-                                    converter.a((JsonDmlCommand.DeferredFragment)provider);
+                                    converter.AppendFragment((JsonDmlCommand.DeferredFragment)provider);
                                 }
                             }
                         }
@@ -288,7 +288,7 @@ namespace Devart.Data.QuickBooks
                             {
                                 KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForSplitFilter ?? (FilterCache.IsParentRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSplit))));
                                 JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
-                                converter.a((JsonDmlCommand.DeferredFragment)provider);
+                                converter.AppendFragment((JsonDmlCommand.DeferredFragment)provider);
                             }
                         }
                     }
@@ -298,7 +298,7 @@ namespace Devart.Data.QuickBooks
                         {
                             KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForSelectFilter ?? (FilterCache.IsParentRefEntryForSelectFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSelect))));
                             JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
-                            converter.a((JsonDmlCommand.DeferredFragment)provider);
+                            converter.AppendFragment((JsonDmlCommand.DeferredFragment)provider);
                         }
                     }
                 }
@@ -309,17 +309,17 @@ namespace Devart.Data.QuickBooks
                         KeyValuePair<FieldDescriptor, int> nameOf = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsNameOfEntryFilter ?? (FilterCache.IsNameOfEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsNameOfEntry))));
                         KeyValuePair<FieldDescriptor, int> employeeRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsEmployeeRefEntryFilter ?? (FilterCache.IsEmployeeRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsEmployeeRefEntry))));
                         KeyValuePair<FieldDescriptor, int> vendorRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsVendorRefEntryFilter ?? (FilterCache.IsVendorRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsVendorRefEntry))));
-                        converter.i(nameOf.Key.w());
+                        converter.WriteName(nameOf.Key.w());
                         DmlCommand.ParameterValue nameOfValue = ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
                         if (employeeRef.Key != null)
                         {
-                            JsonDmlCommand.ConditionalMember employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Employee");
+                            JsonDmlCommand.ConditionalMember employeeValue = converter.AppendConditionalMember(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Employee");
                             ((JsonDmlCommand.WrappedMember)employeeValue).SetPrefix("{\"value\":");
                             ((JsonDmlCommand.WrappedMember)employeeValue).SetSuffix("}");
                         }
                         if (vendorRef.Key != null)
                         {
-                            JsonDmlCommand.ConditionalMember vendorValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Vendor");
+                            JsonDmlCommand.ConditionalMember vendorValue = converter.AppendConditionalMember(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Vendor");
                             ((JsonDmlCommand.WrappedMember)vendorValue).SetPrefix("{\"value\":");
                             ((JsonDmlCommand.WrappedMember)vendorValue).SetSuffix("}");
                         }
@@ -332,11 +332,11 @@ namespace Devart.Data.QuickBooks
                 {
                     KeyValuePair<FieldDescriptor, int> subItem = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsSubItemEntryFilter ?? (FilterCache.IsSubItemEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubItemEntry))));
                     KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForUpdateFilter ?? (FilterCache.IsParentRefEntryForUpdateFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForUpdate))));
-                    converter.i(subItem.Key.w());
+                    converter.WriteName(subItem.Key.w());
                     DmlCommand.ParameterValue subItemValue = ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
                     if (parentRef.Key != null)
                     {
-                        JsonDmlCommand.ConditionalMember parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.GetIndex(), DbType.Boolean, (object)true);
+                        JsonDmlCommand.ConditionalMember parentRefValue = converter.AppendConditionalMember(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.GetIndex(), DbType.Boolean, (object)true);
                         ((JsonDmlCommand.WrappedMember)parentRefValue).SetPrefix("{\"value\":");
                         ((JsonDmlCommand.WrappedMember)parentRefValue).SetSuffix("}");
                     }
