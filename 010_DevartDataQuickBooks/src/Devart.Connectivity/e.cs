@@ -1,11 +1,11 @@
 namespace Devart.Connectivity
 {
-	// Marker interfaces of an internal connection that runs SQL (af) and serves a schema model (e); they declare nothing of their own.
-	internal interface e
+	// Marker interfaces of an internal connection that runs SQL (ISqlExecutor) and serves a schema model (ISchemaProvider); they declare nothing of their own.
+	internal interface ISchemaProvider
 	{
 	}
 
-	internal interface af
+	internal interface ISqlExecutor
 	{
 	}
 }
