@@ -47,7 +47,7 @@ namespace Devart.Data.QuickBooks
 			return customFieldPreferences;
 		}
 
-		public CustomFieldPreferences Connection()
+		CustomFieldPreferences IQuickBooksGateway.GetCustomFieldPreferences()
 		{
 			return customFieldPreferences;
 		}

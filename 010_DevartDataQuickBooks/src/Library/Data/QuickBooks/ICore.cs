@@ -8,13 +8,13 @@ namespace Devart.Data.QuickBooks
 {
     internal interface IQuickBooksGateway : Devart.Data.d, IDisposable, ISqlExecutor, Devart.Connectivity.ISchemaProvider
     {
-        CustomFieldPreferences Connection();
+        CustomFieldPreferences GetCustomFieldPreferences();
         Newtonsoft.Json.Linq.JObject QueryRecord(string query, bool throwIfMissing);
         string ResolveName(string entity, string value, bool throwIfMissing);
         int CountMatches(string entity, string value, bool includeInactive);
         NameFlagPair[] ListItems(string entity, string filter, bool includeInactive, bool includeChildren);
         string[] ListIdsBetween(string entity, DateTime from, DateTime to);
         void Refresh();
-        Newtonsoft.Json.Linq.JObject ExecuteRequest(string resource, string body);
+        Newtonsoft.Json.Linq.JObject ExecuteRequest(string resource, string query);
     }
 }
