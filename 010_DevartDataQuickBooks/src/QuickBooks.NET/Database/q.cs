@@ -25,23 +25,23 @@ namespace Devart.Data.QuickBooks
             JsonValueConverter converter = new JsonValueConverter();
             converter.BeginObject();
             converter.WriteName("sparse");
-            converter.WriteValue((object)"true", DbType.String, (ColumnNameInfo)null);
-            AppendKeyConditions(context.Metadata, statement, (JsonDmlCommand)converter, (SqlBinary)(object)sqlUpdate.Where);
+            converter.WriteValue("true", DbType.String, null);
+            AppendKeyConditions(context.Metadata, statement, converter, (SqlBinary)sqlUpdate.Where);
 
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source = sqlUpdate.Columns.Select(new Func<SqlColumn, int, KeyValuePair<FieldDescriptor, int>>(context.CreateEntry));
-            IEnumerable<KeyValuePair<FieldDescriptor, int>> source1 = SplitSpecialFields(context.Metadata, (SqlUpdateStatementBase)sqlUpdate, ref source);
+            IEnumerable<KeyValuePair<FieldDescriptor, int>> source1 = SplitSpecialFields(context.Metadata, sqlUpdate, ref source);
 
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source2 = source.Where(FilterCache.IsPlainFieldFilter ?? (FilterCache.IsPlainFieldFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsPlainField)));
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source3 = source.Where(FilterCache.IsSubFieldFilter ?? (FilterCache.IsSubFieldFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubField)));
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source4 = source.Where(FilterCache.IsCustomFieldFilter ?? (FilterCache.IsCustomFieldFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomField)));
 
-            AppendPlainFields(converter, sqlUpdate, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source2);
-            AppendSubFields(converter, (SqlUpdateStatementBase)sqlUpdate, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source3, 0);
-            AppendCustomFields(converter, (SqlUpdateStatementBase)sqlUpdate, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source4);
-            AppendSpecialFields(context.Metadata, converter, (SqlUpdateStatementBase)sqlUpdate, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source1);
+            AppendPlainFields(converter, sqlUpdate, statement, source2);
+            AppendSubFields(converter, sqlUpdate, statement, source3, 0);
+            AppendCustomFields(converter, sqlUpdate, statement, source4);
+            AppendSpecialFields(context.Metadata, converter, sqlUpdate, statement, source1);
 
             converter.EndObject();
-            return (DmlCommand)converter;
+            return converter;
         }
 
         internal static DmlCommand BuildInsert(RecurringTransactionTable table, SqlInsert sqlInsert, CompiledStatement statement)
@@ -57,23 +57,23 @@ namespace Devart.Data.QuickBooks
                 converter.BeginObject();
             }
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source = sqlInsert.Columns.Select(new Func<SqlColumn, int, KeyValuePair<FieldDescriptor, int>>(context.CreateEntry));
-            IEnumerable<KeyValuePair<FieldDescriptor, int>> source1 = SplitSpecialFields(context.Metadata, (SqlUpdateStatementBase)sqlInsert, ref source);
+            IEnumerable<KeyValuePair<FieldDescriptor, int>> source1 = SplitSpecialFields(context.Metadata, sqlInsert, ref source);
 
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source2 = source.Where(FilterCache.IsPlainFieldForInsertFilter ?? (FilterCache.IsPlainFieldForInsertFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsPlainFieldForInsert)));
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source3 = source.Where(FilterCache.IsSubFieldForInsertFilter ?? (FilterCache.IsSubFieldForInsertFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubFieldForInsert)));
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source4 = source.Where(FilterCache.IsCustomFieldForInsertFilter ?? (FilterCache.IsCustomFieldForInsertFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomFieldForInsert)));
 
-            AppendPlainFields(converter, sqlInsert, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source2);
-            AppendSubFields(converter, (SqlUpdateStatementBase)sqlInsert, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source3, 0);
-            AppendCustomFields(converter, (SqlUpdateStatementBase)sqlInsert, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source4);
-            AppendSpecialFields(context.Metadata, converter, (SqlUpdateStatementBase)sqlInsert, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source1);
+            AppendPlainFields(converter, sqlInsert, statement, source2);
+            AppendSubFields(converter, sqlInsert, statement, source3, 0);
+            AppendCustomFields(converter, sqlInsert, statement, source4);
+            AppendSpecialFields(context.Metadata, converter, sqlInsert, statement, source1);
 
             if (context.Metadata.IsRecurring())
             {
                 converter.EndObject();
             }
             converter.EndObject();
-            return (DmlCommand)converter;
+            return converter;
         }
 
         private static void AppendKeyConditions(RecurringTransactionTable table, CompiledStatement statement, JsonDmlCommand writer, SqlBinary sqlBinary)
@@ -82,13 +82,13 @@ namespace Devart.Data.QuickBooks
             SqlNode right = sqlBinary.Right;
             if (sqlBinary.Operation == BinaryOperation.And)
             {
-                AppendKeyConditions(table, statement, writer, (SqlBinary)(object)left);
-                AppendKeyConditions(table, statement, writer, (SqlBinary)(object)right);
+                AppendKeyConditions(table, statement, writer, (SqlBinary)left);
+                AppendKeyConditions(table, statement, writer, (SqlBinary)right);
             }
             else
             {
-                writer.WriteName(((ColumnNameInfo)table.m(((SqlColumn)(object)left).Name)).a());
-                ((DmlCommand)writer).AppendParameter(statement.c(((SqlParameter)(object)right).Name), (ColumnNameInfo)null, (object)null);
+                writer.WriteName(((ColumnNameInfo)table.m(((SqlColumn)left).Name)).a());
+                writer.AppendParameter(statement.c(((SqlParameter)right).Name), null, null);
             }
         }
 
@@ -100,12 +100,12 @@ namespace Devart.Data.QuickBooks
             {
                 writer.WriteName(table.GetBaseName());
                 writer.BeginObject();
-                AppendKeyConditions(table, statement, writer, (SqlBinary)(object)sqlDelete.Where);
+                AppendKeyConditions(table, statement, writer, (SqlBinary)sqlDelete.Where);
                 writer.EndObject();
             }
             else if (table.aa() != "TimeActivity" && table.aa() != "Attachable")
             {
-                AppendKeyConditions(table, statement, writer, (SqlBinary)(object)sqlDelete.Where);
+                AppendKeyConditions(table, statement, writer, (SqlBinary)sqlDelete.Where);
 
                 if (!table.a())
                 {
@@ -113,20 +113,20 @@ namespace Devart.Data.QuickBooks
                     writer.BeginArray();
                     writer.BeginObject();
                     writer.WriteName("Id");
-                    writer.WriteValue((object)"1", DbType.String, (ColumnNameInfo)null);
+                    writer.WriteValue("1", DbType.String, null);
                     writer.EndObject();
                     writer.EndArray();
                 }
                 else
                 {
                     writer.WriteName("sparse");
-                    writer.WriteValue((object)"true", DbType.String, (ColumnNameInfo)null);
+                    writer.WriteValue("true", DbType.String, null);
                     writer.WriteName("Active");
-                    writer.WriteValue((object)"false", DbType.String, (ColumnNameInfo)null);
+                    writer.WriteValue("false", DbType.String, null);
                 }
             }
             writer.EndObject();
-            return (DmlCommand)writer;
+            return writer;
         }
 
         private static void AppendPlainFields(JsonValueConverter converter, SqlUpdateStatementBase statementBase, CompiledStatement statement, IEnumerable<KeyValuePair<FieldDescriptor, int>> fields)
@@ -136,11 +136,11 @@ namespace Devart.Data.QuickBooks
                 converter.WriteName(pair.Key.w());
                 if (pair.Key.ay() != 9)
                 {
-                    ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
+                    converter.AppendParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
                 }
                 else
                 {
-                    ((DmlCommand)converter).AppendArrayParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, pair.Key.ArrayObject, (object)null);
+                    converter.AppendArrayParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, pair.Key.ArrayObject, null);
                 }
             }
         }
@@ -163,16 +163,16 @@ namespace Devart.Data.QuickBooks
                     converter.WriteName(pair.Key.ChildFieldName);
                     if (pair.Key.ay() != 9)
                     {
-                        ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
+                        converter.AppendParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
                     }
                     else
                     {
-                        ((DmlCommand)converter).AppendArrayParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, pair.Key.ArrayObject, (object)null);
+                        converter.AppendArrayParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, pair.Key.ArrayObject, null);
                     }
                 }
                 if (source2.Count<KeyValuePair<FieldDescriptor, int>>() > 0)
                 {
-                    AppendSubFields(converter, statementBase, statement, (IEnumerable<KeyValuePair<FieldDescriptor, int>>)source2, groupContext.Depth + 1);
+                    AppendSubFields(converter, statementBase, statement, source2, groupContext.Depth + 1);
                 }
                 converter.EndObject();
             }
@@ -187,13 +187,13 @@ namespace Devart.Data.QuickBooks
                 converter.BeginObject();
 
                 converter.WriteName("DefinitionId");
-                converter.WriteValue((object)pair.Key.CustomFieldId, DbType.String, (ColumnNameInfo)null);
+                converter.WriteValue(pair.Key.CustomFieldId, DbType.String, null);
                 converter.WriteName("Name");
-                converter.WriteValue((object)pair.Key.ApiName, DbType.String, (ColumnNameInfo)null);
+                converter.WriteValue(pair.Key.ApiName, DbType.String, null);
                 converter.WriteName("Type");
-                converter.WriteValue((object)"StringType", DbType.String, (ColumnNameInfo)null);
+                converter.WriteValue("StringType", DbType.String, null);
                 converter.WriteName("StringValue");
-                ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
+                converter.AppendParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
                 converter.EndObject();
             }
             converter.EndArray();
@@ -275,10 +275,10 @@ namespace Devart.Data.QuickBooks
                             {
                                 if (statementBase.Columns.Exists(FilterCache.IsCustomerRefColumnForSplitPredicate ?? (FilterCache.IsCustomerRefColumnForSplitPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsCustomerRefColumnForSplit))))
                                 {
-                                    bool isInsert = ((SqlNode)(object)statementBase).Type == SqlNodeType.Insert;
-                                    KeyValuePair<FieldDescriptor, int> customerRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsCustomerRefEntryForSplitFilter ?? (FilterCache.IsCustomerRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomerRefEntryForSplit))));
+                                    bool isInsert = statementBase.Type == SqlNodeType.Insert;
+                                    KeyValuePair<FieldDescriptor, int> customerRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsCustomerRefEntryForSplitFilter ?? (FilterCache.IsCustomerRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomerRefEntryForSplit)));
                                     JsonValueConverter.NullableRefValueProvider provider = new JsonValueConverter.NullableRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[customerRef.Value]).Name), customerRef.Key, isInsert);
-                                    converter.AppendFragment((JsonDmlCommand.DeferredFragment)provider);
+                                    converter.AppendFragment(provider);
                                 }
                             }
                         }
@@ -286,9 +286,9 @@ namespace Devart.Data.QuickBooks
                         {
                             if (statementBase.Columns.Exists(FilterCache.IsParentRefColumnForSplitPredicate ?? (FilterCache.IsParentRefColumnForSplitPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsParentRefColumnForSplit))))
                             {
-                                KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForSplitFilter ?? (FilterCache.IsParentRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSplit))));
+                                KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsParentRefEntryForSplitFilter ?? (FilterCache.IsParentRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSplit)));
                                 JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
-                                converter.AppendFragment((JsonDmlCommand.DeferredFragment)provider);
+                                converter.AppendFragment(provider);
                             }
                         }
                     }
@@ -296,9 +296,9 @@ namespace Devart.Data.QuickBooks
                     {
                         if (statementBase.Columns.Exists(FilterCache.IsParentRefColumnForSelectPredicate ?? (FilterCache.IsParentRefColumnForSelectPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsParentRefColumnForSelect))))
                         {
-                            KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForSelectFilter ?? (FilterCache.IsParentRefEntryForSelectFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSelect))));
+                            KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsParentRefEntryForSelectFilter ?? (FilterCache.IsParentRefEntryForSelectFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSelect)));
                             JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
-                            converter.AppendFragment((JsonDmlCommand.DeferredFragment)provider);
+                            converter.AppendFragment(provider);
                         }
                     }
                 }
@@ -306,22 +306,22 @@ namespace Devart.Data.QuickBooks
                 {
                     if (statementBase.Columns.Exists(FilterCache.IsNameOfColumnForUpdatePredicate ?? (FilterCache.IsNameOfColumnForUpdatePredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsNameOfColumnForUpdate))))
                     {
-                        KeyValuePair<FieldDescriptor, int> nameOf = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsNameOfEntryFilter ?? (FilterCache.IsNameOfEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsNameOfEntry))));
-                        KeyValuePair<FieldDescriptor, int> employeeRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsEmployeeRefEntryFilter ?? (FilterCache.IsEmployeeRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsEmployeeRefEntry))));
-                        KeyValuePair<FieldDescriptor, int> vendorRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsVendorRefEntryFilter ?? (FilterCache.IsVendorRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsVendorRefEntry))));
+                        KeyValuePair<FieldDescriptor, int> nameOf = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsNameOfEntryFilter ?? (FilterCache.IsNameOfEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsNameOfEntry)));
+                        KeyValuePair<FieldDescriptor, int> employeeRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsEmployeeRefEntryFilter ?? (FilterCache.IsEmployeeRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsEmployeeRefEntry)));
+                        KeyValuePair<FieldDescriptor, int> vendorRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsVendorRefEntryFilter ?? (FilterCache.IsVendorRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsVendorRefEntry)));
                         converter.WriteName(nameOf.Key.w());
-                        DmlCommand.ParameterValue nameOfValue = ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
+                        DmlCommand.ParameterValue nameOfValue = converter.AppendParameter(statement.c(((SqlParameter)statementBase.Values[nameOf.Value]).Name), nameOf.Key, null);
                         if (employeeRef.Key != null)
                         {
-                            JsonDmlCommand.ConditionalMember employeeValue = converter.AppendConditionalMember(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Employee");
-                            ((JsonDmlCommand.WrappedMember)employeeValue).SetPrefix("{\"value\":");
-                            ((JsonDmlCommand.WrappedMember)employeeValue).SetSuffix("}");
+                            JsonDmlCommand.ConditionalMember employeeValue = converter.AppendConditionalMember(statement.c(((SqlParameter)statementBase.Values[employeeRef.Value]).Name), employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, "Employee");
+                            employeeValue.SetPrefix("{\"value\":");
+                            employeeValue.SetSuffix("}");
                         }
                         if (vendorRef.Key != null)
                         {
-                            JsonDmlCommand.ConditionalMember vendorValue = converter.AppendConditionalMember(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, (object)"Vendor");
-                            ((JsonDmlCommand.WrappedMember)vendorValue).SetPrefix("{\"value\":");
-                            ((JsonDmlCommand.WrappedMember)vendorValue).SetSuffix("}");
+                            JsonDmlCommand.ConditionalMember vendorValue = converter.AppendConditionalMember(statement.c(((SqlParameter)statementBase.Values[vendorRef.Value]).Name), vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, "Vendor");
+                            vendorValue.SetPrefix("{\"value\":");
+                            vendorValue.SetSuffix("}");
                         }
                     }
                 }
@@ -330,15 +330,15 @@ namespace Devart.Data.QuickBooks
             {
                 if (statementBase.Columns.Exists(FilterCache.IsSubItemColumnForUpdatePredicate ?? (FilterCache.IsSubItemColumnForUpdatePredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsSubItemColumnForUpdate))))
                 {
-                    KeyValuePair<FieldDescriptor, int> subItem = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsSubItemEntryFilter ?? (FilterCache.IsSubItemEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubItemEntry))));
-                    KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForUpdateFilter ?? (FilterCache.IsParentRefEntryForUpdateFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForUpdate))));
+                    KeyValuePair<FieldDescriptor, int> subItem = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsSubItemEntryFilter ?? (FilterCache.IsSubItemEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubItemEntry)));
+                    KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsParentRefEntryForUpdateFilter ?? (FilterCache.IsParentRefEntryForUpdateFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForUpdate)));
                     converter.WriteName(subItem.Key.w());
-                    DmlCommand.ParameterValue subItemValue = ((DmlCommand)converter).AppendParameter(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
+                    DmlCommand.ParameterValue subItemValue = converter.AppendParameter(statement.c(((SqlParameter)statementBase.Values[subItem.Value]).Name), subItem.Key, null);
                     if (parentRef.Key != null)
                     {
-                        JsonDmlCommand.ConditionalMember parentRefValue = converter.AppendConditionalMember(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.GetIndex(), DbType.Boolean, (object)true);
-                        ((JsonDmlCommand.WrappedMember)parentRefValue).SetPrefix("{\"value\":");
-                        ((JsonDmlCommand.WrappedMember)parentRefValue).SetSuffix("}");
+                        JsonDmlCommand.ConditionalMember parentRefValue = converter.AppendConditionalMember(statement.c(((SqlParameter)statementBase.Values[parentRef.Value]).Name), parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.GetIndex(), DbType.Boolean, true);
+                        parentRefValue.SetPrefix("{\"value\":");
+                        parentRefValue.SetSuffix("}");
                     }
                 }
             }
@@ -455,16 +455,16 @@ namespace Devart.Data.QuickBooks
                         }
                     }
                     this.formatter.AppendText(str);
-                    string str1 = (this.table.IsRecurring() ? "RecurringTransaction" : ((SqlTable)(object)select.From).Name);
+                    string str1 = (this.table.IsRecurring() ? "RecurringTransaction" : ((SqlTable)select.From).Name);
                     this.formatter.AppendText(" FROM " + str1 + " ");
-                    if ((object)select.Where != null)
+                    if (select.Where != null)
                     {
                         this.formatter.AppendText(" WHERE ");
                         this.AppendCondition(select.Where, this.formatter);
                     }
                     if (this.table.IsRecurring())
                     {
-                        this.formatter.AppendText(((object)select.Where == null ? " WHERE " : " AND "));
+                        this.formatter.AppendText((select.Where == null ? " WHERE " : " AND "));
                         this.formatter.AppendText("Type = '" + this.table.GetBaseName() + "' ");
                     }
                     if (select.OrderBy != null && select.OrderBy.Count > 0)
@@ -472,7 +472,7 @@ namespace Devart.Data.QuickBooks
                         this.formatter.AppendText(" ORDER BY ");
                         for (int j = 0; j < select.OrderBy.Count; j++)
                         {
-                            this.formatter.AppendText(string.Concat(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)select.OrderBy[j].Argument).Name, false), " ", (select.OrderBy[j].Ascending ? "ASC" : "DESC")));
+                            this.formatter.AppendText(string.Concat(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)select.OrderBy[j].Argument).Name, false), " ", (select.OrderBy[j].Ascending ? "ASC" : "DESC")));
                             if (j < select.OrderBy.Count - 1)
                             {
                                 this.formatter.AppendText(",");
@@ -485,38 +485,38 @@ namespace Devart.Data.QuickBooks
                     RecurringTransactionTable wTable = (RecurringTransactionTable)(object)this.table.ak().a(this.table.c());
                     string str2 = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.c());
                     this.formatter.AppendText("SELECT * FROM " + str2);
-                    if ((object)select.Where != null)
+                    if (select.Where != null)
                     {
                         this.formatter.AppendText(" WHERE ");
                         this.AppendCondition(select.Where, this.formatter);
                     }
                     if (wTable.IsRecurring())
                     {
-                        this.formatter.AppendText(((object)select.Where == null ? " WHERE " : " AND "));
+                        this.formatter.AppendText((select.Where == null ? " WHERE " : " AND "));
                         this.formatter.AppendText("Type = '" + wTable.GetBaseName() + "' ");
                     }
                     else if (select.OrderBy != null && select.OrderBy.Count == 1)
                     {
                         this.formatter.AppendText(" ORDER BY ");
-                        this.formatter.AppendText(string.Concat(((FieldDescriptor)(object)((IEnumerable<ColumnMetadata>)wTable.al()).Single<ColumnMetadata>(OrderKeyCache.KeyFilter ?? (OrderKeyCache.KeyFilter = new Func<ColumnMetadata, bool>(OrderKeyCache.Instance.IsKeyAttribute)))).ApiName, " ", (select.OrderBy[0].Ascending ? "ASC" : "DESC")));
+                        this.formatter.AppendText(string.Concat(((FieldDescriptor)wTable.al().Single<ColumnMetadata>(OrderKeyCache.KeyFilter ?? (OrderKeyCache.KeyFilter = new Func<ColumnMetadata, bool>(OrderKeyCache.Instance.IsKeyAttribute)))).ApiName, " ", (select.OrderBy[0].Ascending ? "ASC" : "DESC")));
                     }
                 }
                 int offset = -1;
                 int limit = -1;
-                if ((object)select.Limit != null)
+                if (select.Limit != null)
                 {
-                    limit = int.Parse(((object)((SqlConstant)(object)select.Limit.Count).Value).ToString());
-                    if ((object)select.Limit.Offset != null)
+                    limit = int.Parse(((SqlConstant)select.Limit.Count).Value.ToString());
+                    if (select.Limit.Offset != null)
                     {
-                        offset = int.Parse(((object)((SqlConstant)(object)select.Limit.Offset).Value).ToString());
+                        offset = int.Parse(((SqlConstant)select.Limit.Offset).Value.ToString());
                     }
                 }
                 this.statement.a(":offset", DbType.Int32, (object)offset);
                 this.statement.a(":limit", DbType.Int32, (object)limit);
                 this.formatter.AppendText(" STARTPOSITION ");
-                this.formatter.AppendParameter(this.statement.c(":offset"), (ColumnNameInfo)null, (object)null);
+                this.formatter.AppendParameter(this.statement.c(":offset"), null, null);
                 this.formatter.AppendText(" MAXRESULTS ");
-                this.formatter.AppendParameter(this.statement.c(":limit"), (ColumnNameInfo)null, (object)null);
+                this.formatter.AppendParameter(this.statement.c(":limit"), null, null);
                 this.formatter.SetRequired(this.table.IsDeleted());
                 this.formatter.SetExtraQuery(StatementBuilder.BuildRequiredQueryParameters(this.table, select.Columns));
             }
@@ -525,16 +525,16 @@ namespace Devart.Data.QuickBooks
             {
                 if (IsAndNode(node))
                 {
-                    this.AppendCondition(((SqlBinary)(object)node).Left, target);
+                    this.AppendCondition(((SqlBinary)node).Left, target);
                     target.AppendText(" AND ");
-                    this.AppendCondition(((SqlBinary)(object)node).Right, target);
+                    this.AppendCondition(((SqlBinary)node).Right, target);
                 }
                 else
                 {
                     if (node.Type == SqlNodeType.Unary)
                     {
-                        SqlUnary argument = (SqlUnary)(object)node;
-                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)argument.Argument).Name, false));
+                        SqlUnary argument = (SqlUnary)node;
+                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)argument.Argument).Name, false));
                         if (argument.Operation == UnaryOperation.IsNull)
                         {
                             target.AppendText(SelectBuilder.GetOperator(BinaryOperation.Equal));
@@ -551,27 +551,27 @@ namespace Devart.Data.QuickBooks
                     }
                     else if (node.Type == SqlNodeType.Binary)
                     {
-                        SqlBinary sqlBinary = (SqlBinary)(object)node;
-                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)sqlBinary.Left).Name, false) + SelectBuilder.GetOperator(sqlBinary.Operation));
-                        this.AppendValue(sqlBinary.Right, (SqlColumn)(object)sqlBinary.Left, target);
+                        SqlBinary sqlBinary = (SqlBinary)node;
+                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)sqlBinary.Left).Name, false) + SelectBuilder.GetOperator(sqlBinary.Operation));
+                        this.AppendValue(sqlBinary.Right, (SqlColumn)sqlBinary.Left, target);
                     }
                     else if (node.Type == SqlNodeType.Like)
                     {
-                        SqlLike sqlLike = (SqlLike)(object)node;
-                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)sqlLike.Argument).Name, false) + " LIKE ");
-                        this.AppendValue(sqlLike.Pattern, (SqlColumn)(object)sqlLike.Argument, target);
+                        SqlLike sqlLike = (SqlLike)node;
+                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)sqlLike.Argument).Name, false) + " LIKE ");
+                        this.AppendValue(sqlLike.Pattern, (SqlColumn)sqlLike.Argument, target);
                     }
                     else if (node.Type == SqlNodeType.In)
                     {
-                        SqlIn sqlIn = (SqlIn)(object)node;
-                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)(object)sqlIn.Argument).Name, false) + " IN (");
+                        SqlIn sqlIn = (SqlIn)node;
+                        target.AppendText(StatementBuilder.GetApiFieldName(this.table, ((SqlColumn)sqlIn.Argument).Name, false) + " IN (");
                         for (int i = 0; i < sqlIn.Expressions.Count; i++)
                         {
                             if (i > 0)
                             {
                                 target.AppendText(",");
                             }
-                            this.AppendValue(sqlIn.Expressions[i], (SqlColumn)(object)sqlIn.Argument, target);
+                            this.AppendValue(sqlIn.Expressions[i], (SqlColumn)sqlIn.Argument, target);
                         }
                         target.AppendText(")");
                     }
@@ -582,7 +582,7 @@ namespace Devart.Data.QuickBooks
             {
                 if (node.Type == SqlNodeType.Binary)
                 {
-                    if (((SqlBinary)(object)node).Operation == BinaryOperation.And)
+                    if (((SqlBinary)node).Operation == BinaryOperation.And)
                     {
                         return true;
                     }
@@ -631,7 +631,7 @@ namespace Devart.Data.QuickBooks
                 }
                 else
                 {
-                    target.AppendParameter(this.statement.c(((SqlParameter)(object)node).Name), (ColumnNameInfo)(object)metadata, (object)(null));
+                    target.AppendParameter(this.statement.c(((SqlParameter)node).Name), metadata, null);
                 }
             }
 
@@ -951,12 +951,12 @@ namespace Devart.Data.QuickBooks
 
             internal bool HasRequiredQueryParameter(ColumnMetadata col)
             {
-                return !string.IsNullOrEmpty(((FieldDescriptor)(object)col).RequiredQueryParameter);
+                return !string.IsNullOrEmpty(((FieldDescriptor)col).RequiredQueryParameter);
             }
 
             internal string GetRequiredQueryParameter(ColumnMetadata col)
             {
-                return ((FieldDescriptor)(object)col).RequiredQueryParameter;
+                return ((FieldDescriptor)col).RequiredQueryParameter;
             }
 
             internal bool IsNonEmptyString(string str)
