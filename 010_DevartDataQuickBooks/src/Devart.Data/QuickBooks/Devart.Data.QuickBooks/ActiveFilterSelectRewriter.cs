@@ -13,11 +13,11 @@ namespace Devart.Data.QuickBooks
     {
         private bool filterOnActive;
 
-        internal ActiveFilterSelectRewriter(IQuickBooksGateway gateway, Devart.Connectivity.Sql.Expressions.SqlUnion union, bool flag) : base(gateway, union, flag, (ConnectionBase) null)
+        internal ActiveFilterSelectRewriter(IQuickBooksGateway gateway, Devart.Connectivity.Sql.Expressions.SqlUnion union, bool flag) : base(gateway, union, flag, null)
         {
         }
 
-        internal ActiveFilterSelectRewriter(IQuickBooksGateway gateway, Devart.Connectivity.Sql.Expressions.SqlSelect select, bool flag) : base(gateway, select, flag, (ConnectionBase) null)
+        internal ActiveFilterSelectRewriter(IQuickBooksGateway gateway, Devart.Connectivity.Sql.Expressions.SqlSelect select, bool flag) : base(gateway, select, flag, null)
         {
         }
 
