@@ -151,11 +151,11 @@ namespace Devart.Data.QuickBooks
                 }
                 JObject item = new JObject();
                 result.Add(item);
-                using (IEnumerator<IGrouping<bool, KeyValuePair<FieldDescriptor, object>>> enumerator3 = Enumerable.GroupBy<KeyValuePair<FieldDescriptor, object>, bool>(list, pair => pair.Key.IsSubField).GetEnumerator())
+                using (IEnumerator<IGrouping<bool, KeyValuePair<FieldDescriptor, object>>> enumerator = Enumerable.GroupBy<KeyValuePair<FieldDescriptor, object>, bool>(list, pair => pair.Key.IsSubField).GetEnumerator())
                 {
-                    while (enumerator3.MoveNext())
+                    while (enumerator.MoveNext())
                     {
-                        IGrouping<bool, KeyValuePair<FieldDescriptor, object>> current = enumerator3.Current;
+                        IGrouping<bool, KeyValuePair<FieldDescriptor, object>> current = enumerator.Current;
                         if (!current.Key)
                         {
                             foreach (KeyValuePair<FieldDescriptor, object> fieldPair in current)
@@ -205,22 +205,22 @@ namespace Devart.Data.QuickBooks
 
             public override string BuildParentRefClause(CompiledStatement statement)
             {
-                string str = statement.a(base.GetIndex()).c() as string;
+                string parentId = statement.a(base.GetIndex()).c() as string;
                 if (base.GetColumn().aj() == "Customer")
                 {
-                    if (string.IsNullOrEmpty(str))
+                    if (string.IsNullOrEmpty(parentId))
                     {
                         return "\"Job\": false";
                     }
-                    return ("\"Job\": true, \"ParentRef\":{ \"value\": \"" + str + "\" }");
+                    return ("\"Job\": true, \"ParentRef\":{ \"value\": \"" + parentId + "\" }");
                 }
                 if (base.GetColumn().aj() == "Department")
                 {
-                    if (string.IsNullOrEmpty(str))
+                    if (string.IsNullOrEmpty(parentId))
                     {
                         return "\"ParentRef\":null";
                     }
-                    return (" \"ParentRef\":{ \"value\": \"" + str + "\" }");
+                    return (" \"ParentRef\":{ \"value\": \"" + parentId + "\" }");
                 }
                 return "";
             }
@@ -242,9 +242,9 @@ namespace Devart.Data.QuickBooks
 
             public override string BuildRefClause(CompiledStatement statement)
             {
-                string str = statement.a(base.GetIndex()).c() as string;
+                string refId = statement.a(base.GetIndex()).c() as string;
                 string parentNode = this.GetField().ParentNodes[0];
-                if (string.IsNullOrEmpty(str))
+                if (string.IsNullOrEmpty(refId))
                 {
                     if (this.isCreate && this.GetField().NotNullOnCreate)
                     {
@@ -252,7 +252,7 @@ namespace Devart.Data.QuickBooks
                     }
                     return $" \"{parentNode}\": {{ \"value\": null }}";
                 }
-                return $" \"{parentNode}\": {{ \"value\": \"{str}\" }}";
+                return $" \"{parentNode}\": {{ \"value\": \"{refId}\" }}";
             }
         }
     }

@@ -29,16 +29,16 @@ namespace Devart.Data.QuickBooks
             AppendKeyConditions(context.Metadata, statement, converter, (SqlBinary)sqlUpdate.Where);
 
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source = sqlUpdate.Columns.Select(new Func<SqlColumn, int, KeyValuePair<FieldDescriptor, int>>(context.CreateEntry));
-            IEnumerable<KeyValuePair<FieldDescriptor, int>> source1 = SplitSpecialFields(context.Metadata, sqlUpdate, ref source);
+            IEnumerable<KeyValuePair<FieldDescriptor, int>> specialFields = SplitSpecialFields(context.Metadata, sqlUpdate, ref source);
 
-            IEnumerable<KeyValuePair<FieldDescriptor, int>> source2 = source.Where(FilterCache.IsPlainFieldFilter ?? (FilterCache.IsPlainFieldFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsPlainField)));
-            IEnumerable<KeyValuePair<FieldDescriptor, int>> source3 = source.Where(FilterCache.IsSubFieldFilter ?? (FilterCache.IsSubFieldFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubField)));
-            IEnumerable<KeyValuePair<FieldDescriptor, int>> source4 = source.Where(FilterCache.IsCustomFieldFilter ?? (FilterCache.IsCustomFieldFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomField)));
+            IEnumerable<KeyValuePair<FieldDescriptor, int>> plainFields = source.Where(FilterCache.IsPlainFieldFilter ?? (FilterCache.IsPlainFieldFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsPlainField)));
+            IEnumerable<KeyValuePair<FieldDescriptor, int>> subFields = source.Where(FilterCache.IsSubFieldFilter ?? (FilterCache.IsSubFieldFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubField)));
+            IEnumerable<KeyValuePair<FieldDescriptor, int>> customFields = source.Where(FilterCache.IsCustomFieldFilter ?? (FilterCache.IsCustomFieldFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomField)));
 
-            AppendPlainFields(converter, sqlUpdate, statement, source2);
-            AppendSubFields(converter, sqlUpdate, statement, source3, 0);
-            AppendCustomFields(converter, sqlUpdate, statement, source4);
-            AppendSpecialFields(context.Metadata, converter, sqlUpdate, statement, source1);
+            AppendPlainFields(converter, sqlUpdate, statement, plainFields);
+            AppendSubFields(converter, sqlUpdate, statement, subFields, 0);
+            AppendCustomFields(converter, sqlUpdate, statement, customFields);
+            AppendSpecialFields(context.Metadata, converter, sqlUpdate, statement, specialFields);
 
             converter.EndObject();
             return converter;
@@ -57,16 +57,16 @@ namespace Devart.Data.QuickBooks
                 converter.BeginObject();
             }
             IEnumerable<KeyValuePair<FieldDescriptor, int>> source = sqlInsert.Columns.Select(new Func<SqlColumn, int, KeyValuePair<FieldDescriptor, int>>(context.CreateEntry));
-            IEnumerable<KeyValuePair<FieldDescriptor, int>> source1 = SplitSpecialFields(context.Metadata, sqlInsert, ref source);
+            IEnumerable<KeyValuePair<FieldDescriptor, int>> specialFields = SplitSpecialFields(context.Metadata, sqlInsert, ref source);
 
-            IEnumerable<KeyValuePair<FieldDescriptor, int>> source2 = source.Where(FilterCache.IsPlainFieldForInsertFilter ?? (FilterCache.IsPlainFieldForInsertFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsPlainFieldForInsert)));
-            IEnumerable<KeyValuePair<FieldDescriptor, int>> source3 = source.Where(FilterCache.IsSubFieldForInsertFilter ?? (FilterCache.IsSubFieldForInsertFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubFieldForInsert)));
-            IEnumerable<KeyValuePair<FieldDescriptor, int>> source4 = source.Where(FilterCache.IsCustomFieldForInsertFilter ?? (FilterCache.IsCustomFieldForInsertFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomFieldForInsert)));
+            IEnumerable<KeyValuePair<FieldDescriptor, int>> plainFields = source.Where(FilterCache.IsPlainFieldForInsertFilter ?? (FilterCache.IsPlainFieldForInsertFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsPlainFieldForInsert)));
+            IEnumerable<KeyValuePair<FieldDescriptor, int>> subFields = source.Where(FilterCache.IsSubFieldForInsertFilter ?? (FilterCache.IsSubFieldForInsertFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubFieldForInsert)));
+            IEnumerable<KeyValuePair<FieldDescriptor, int>> customFields = source.Where(FilterCache.IsCustomFieldForInsertFilter ?? (FilterCache.IsCustomFieldForInsertFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomFieldForInsert)));
 
-            AppendPlainFields(converter, sqlInsert, statement, source2);
-            AppendSubFields(converter, sqlInsert, statement, source3, 0);
-            AppendCustomFields(converter, sqlInsert, statement, source4);
-            AppendSpecialFields(context.Metadata, converter, sqlInsert, statement, source1);
+            AppendPlainFields(converter, sqlInsert, statement, plainFields);
+            AppendSubFields(converter, sqlInsert, statement, subFields, 0);
+            AppendCustomFields(converter, sqlInsert, statement, customFields);
+            AppendSpecialFields(context.Metadata, converter, sqlInsert, statement, specialFields);
 
             if (context.Metadata.IsRecurring())
             {
@@ -157,7 +157,7 @@ namespace Devart.Data.QuickBooks
                 IEnumerable<KeyValuePair<FieldDescriptor, int>> pairs = from v in @group
                                                                         where v.Key.ParentNodes.Length == depth + 1
                                                                         select v;
-                IEnumerable<KeyValuePair<FieldDescriptor, int>> source2 = group.Where(groupContext.ChildFilter ?? (groupContext.ChildFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(groupContext.HasDeeperNodes)));
+                IEnumerable<KeyValuePair<FieldDescriptor, int>> deeperFields = group.Where(groupContext.ChildFilter ?? (groupContext.ChildFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(groupContext.HasDeeperNodes)));
                 foreach (KeyValuePair<FieldDescriptor, int> pair in pairs)
                 {
                     converter.WriteName(pair.Key.ChildFieldName);
@@ -170,9 +170,9 @@ namespace Devart.Data.QuickBooks
                         converter.AppendArrayParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, pair.Key.ArrayObject, null);
                     }
                 }
-                if (source2.Count<KeyValuePair<FieldDescriptor, int>>() > 0)
+                if (deeperFields.Count<KeyValuePair<FieldDescriptor, int>>() > 0)
                 {
-                    AppendSubFields(converter, statementBase, statement, source2, groupContext.Depth + 1);
+                    AppendSubFields(converter, statementBase, statement, deeperFields, groupContext.Depth + 1);
                 }
                 converter.EndObject();
             }
@@ -393,8 +393,8 @@ namespace Devart.Data.QuickBooks
             {
                 return "";
             }
-            string[] value2 = columns.Select<SqlColumn, string>(new Func<SqlColumn, string>(mapper.GetRequiredQueryParameter)).Where<string>(FilterCache.IsNonEmptyStringFilter ?? (FilterCache.IsNonEmptyStringFilter = new Func<string, bool>(FilterCache.Instance.IsNonEmptyString))).ToArray<string>();
-            return string.Join("&", value2);
+            string[] parameters = columns.Select<SqlColumn, string>(new Func<SqlColumn, string>(mapper.GetRequiredQueryParameter)).Where<string>(FilterCache.IsNonEmptyStringFilter ?? (FilterCache.IsNonEmptyStringFilter = new Func<string, bool>(FilterCache.Instance.IsNonEmptyString))).ToArray<string>();
+            return string.Join("&", parameters);
         }
 
         private sealed class SelectBuilder
@@ -422,11 +422,11 @@ namespace Devart.Data.QuickBooks
                 if (!this.table.b())
                 {
                     this.formatter.AppendText("SELECT ");
-                    string str = "";
-                    bool flag = false;
+                    string selectList = "";
+                    bool hasColumns = false;
                     if (this.table.IsRecurring())
                     {
-                        str = "*";
+                        selectList = "*";
                     }
                     else
                     {
@@ -434,29 +434,29 @@ namespace Devart.Data.QuickBooks
                         {
                             if (select.Columns[i].IsExpression)
                             {
-                                str = "count(*)";
+                                selectList = "count(*)";
                                 break;
                             }
-                            string s = StatementBuilder.GetApiFieldName(this.table, select.Columns[i].Name, true);
-                            if (!string.IsNullOrEmpty(s))
+                            string apiName = StatementBuilder.GetApiFieldName(this.table, select.Columns[i].Name, true);
+                            if (!string.IsNullOrEmpty(apiName))
                             {
-                                if (s == "*")
+                                if (apiName == "*")
                                 {
-                                    str = "*";
+                                    selectList = "*";
                                     break;
                                 }
-                                if (flag)
+                                if (hasColumns)
                                 {
-                                    str += ",";
+                                    selectList += ",";
                                 }
-                                flag = true;
-                                str += s;
+                                hasColumns = true;
+                                selectList += apiName;
                             }
                         }
                     }
-                    this.formatter.AppendText(str);
-                    string str1 = (this.table.IsRecurring() ? "RecurringTransaction" : ((SqlTable)select.From).Name);
-                    this.formatter.AppendText(" FROM " + str1 + " ");
+                    this.formatter.AppendText(selectList);
+                    string entityName = (this.table.IsRecurring() ? "RecurringTransaction" : ((SqlTable)select.From).Name);
+                    this.formatter.AppendText(" FROM " + entityName + " ");
                     if (select.Where != null)
                     {
                         this.formatter.AppendText(" WHERE ");
@@ -483,8 +483,8 @@ namespace Devart.Data.QuickBooks
                 else
                 {
                     RecurringTransactionTable wTable = (RecurringTransactionTable)(object)this.table.ak().a(this.table.c());
-                    string str2 = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.c());
-                    this.formatter.AppendText("SELECT * FROM " + str2);
+                    string entityName = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.c());
+                    this.formatter.AppendText("SELECT * FROM " + entityName);
                     if (select.Where != null)
                     {
                         this.formatter.AppendText(" WHERE ");
