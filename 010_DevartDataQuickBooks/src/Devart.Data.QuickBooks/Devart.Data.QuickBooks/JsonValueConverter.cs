@@ -57,7 +57,7 @@ namespace Devart.Data.QuickBooks
             {
                 throw new FormatException(string.Format("The value of the column {0} has incorrect JSON format.", field.w()));
             }
-            int dbType = 0x10;
+            int dbType = (int) DbType.String;
             if (!string.IsNullOrEmpty(field.ArrayObject) && !int.TryParse(field.ArrayObject, out dbType))
             {
                 qbComplexValue = this.BuildComplexArray(field, parsed);
