@@ -9,22 +9,22 @@ namespace Devart.Data.QuickBooks
     using System.Data.Common;
     using System.Runtime.CompilerServices;
 
-    internal sealed partial class ActiveFilterSelectRewriter : Devart.Connectivity.Sql.h<IQuickBooksGateway, DmlCommand>
+    internal sealed partial class ActiveFilterSelectRewriter : Devart.Connectivity.Sql.SelectExecutor<IQuickBooksGateway, DmlCommand>
     {
         private bool filterOnActive;
 
-        internal ActiveFilterSelectRewriter(IQuickBooksGateway gateway, Devart.Connectivity.Sql.Expressions.SqlUnion union, bool flag) : base(gateway, union, flag, (ConnectionBase) null)
+        internal ActiveFilterSelectRewriter(IQuickBooksGateway gateway, Devart.Connectivity.Sql.Expressions.SqlUnion union, bool flag) : base(gateway, union, flag, null)
         {
         }
 
-        internal ActiveFilterSelectRewriter(IQuickBooksGateway gateway, Devart.Connectivity.Sql.Expressions.SqlSelect select, bool flag) : base(gateway, select, flag, (ConnectionBase) null)
+        internal ActiveFilterSelectRewriter(IQuickBooksGateway gateway, Devart.Connectivity.Sql.Expressions.SqlSelect select, bool flag) : base(gateway, select, flag, null)
         {
         }
 
         protected override Devart.Connectivity.Sql.Expressions.SqlSelect RewriteSelect(Devart.Connectivity.Sql.Expressions.SqlSelect select)
         {
-            Devart.Connectivity.Sql.Expressions.SqlSelect selectTransform = SelectRewriter.RewriteSelect(base.h(), select, false);
-            if (selectTransform == null && (select.From != null) && (select.From.Type == Devart.Connectivity.Sql.Expressions.SqlNodeType.Table) && ((RecurringTransactionTable) base.h().a(((Devart.Connectivity.Sql.Expressions.SqlTable) select.From).Name)).a())
+            Devart.Connectivity.Sql.Expressions.SqlSelect selectTransform = SelectRewriter.RewriteSelect(base.GetSchema(), select, false);
+            if (selectTransform == null && (select.From != null) && (select.From.Type == Devart.Connectivity.Sql.Expressions.SqlNodeType.Table) && ((RecurringTransactionTable) base.GetSchema().a(((Devart.Connectivity.Sql.Expressions.SqlTable) select.From).Name)).a())
             {
                 this.filterOnActive = ReferencesActiveColumn(select.Where);
             }
@@ -33,7 +33,7 @@ namespace Devart.Data.QuickBooks
 
         protected override Devart.Connectivity.Sql.Expressions.SqlSelect RewriteSelectWithActive(Devart.Connectivity.Sql.Expressions.SqlSelect select)
         {
-            Devart.Connectivity.Sql.Expressions.SqlSelect selectTransform = SelectRewriter.RewriteSelect(base.h(), select, true);
+            Devart.Connectivity.Sql.Expressions.SqlSelect selectTransform = SelectRewriter.RewriteSelect(base.GetSchema(), select, true);
             if ((selectTransform != null) && this.filterOnActive)
             {
                 SqlColumn column = new SqlColumn {
@@ -93,9 +93,9 @@ namespace Devart.Data.QuickBooks
             return false;
         }
 
-        protected override Devart.Connectivity.Sql.b CreateCommandBuilder(Devart.Connectivity.Sql.Expressions.SqlSelect select)
+        protected override Devart.Connectivity.Sql.TableSelectCommand CreateCommandBuilder(Devart.Connectivity.Sql.Expressions.SqlSelect select)
         {
-            return new bw(base.g(), select);
+            return new QuickBooksTableSelectCommand(base.GetGateway(), select);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Devart.Data.QuickBooks
     using System.Linq;
     using System.Runtime.CompilerServices;
 
-    internal class JsonValueConverter : ap
+    internal class JsonValueConverter : JsonDmlCommand
     {
         protected override object GetDefaultValue(ColumnNameInfo column)
         {
@@ -40,14 +40,14 @@ namespace Devart.Data.QuickBooks
             return null;
         }
 
-        protected override string ToJsonString(DmlCommand.b parameter, object value)
+        protected override string ToJsonString(DmlCommand.Part parameter, object value)
         {
             if ((value is DBNull) || string.IsNullOrEmpty(value as string))
             {
                 return "[]";
             }
             JArray qbComplexValue = null;
-            FieldDescriptor field = (FieldDescriptor) ((DmlCommand.a) parameter).o();
+            FieldDescriptor field = (FieldDescriptor) ((DmlCommand.ParameterValue) parameter).GetColumn();
             JArray parsed = null;
             try
             {
@@ -57,7 +57,7 @@ namespace Devart.Data.QuickBooks
             {
                 throw new FormatException(string.Format("The value of the column {0} has incorrect JSON format.", field.w()));
             }
-            int dbType = 0x10;
+            int dbType = (int) DbType.String;
             if (!string.IsNullOrEmpty(field.ArrayObject) && !int.TryParse(field.ArrayObject, out dbType))
             {
                 qbComplexValue = this.BuildComplexArray(field, parsed);
@@ -67,7 +67,7 @@ namespace Devart.Data.QuickBooks
                 qbComplexValue = new JArray();
                 foreach (JValue element in parsed)
                 {
-                    qbComplexValue.Add(new JValue(base.d(element.Value, (DbType) dbType, field)));
+                    qbComplexValue.Add(new JValue(base.ConvertValue(element.Value, (DbType) dbType, field)));
                 }
             }
             return qbComplexValue.ToString();
@@ -112,7 +112,7 @@ namespace Devart.Data.QuickBooks
                             }
                             else
                             {
-                                fieldValue = base.d(((JValue) common[attribute.w()]).Value, attribute.ax(), attribute);
+                                fieldValue = base.ConvertValue(((JValue) common[attribute.w()]).Value, attribute.ax(), attribute);
                             }
                             list.Add(new KeyValuePair<FieldDescriptor, object>(attribute, fieldValue));
                             continue;
@@ -138,7 +138,7 @@ namespace Devart.Data.QuickBooks
                         JValue value = node[attribute.ChildFieldName] as JValue;
                         if (value != null)
                         {
-                            object nestedValue = base.d(value.Value, attribute.ax(), attribute);
+                            object nestedValue = base.ConvertValue(value.Value, attribute.ax(), attribute);
                             list.Add(new KeyValuePair<FieldDescriptor, object>(attribute, nestedValue));
                             continue;
                         }
@@ -151,11 +151,11 @@ namespace Devart.Data.QuickBooks
                 }
                 JObject item = new JObject();
                 result.Add(item);
-                using (IEnumerator<IGrouping<bool, KeyValuePair<FieldDescriptor, object>>> enumerator3 = Enumerable.GroupBy<KeyValuePair<FieldDescriptor, object>, bool>(list, pair => pair.Key.IsSubField).GetEnumerator())
+                using (IEnumerator<IGrouping<bool, KeyValuePair<FieldDescriptor, object>>> enumerator = Enumerable.GroupBy<KeyValuePair<FieldDescriptor, object>, bool>(list, pair => pair.Key.IsSubField).GetEnumerator())
                 {
-                    while (enumerator3.MoveNext())
+                    while (enumerator.MoveNext())
                     {
-                        IGrouping<bool, KeyValuePair<FieldDescriptor, object>> current = enumerator3.Current;
+                        IGrouping<bool, KeyValuePair<FieldDescriptor, object>> current = enumerator.Current;
                         if (!current.Key)
                         {
                             foreach (KeyValuePair<FieldDescriptor, object> fieldPair in current)
@@ -197,7 +197,7 @@ namespace Devart.Data.QuickBooks
             }
         }
 
-        internal class ParentRefValueProvider : ap.e
+        internal class ParentRefValueProvider : JsonDmlCommand.DeferredFragment
         {
             public ParentRefValueProvider(int index, ColumnMetadata column) : base(index, column, null)
             {
@@ -205,28 +205,28 @@ namespace Devart.Data.QuickBooks
 
             public override string BuildParentRefClause(CompiledStatement statement)
             {
-                string str = statement.a(base.n()).c() as string;
-                if (base.o().aj() == "Customer")
+                string parentId = statement.a(base.GetIndex()).c() as string;
+                if (base.GetColumn().aj() == "Customer")
                 {
-                    if (string.IsNullOrEmpty(str))
+                    if (string.IsNullOrEmpty(parentId))
                     {
                         return "\"Job\": false";
                     }
-                    return ("\"Job\": true, \"ParentRef\":{ \"value\": \"" + str + "\" }");
+                    return ("\"Job\": true, \"ParentRef\":{ \"value\": \"" + parentId + "\" }");
                 }
-                if (base.o().aj() == "Department")
+                if (base.GetColumn().aj() == "Department")
                 {
-                    if (string.IsNullOrEmpty(str))
+                    if (string.IsNullOrEmpty(parentId))
                     {
                         return "\"ParentRef\":null";
                     }
-                    return (" \"ParentRef\":{ \"value\": \"" + str + "\" }");
+                    return (" \"ParentRef\":{ \"value\": \"" + parentId + "\" }");
                 }
                 return "";
             }
         }
 
-        internal class NullableRefValueProvider : ap.e
+        internal class NullableRefValueProvider : JsonDmlCommand.DeferredFragment
         {
             private bool isCreate;
 
@@ -237,14 +237,14 @@ namespace Devart.Data.QuickBooks
 
             private FieldDescriptor GetField()
             {
-                return (FieldDescriptor) base.o();
+                return (FieldDescriptor) base.GetColumn();
             }
 
             public override string BuildRefClause(CompiledStatement statement)
             {
-                string str = statement.a(base.n()).c() as string;
+                string refId = statement.a(base.GetIndex()).c() as string;
                 string parentNode = this.GetField().ParentNodes[0];
-                if (string.IsNullOrEmpty(str))
+                if (string.IsNullOrEmpty(refId))
                 {
                     if (this.isCreate && this.GetField().NotNullOnCreate)
                     {
@@ -252,7 +252,7 @@ namespace Devart.Data.QuickBooks
                     }
                     return $" \"{parentNode}\": {{ \"value\": null }}";
                 }
-                return $" \"{parentNode}\": {{ \"value\": \"{str}\" }}";
+                return $" \"{parentNode}\": {{ \"value\": \"{refId}\" }}";
             }
         }
     }

@@ -36,7 +36,7 @@ namespace Devart.Data.QuickBooks
 		{
 			List<JObject> bodies = new List<JObject>();
 			foreach (CompiledStatement row in rows.GetRows())
-				bodies.Add(JObject.Parse((string)body.d(row)));
+				bodies.Add(JObject.Parse((string)body.BuildText(row)));
 			List<NameFlagPair> results = new List<NameFlagPair>();
 			string entity = table.IsRecurring() ? "RecurringTransaction" : table.Name;
 			for (int start = 0; start < bodies.Count; start += MaxBatchItems)
@@ -158,7 +158,7 @@ namespace Devart.Data.QuickBooks
 				SqlIn active = new SqlIn(new SqlColumn("Active"), new List<SqlNode> { new SqlConstant(true), new SqlConstant(false) }, null);
 				select.Where = where == null ? (SqlNode)active : new SqlBinary(BinaryOperation.And, where, active);
 			}
-			using (System.Data.Common.DbDataReader reader = new ActiveFilterSelectRewriter(connection, select, true).GetDataReader(values, CommandBehavior2.Default))
+			using (System.Data.Common.DbDataReader reader = new ActiveFilterSelectRewriter(connection, select, true).GetDataReader(values, CommandBehavior.Default))
 				while (reader.Read())
 					rows[reader.GetString(0)] = new object[] { reader.GetString(0), reader.GetString(1) };
 			return rows;
