@@ -20,16 +20,6 @@ namespace Devart.Connectivity
 			return name;
 		}
 
-		public string a()
-		{
-			return name;
-		}
-
-		public string w()
-		{
-			return name;
-		}
-
 		public string GetColumnName()
 		{
 			return name;

@@ -20,12 +20,12 @@ namespace Devart.Data.QuickBooks
             }
             if (column.aj() == "Employee")
             {
-                if ((column.a() == "PrimaryAddr_City") || (column.a() == "PrimaryAddr_PostalCode"))
+                if ((column.GetName() == "PrimaryAddr_City") || (column.GetName() == "PrimaryAddr_PostalCode"))
                 {
                     return column.ai();
                 }
             }
-            else if ((column.aj() == "Item") && (column.a() == "Description"))
+            else if ((column.aj() == "Item") && (column.GetName() == "Description"))
             {
                 return " ";
             }
@@ -55,7 +55,7 @@ namespace Devart.Data.QuickBooks
             }
             catch
             {
-                throw new FormatException(string.Format("The value of the column {0} has incorrect JSON format.", field.w()));
+                throw new FormatException(string.Format("The value of the column {0} has incorrect JSON format.", field.GetName()));
             }
             int dbType = 0x10;
             if (!string.IsNullOrEmpty(field.ArrayObject) && !int.TryParse(field.ArrayObject, out dbType))
@@ -96,23 +96,23 @@ namespace Devart.Data.QuickBooks
                     }
                     if (!attribute.SurrogateKey)
                     {
-                        if (common[attribute.w()] != null)
+                        if (common[attribute.GetName()] != null)
                         {
                             object fieldValue = null;
                             if (attribute.ay() == 9)
                             {
-                                if (common[attribute.w()].Type == JTokenType.Null)
+                                if (common[attribute.GetName()].Type == JTokenType.Null)
                                 {
                                     fieldValue = this.BuildComplexArray(attribute, new JArray());
                                 }
                                 else
                                 {
-                                    fieldValue = this.BuildComplexArray(attribute, (JArray) common[attribute.w()]);
+                                    fieldValue = this.BuildComplexArray(attribute, (JArray) common[attribute.GetName()]);
                                 }
                             }
                             else
                             {
-                                fieldValue = base.d(((JValue) common[attribute.w()]).Value, attribute.ax(), attribute);
+                                fieldValue = base.d(((JValue) common[attribute.GetName()]).Value, attribute.ax(), attribute);
                             }
                             list.Add(new KeyValuePair<FieldDescriptor, object>(attribute, fieldValue));
                             continue;
@@ -160,7 +160,7 @@ namespace Devart.Data.QuickBooks
                         {
                             foreach (KeyValuePair<FieldDescriptor, object> fieldPair in current)
                             {
-                                string propertyName = !string.IsNullOrEmpty(fieldPair.Key.DmlApiName) ? fieldPair.Key.DmlApiName : fieldPair.Key.w();
+                                string propertyName = !string.IsNullOrEmpty(fieldPair.Key.DmlApiName) ? fieldPair.Key.DmlApiName : fieldPair.Key.GetName();
                                 item.Add(propertyName, (fieldPair.Value is JArray) ? ((JToken) fieldPair.Value) : new JValue(fieldPair.Value));
                             }
                         }

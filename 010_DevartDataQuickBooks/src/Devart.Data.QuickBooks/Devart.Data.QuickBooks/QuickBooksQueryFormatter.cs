@@ -57,7 +57,7 @@ namespace Devart.Data.QuickBooks
         {
             if (column != null)
             {
-                if (((column.aj() == "Vendor") && (column.a() == "Balance")) || ((column.aj() == "Account") && (column.a() == "CurrentBalance")))
+                if (((column.aj() == "Vendor") && (column.GetName() == "Balance")) || ((column.aj() == "Account") && (column.GetName() == "CurrentBalance")))
                 {
                     value = decimal.Negate(Convert.ToDecimal(value, CultureInfo.InvariantCulture));
                 }

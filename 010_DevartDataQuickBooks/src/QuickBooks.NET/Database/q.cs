@@ -87,7 +87,7 @@ namespace Devart.Data.QuickBooks
             }
             else
             {
-                writer.i(((ColumnNameInfo)table.m(((SqlColumn)(object)left).Name)).a());
+                writer.i(((ColumnNameInfo)table.m(((SqlColumn)(object)left).Name)).GetName());
                 ((DmlCommand)writer).b(statement.c(((SqlParameter)(object)right).Name), (ColumnNameInfo)null, (object)null);
             }
         }
@@ -133,7 +133,7 @@ namespace Devart.Data.QuickBooks
         {
             foreach (KeyValuePair<FieldDescriptor, int> pair in fields)
             {
-                converter.i(pair.Key.w());
+                converter.i(pair.Key.GetName());
                 if (pair.Key.ay() != 9)
                 {
                     ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
@@ -309,7 +309,7 @@ namespace Devart.Data.QuickBooks
                         KeyValuePair<FieldDescriptor, int> nameOf = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsNameOfEntryFilter ?? (FilterCache.IsNameOfEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsNameOfEntry))));
                         KeyValuePair<FieldDescriptor, int> employeeRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsEmployeeRefEntryFilter ?? (FilterCache.IsEmployeeRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsEmployeeRefEntry))));
                         KeyValuePair<FieldDescriptor, int> vendorRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsVendorRefEntryFilter ?? (FilterCache.IsVendorRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsVendorRefEntry))));
-                        converter.i(nameOf.Key.w());
+                        converter.i(nameOf.Key.GetName());
                         DmlCommand.a nameOfValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
                         if (employeeRef.Key != null)
                         {
@@ -332,7 +332,7 @@ namespace Devart.Data.QuickBooks
                 {
                     KeyValuePair<FieldDescriptor, int> subItem = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsSubItemEntryFilter ?? (FilterCache.IsSubItemEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubItemEntry))));
                     KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForUpdateFilter ?? (FilterCache.IsParentRefEntryForUpdateFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForUpdate))));
-                    converter.i(subItem.Key.w());
+                    converter.i(subItem.Key.GetName());
                     DmlCommand.a subItemValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
                     if (parentRef.Key != null)
                     {
@@ -370,7 +370,7 @@ namespace Devart.Data.QuickBooks
             }
             if (obj.ApiName == "*")
             {
-                return obj.w();
+                return obj.GetName();
             }
             return obj.ApiName;
         }
@@ -792,20 +792,20 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsSubItemOrParentRef(KeyValuePair<FieldDescriptor, int> entry)
             {
-                if (entry.Key.w() == "SubItem")
+                if (entry.Key.GetName() == "SubItem")
                 {
                     return true;
                 }
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsNotSubItemOrParentRef(KeyValuePair<FieldDescriptor, int> entry)
             {
-                if (entry.Key.w() == "SubItem")
+                if (entry.Key.GetName() == "SubItem")
                 {
                     return false;
                 }
-                return entry.Key.w() != "ParentRefId";
+                return entry.Key.GetName() != "ParentRefId";
             }
 
             internal bool IsNameOfColumn(SqlColumn column)
@@ -815,28 +815,28 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsNameOfOrPartyRef(KeyValuePair<FieldDescriptor, int> entry)
             {
-                if (entry.Key.w() == "NameOf")
+                if (entry.Key.GetName() == "NameOf")
                 {
                     return true;
                 }
-                if (entry.Key.w() == "EmployeeRefId")
+                if (entry.Key.GetName() == "EmployeeRefId")
                 {
                     return true;
                 }
-                return entry.Key.w() == "VendorRefId";
+                return entry.Key.GetName() == "VendorRefId";
             }
 
             internal bool IsNotNameOfOrPartyRef(KeyValuePair<FieldDescriptor, int> entry)
             {
-                if (entry.Key.w() == "NameOf")
+                if (entry.Key.GetName() == "NameOf")
                 {
                     return false;
                 }
-                if (entry.Key.w() == "EmployeeRefId")
+                if (entry.Key.GetName() == "EmployeeRefId")
                 {
                     return false;
                 }
-                return entry.Key.w() != "VendorRefId";
+                return entry.Key.GetName() != "VendorRefId";
             }
 
             internal bool IsParentRefColumn(SqlColumn column)
@@ -846,12 +846,12 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsParentRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsNotParentRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() != "ParentRefId";
+                return entry.Key.GetName() != "ParentRefId";
             }
 
             internal bool IsParentRefColumnForInsert(SqlColumn column)
@@ -861,12 +861,12 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsParentRefEntryForInsert(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsNotParentRefEntryForInsert(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() != "ParentRefId";
+                return entry.Key.GetName() != "ParentRefId";
             }
 
             internal bool IsCustomerRefColumn(SqlColumn column)
@@ -876,12 +876,12 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsCustomerRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "CustomerRefId";
+                return entry.Key.GetName() == "CustomerRefId";
             }
 
             internal bool IsNotCustomerRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() != "CustomerRefId";
+                return entry.Key.GetName() != "CustomerRefId";
             }
 
             internal bool IsSubItemColumnForUpdate(SqlColumn column)
@@ -891,12 +891,12 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsSubItemEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "SubItem";
+                return entry.Key.GetName() == "SubItem";
             }
 
             internal bool IsParentRefEntryForUpdate(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsNameOfColumnForUpdate(SqlColumn column)
@@ -906,17 +906,17 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsNameOfEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "NameOf";
+                return entry.Key.GetName() == "NameOf";
             }
 
             internal bool IsEmployeeRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "EmployeeRefId";
+                return entry.Key.GetName() == "EmployeeRefId";
             }
 
             internal bool IsVendorRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "VendorRefId";
+                return entry.Key.GetName() == "VendorRefId";
             }
 
             internal bool IsParentRefColumnForSelect(SqlColumn column)
@@ -926,7 +926,7 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsParentRefEntryForSelect(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsParentRefColumnForSplit(SqlColumn column)
@@ -936,7 +936,7 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsParentRefEntryForSplit(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsCustomerRefColumnForSplit(SqlColumn column)
@@ -946,7 +946,7 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsCustomerRefEntryForSplit(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "CustomerRefId";
+                return entry.Key.GetName() == "CustomerRefId";
             }
 
             internal bool HasRequiredQueryParameter(ColumnMetadata col)
