@@ -35,11 +35,6 @@ namespace Devart.Connectivity
 			return table;
 		}
 
-		public EntityBase a2()
-		{
-			return table;
-		}
-
 		public string aj()
 		{
 			return table.Name;
@@ -60,11 +55,6 @@ namespace Devart.Connectivity
 			return defaultValue;
 		}
 
-		public object ai()
-		{
-			return defaultValue;
-		}
-
 		public int ad()
 		{
 			return nativeType;
@@ -76,11 +66,6 @@ namespace Devart.Connectivity
 		}
 
 		public bool IsNullable()
-		{
-			return nullable;
-		}
-
-		public bool v()
 		{
 			return nullable;
 		}

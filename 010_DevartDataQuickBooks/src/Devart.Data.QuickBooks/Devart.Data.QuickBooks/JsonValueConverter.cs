@@ -22,7 +22,7 @@ namespace Devart.Data.QuickBooks
             {
                 if ((column.GetName() == "PrimaryAddr_City") || (column.GetName() == "PrimaryAddr_PostalCode"))
                 {
-                    return column.ai();
+                    return column.GetDefaultValue();
                 }
             }
             else if ((column.aj() == "Item") && (column.GetName() == "Description"))
@@ -31,7 +31,7 @@ namespace Devart.Data.QuickBooks
             }
             if (column.ad() == 1)
             {
-                if (!column.v())
+                if (!column.IsNullable())
                 {
                     return string.Empty;
                 }
@@ -77,9 +77,9 @@ namespace Devart.Data.QuickBooks
         {
             JArray result = new JArray();
             RecurringTransactionTable ecEntity;
-            if (field.a2().k().b(field.ArrayObject))
+            if (field.GetTable().k().b(field.ArrayObject))
             {
-                ecEntity = (RecurringTransactionTable) field.a2().k().a(field.ArrayObject);
+                ecEntity = (RecurringTransactionTable) field.GetTable().k().a(field.ArrayObject);
             }
             else
             {
