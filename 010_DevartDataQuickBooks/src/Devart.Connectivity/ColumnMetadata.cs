@@ -35,7 +35,7 @@ namespace Devart.Connectivity
 			return table;
 		}
 
-		public string aj()
+		public string GetTableName()
 		{
 			return table.Name;
 		}

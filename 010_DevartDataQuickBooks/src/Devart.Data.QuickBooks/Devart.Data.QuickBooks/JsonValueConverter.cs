@@ -18,14 +18,14 @@ namespace Devart.Data.QuickBooks
             {
                 return null;
             }
-            if (column.aj() == "Employee")
+            if (column.GetTableName() == "Employee")
             {
                 if ((column.GetName() == "PrimaryAddr_City") || (column.GetName() == "PrimaryAddr_PostalCode"))
                 {
                     return column.GetDefaultValue();
                 }
             }
-            else if ((column.aj() == "Item") && (column.GetName() == "Description"))
+            else if ((column.GetTableName() == "Item") && (column.GetName() == "Description"))
             {
                 return " ";
             }
@@ -206,7 +206,7 @@ namespace Devart.Data.QuickBooks
             public override string BuildParentRefClause(CompiledStatement statement)
             {
                 string str = statement.a(base.n()).c() as string;
-                if (base.o().aj() == "Customer")
+                if (base.o().GetTableName() == "Customer")
                 {
                     if (string.IsNullOrEmpty(str))
                     {
@@ -214,7 +214,7 @@ namespace Devart.Data.QuickBooks
                     }
                     return ("\"Job\": true, \"ParentRef\":{ \"value\": \"" + str + "\" }");
                 }
-                if (base.o().aj() == "Department")
+                if (base.o().GetTableName() == "Department")
                 {
                     if (string.IsNullOrEmpty(str))
                     {

@@ -57,7 +57,7 @@ namespace Devart.Data.QuickBooks
         {
             if (column != null)
             {
-                if (((column.aj() == "Vendor") && (column.GetName() == "Balance")) || ((column.aj() == "Account") && (column.GetName() == "CurrentBalance")))
+                if (((column.GetTableName() == "Vendor") && (column.GetName() == "Balance")) || ((column.GetTableName() == "Account") && (column.GetName() == "CurrentBalance")))
                 {
                     value = decimal.Negate(Convert.ToDecimal(value, CultureInfo.InvariantCulture));
                 }
