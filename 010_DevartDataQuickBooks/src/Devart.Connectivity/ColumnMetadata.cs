@@ -55,7 +55,7 @@ namespace Devart.Connectivity
 			return defaultValue;
 		}
 
-		public int ad()
+		public int GetNativeType()
 		{
 			return nativeType;
 		}
@@ -81,11 +81,6 @@ namespace Devart.Connectivity
 		public void SetNativeType(int value)
 		{
 			nativeType = value;
-		}
-
-		public int GetNativeType()
-		{
-			return nativeType;
 		}
 
 		public int DataType
@@ -206,6 +201,7 @@ namespace Devart.Connectivity
 			return key;
 		}
 
+		// Id and SyncToken: an empty value is sent as "0".
 		public void SetPseudoKey(bool value)
 		{
 			pseudoKey = value;
@@ -359,12 +355,6 @@ namespace Devart.Connectivity
 	{
 		private bool isEnum;
 		private MetaDataEnumValue[] enumValues;
-
-		// Id and SyncToken: an empty value is sent as "0".
-		public new bool ad()
-		{
-			return IsPseudoKey();
-		}
 
 		public void SetIsEnum(bool value)
 		{

@@ -29,7 +29,7 @@ namespace Devart.Data.QuickBooks
             {
                 return " ";
             }
-            if (column.ad() == 1)
+            if (column.GetNativeType() == 1)
             {
                 if (!column.IsNullable())
                 {
