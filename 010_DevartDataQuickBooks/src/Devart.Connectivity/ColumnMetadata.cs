@@ -88,27 +88,12 @@ namespace Devart.Connectivity
 			get { return nativeType; }
 		}
 
-		public int ay()
-		{
-			return nativeType;
-		}
-
 		public void SetDbType(DbType value)
 		{
 			dbType = value;
 		}
 
 		public DbType GetDbType()
-		{
-			return dbType;
-		}
-
-		public DbType ab()
-		{
-			return dbType;
-		}
-
-		public DbType ax()
 		{
 			return dbType;
 		}

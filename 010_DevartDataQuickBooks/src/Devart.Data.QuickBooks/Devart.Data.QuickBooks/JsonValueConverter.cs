@@ -99,7 +99,7 @@ namespace Devart.Data.QuickBooks
                         if (common[attribute.GetName()] != null)
                         {
                             object fieldValue = null;
-                            if (attribute.ay() == 9)
+                            if (attribute.GetNativeType() == 9)
                             {
                                 if (common[attribute.GetName()].Type == JTokenType.Null)
                                 {
@@ -112,7 +112,7 @@ namespace Devart.Data.QuickBooks
                             }
                             else
                             {
-                                fieldValue = base.d(((JValue) common[attribute.GetName()]).Value, attribute.ax(), attribute);
+                                fieldValue = base.d(((JValue) common[attribute.GetName()]).Value, attribute.GetDbType(), attribute);
                             }
                             list.Add(new KeyValuePair<FieldDescriptor, object>(attribute, fieldValue));
                             continue;
@@ -138,7 +138,7 @@ namespace Devart.Data.QuickBooks
                         JValue value = node[attribute.ChildFieldName] as JValue;
                         if (value != null)
                         {
-                            object nestedValue = base.d(value.Value, attribute.ax(), attribute);
+                            object nestedValue = base.d(value.Value, attribute.GetDbType(), attribute);
                             list.Add(new KeyValuePair<FieldDescriptor, object>(attribute, nestedValue));
                             continue;
                         }

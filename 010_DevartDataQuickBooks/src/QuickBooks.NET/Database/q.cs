@@ -134,7 +134,7 @@ namespace Devart.Data.QuickBooks
             foreach (KeyValuePair<FieldDescriptor, int> pair in fields)
             {
                 converter.i(pair.Key.GetName());
-                if (pair.Key.ay() != 9)
+                if (pair.Key.GetNativeType() != 9)
                 {
                     ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
                 }
@@ -161,7 +161,7 @@ namespace Devart.Data.QuickBooks
                 foreach (KeyValuePair<FieldDescriptor, int> pair in pairs)
                 {
                     converter.i(pair.Key.ChildFieldName);
-                    if (pair.Key.ay() != 9)
+                    if (pair.Key.GetNativeType() != 9)
                     {
                         ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
                     }
@@ -362,7 +362,7 @@ namespace Devart.Data.QuickBooks
             }
             if (obj.IsSubField)
             {
-                if (obj.ay() == 7)
+                if (obj.GetNativeType() == 7)
                 {
                     return obj.ParentFieldName;
                 }
@@ -627,7 +627,7 @@ namespace Devart.Data.QuickBooks
                 ColumnMetadata metadata = this.table.m(column.Name);
                 if (node.Type != SqlNodeType.Parameter)
                 {
-                    target.WriteValue((object)((SqlConstant)(object)node).Value, ((ColumnTypeInfo)(object)metadata).ab(), (ColumnNameInfo)(object)metadata);
+                    target.WriteValue((object)((SqlConstant)(object)node).Value, ((ColumnTypeInfo)(object)metadata).GetDbType(), (ColumnNameInfo)(object)metadata);
                 }
                 else
                 {
