@@ -176,11 +176,6 @@ namespace Devart.Connectivity
 			return key;
 		}
 
-		public bool ao()
-		{
-			return key;
-		}
-
 		public bool IsPrimaryKey()
 		{
 			return key;
@@ -243,22 +238,12 @@ namespace Devart.Connectivity
 			filterable = value;
 		}
 
-		public void t(bool value)
-		{
-			filterable = value;
-		}
-
 		public bool IsFilterable()
 		{
 			return filterable;
 		}
 
 		public void SetSortable(bool value)
-		{
-			sortable = value;
-		}
-
-		public void s(bool value)
 		{
 			sortable = value;
 		}
@@ -288,17 +273,7 @@ namespace Devart.Connectivity
 			return hidden;
 		}
 
-		public bool at()
-		{
-			return hidden;
-		}
-
 		public void SetRestricted(bool value)
-		{
-			restricted = value;
-		}
-
-		public void r(bool value)
 		{
 			restricted = value;
 		}
@@ -326,11 +301,6 @@ namespace Devart.Connectivity
 		}
 
 		public void RegisterArrayObject(string value)
-		{
-			elementTable = value;
-		}
-
-		public void i(string value)
 		{
 			elementTable = value;
 		}

@@ -16,7 +16,7 @@ namespace Devart.Data.QuickBooks
 			this.SetEnumValues(field, "PAID");
 			field = this.AddField(table, "Line", "Line", "", "", NativeType.Array, false, false, false, false, 0);
 			field.ArrayObject = "PaymentLineItemType";
-			field.i(field.ArrayObject);
+			field.SetElementType(field.ArrayObject);
 			this.AddField(table, "CustomerRefId", "CustomerRef", "CustomerRef", "value", NativeType.Reference, true, false, false, false, 0);
 			this.AddField(table, "CustomerRefName", "CustomerRef", "CustomerRef", "name", NativeType.Attr, false, true, false, false, 0);
 			this.AddField(table, "ARAccountRefId", "ARAccountRef", "ARAccountRef", "value", NativeType.Reference, false, false, false, false, 0);
@@ -265,10 +265,10 @@ namespace Devart.Data.QuickBooks
 			FieldDescriptor field = this.AddField(table, "NameOf", "*", "", "", NativeType.Enum, true, false, false, false, 50);
 			this.SetEnumValues(field, "Vendor,Employee");
 			field = this.AddField(table, "EmployeeRefId", "*", "EmployeeRef", "value", NativeType.Reference, false, false, false, false, 0);
-			field.r(true);
+			field.SetRestricted(true);
 			this.AddField(table, "EmployeeRefName", "*", "EmployeeRef", "name", NativeType.Attr, false, true, false, false, 0);
 			field = this.AddField(table, "VendorRefId", "*", "VendorRef", "value", NativeType.Reference, false, false, false, false, 0);
-			field.r(true);
+			field.SetRestricted(true);
 			this.AddField(table, "VendorRefName", "*", "VendorRef", "name", NativeType.Attr, false, true, false, false, 0);
 			this.AddField(table, "CustomerRefId", "CustomerRef", "CustomerRef", "value", NativeType.Reference, false, false, false, false, 0);
 			this.AddField(table, "CustomerRefName", "CustomerRef", "CustomerRef", "name", NativeType.Attr, false, true, false, false, 0);
@@ -352,7 +352,7 @@ namespace Devart.Data.QuickBooks
 			this.AddField(table, "ThumbnailTempDownloadUri", NativeType.String, false, true, 1000);
 			FieldDescriptor field = this.AddField(table, "AttachableRef", "AttachableRef", "", "", NativeType.Array, false, false, false, false, 0);
 			field.ArrayObject = "AttachableRef";
-			field.i(field.ArrayObject);
+			field.SetElementType(field.ArrayObject);
 		}
 
 		private void BuildCompanyInfoSchema()
@@ -363,8 +363,8 @@ namespace Devart.Data.QuickBooks
 			table.t(false);
 			this.AddIdFields(table, true);
 			FieldDescriptor field = (FieldDescriptor)table.m("Id");
-			field.t(false);
-			field.s(false);
+			field.SetFilterable(false);
+			field.SetSortable(false);
 			this.AddMetaDataFields(table);
 			this.AddField(table, "CompanyName", "*", "", "", NativeType.String, false, true, false, false, 1024);
 			this.AddField(table, "LegalName", "*", "", "", NativeType.String, false, true, false, false, 1024);

@@ -90,7 +90,7 @@ namespace Devart.Data.QuickBooks
                 List<KeyValuePair<FieldDescriptor, object>> list = new List<KeyValuePair<FieldDescriptor, object>>();
                 foreach (FieldDescriptor attribute in ecEntity.al())
                 {
-                    if (attribute.at() && string.IsNullOrEmpty(attribute.DmlApiName))
+                    if (attribute.IsHidden() && string.IsNullOrEmpty(attribute.DmlApiName))
                     {
                         continue;
                     }

@@ -72,7 +72,7 @@ namespace Devart.Data.QuickBooks
             string formatted = base.FormatValue(value, dbType, column);
             if (column != null)
             {
-                if (((ColumnMetadata) column).ao())
+                if (((ColumnMetadata) column).IsKey())
                 {
                     long num;
                     if (!long.TryParse(formatted, out num) || (num <= 0L))

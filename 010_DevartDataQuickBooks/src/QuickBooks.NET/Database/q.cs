@@ -648,7 +648,7 @@ namespace Devart.Data.QuickBooks
 
                 internal bool IsKeyAttribute(ColumnMetadata value)
                 {
-                    return value.ao();
+                    return value.IsKey();
                 }
             }
         }

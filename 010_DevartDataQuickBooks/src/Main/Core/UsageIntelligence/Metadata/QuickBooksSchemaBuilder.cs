@@ -124,7 +124,7 @@ namespace Devart.Data.QuickBooks
 				case LineType.LineLinkedTxn:
 					field = this.AddField(table, "LinkedTxn", "LinkedTxn", "", "", NativeType.Array, false, false, false, false, 0);
 					field.ArrayObject = "LinkedTxn";
-					field.i(field.ArrayObject);
+					field.SetElementType(field.ArrayObject);
 					break;
 				case LineType.JournalEntryLine:
 					field = this.AddField(table, "JournalEntryLineDetail_PostingType", "*", "JournalEntryLineDetail", "PostingType", NativeType.String, false, false, false, false, 50);
@@ -153,7 +153,7 @@ namespace Devart.Data.QuickBooks
 					this.AddField(table, "GroupLineDetail_GroupItemRefName", "*", "GroupLineDetail.GroupItemRef", "name", NativeType.Attr, false, true, false, false, 0);
 					field = this.AddField(table, "GroupLineDetail_Line", "*", "GroupLineDetail", "Line", NativeType.Array, false, false, false, false, 0);
 					field.ArrayObject = "GroupLineItemType";
-					field.i(field.ArrayObject);
+					field.SetElementType(field.ArrayObject);
 					break;
 				default:
 					throw new ArgumentException(string.Format("type {0} is not supported", lineType));
