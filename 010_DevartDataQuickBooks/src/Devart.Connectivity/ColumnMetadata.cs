@@ -284,7 +284,7 @@ namespace Devart.Connectivity
 		}
 
 		// The line's DetailType column: its value names the line detail that the other columns belong to.
-		public void o(bool value)
+		public void SetDiscriminator(bool value)
 		{
 			discriminator = value;
 		}

@@ -11,7 +11,7 @@ namespace Devart.Data.QuickBooks
 			if (lineTypes.Length != 1 || lineTypes[0] != LineType.LineLinkedTxn)
 			{
 				field = this.AddField(table, "DetailType", NativeType.Enum, true, false, false, false, 50);
-				field.o(true);
+				field.SetDiscriminator(true);
 				this.SetAllowedLineTypes((IEnumValueSource)field, lineTypes);
 			}
 			foreach (LineType lineType in lineTypes)
