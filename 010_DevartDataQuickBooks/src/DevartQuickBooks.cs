@@ -21,7 +21,7 @@ namespace Devart.Data.QuickBooks
 			FieldDescriptor field = this.AddField(table, "TxnStatus", NativeType.Enum, false, false, false, false, 50);
 			this.SetEnumValues(field, "Accepted,Closed,Pending,Rejected");
 			field = this.AddField(table, "Line", "*", "", "", NativeType.Array, true, false, false, false, 0);
-			field.ArrayObject = table.aa() + "LineItemType";
+			field.ArrayObject = table.GetTableName() + "LineItemType";
 			field.SetElementType(field.ArrayObject);
 			field = this.AddField(table, "LinkedTxn", "LinkedTxn", "", "", NativeType.Array, false, false, false, false, 0);
 			field.ArrayObject = "LinkedTxn";
@@ -108,7 +108,7 @@ namespace Devart.Data.QuickBooks
 			field.ArrayObject = "TaxLine";
 			field.SetElementType(field.ArrayObject);
 			field = this.AddField(table, "Line", "*", "", "", NativeType.Array, true, false, false, false, 0);
-			field.ArrayObject = table.aa() + "LineItemType";
+			field.ArrayObject = table.GetTableName() + "LineItemType";
 			field.SetElementType(field.ArrayObject);
 			this.AddField(table, "CustomerRefId", "CustomerRef", "CustomerRef", "value", NativeType.Reference, true, false, false, false, 0);
 			this.AddField(table, "CustomerRefName", "CustomerRef", "CustomerRef", "name", NativeType.Attr, false, true, false, false, 0);
@@ -186,7 +186,7 @@ namespace Devart.Data.QuickBooks
 			this.AddField(table, "ExchangeRate", NativeType.Double, false, true, false, false, 0);
 			this.AddField(table, "PrivateNote", NativeType.String, false, false, false, false, 4000);
 			FieldDescriptor field = this.AddField(table, "Line", "Line", "", "", NativeType.Array, true, false, false, false, 0);
-			field.ArrayObject = table.aa() + "LineItemType";
+			field.ArrayObject = table.GetTableName() + "LineItemType";
 			field.SetElementType(field.ArrayObject);
 			this.AddField(table, "TxnTaxDetail_TxnTaxCodeRefId", "*", "TxnTaxDetail.TxnTaxCodeRef", "value", NativeType.Reference, false, false, false, false, 0);
 			this.AddField(table, "TxnTaxDetail_TxnTaxCodeRefName", "*", "TxnTaxDetail.TxnTaxCodeRef", "name", NativeType.Attr, false, false, false, false, 0);
@@ -215,7 +215,7 @@ namespace Devart.Data.QuickBooks
 			this.AddField(table, "ExchangeRate", NativeType.Double, false, true, false, false, 0);
 			this.AddField(table, "PrivateNote", NativeType.String, false, false, false, false, 4000);
 			FieldDescriptor field = this.AddField(table, "Line", "*", "", "", NativeType.Array, true, false, false, false, 0);
-			field.ArrayObject = table.aa() + "LineItemType";
+			field.ArrayObject = table.GetTableName() + "LineItemType";
 			field.SetElementType(field.ArrayObject);
 			this.AddField(table, "TxnTaxDetail_TxnTaxCodeRefId", "*", "TxnTaxDetail.TxnTaxCodeRef", "value", NativeType.Reference, false, false, false, false, 0);
 			this.AddField(table, "TxnTaxDetail_TxnTaxCodeRefName", "*", "TxnTaxDetail.TxnTaxCodeRef", "name", NativeType.Attr, false, false, false, false, 0);

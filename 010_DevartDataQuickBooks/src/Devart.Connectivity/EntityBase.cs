@@ -37,16 +37,6 @@ namespace Devart.Connectivity
 			get { return context; }
 		}
 
-		public ConnectivityContext ak()
-		{
-			return context;
-		}
-
-		public ConnectivityContext k()
-		{
-			return context;
-		}
-
 		public string TableName
 		{
 			get { return Name; }
@@ -62,22 +52,12 @@ namespace Devart.Connectivity
 			return GetColumns();
 		}
 
-		public IList<ColumnMetadata> al()
-		{
-			return GetColumns();
-		}
-
 		public string GetTableName()
 		{
 			return Name;
 		}
 
 		public string GetRecordName()
-		{
-			return Name;
-		}
-
-		public string aa()
 		{
 			return Name;
 		}
@@ -97,11 +77,6 @@ namespace Devart.Connectivity
 		}
 
 		public ColumnMetadata FindColumn(string columnName)
-		{
-			return GetColumn(columnName);
-		}
-
-		public ColumnMetadata m(string columnName)
 		{
 			return GetColumn(columnName);
 		}
@@ -127,11 +102,6 @@ namespace Devart.Connectivity
 			selectable = value;
 		}
 
-		public void r(bool value)
-		{
-			selectable = value;
-		}
-
 		public bool IsSelectable()
 		{
 			return selectable;
@@ -147,11 +117,6 @@ namespace Devart.Connectivity
 			insertable = value;
 		}
 
-		public void t(bool value)
-		{
-			insertable = value;
-		}
-
 		public bool IsInsertable()
 		{
 			return insertable;
@@ -163,11 +128,6 @@ namespace Devart.Connectivity
 		}
 
 		public void SetUpdateSupported(bool value)
-		{
-			updatable = value;
-		}
-
-		public void s(bool value)
 		{
 			updatable = value;
 		}
@@ -233,19 +193,9 @@ namespace Devart.Connectivity
 			return childTable;
 		}
 
-		public bool b()
-		{
-			return childTable;
-		}
-
 		public void SetParentTableName(string value)
 		{
 			parentTableName = value;
-		}
-
-		public string c()
-		{
-			return parentTableName;
 		}
 
 		public string Prefix

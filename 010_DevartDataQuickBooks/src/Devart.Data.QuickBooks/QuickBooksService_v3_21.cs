@@ -175,7 +175,7 @@ namespace Devart.Data.QuickBooks
 
 		private void AddRecurringInfoColumns(RecurringTransactionTable table)
 		{
-			table.s(false);
+			table.SetUpdatable(false);
 			this.AddField(table, "RecurDataRef_Value", "*", "RecurDataRef", "value", NativeType.String, false, false, false, false, 200);
 			this.AddField(table, "RecurDataRef_Name", "*", "RecurDataRef", "name", NativeType.String, false, false, false, false, 2000);
 			this.AddField(table, "RecurringInfo_Name", "*", "RecurringInfo", "Name", NativeType.String, true, false, false, false, 2000);
@@ -358,11 +358,11 @@ namespace Devart.Data.QuickBooks
 		private void BuildCompanyInfoSchema()
 		{
 			RecurringTransactionTable table = this.GetTable("CompanyInfo");
-			table.r(false);
-			table.s(false);
-			table.t(false);
+			table.SetSelectable(false);
+			table.SetUpdatable(false);
+			table.SetInsertable(false);
 			this.AddIdFields(table, true);
-			FieldDescriptor field = (FieldDescriptor)table.m("Id");
+			FieldDescriptor field = (FieldDescriptor)table.FindColumn("Id");
 			field.SetFilterable(false);
 			field.SetSortable(false);
 			this.AddMetaDataFields(table);

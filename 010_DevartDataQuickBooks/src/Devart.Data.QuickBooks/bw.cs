@@ -37,7 +37,7 @@ namespace Devart.Data.QuickBooks
 					nodes.Add(new ResultNode { Name = column.Alias ?? metadata.GetName(), ColumnName = metadata.GetName(), DbType = metadata.GetDbType(), Column = metadata });
 				}
 			}
-			if (table.b())
+			if (table.IsChildTable())
 				return new LineItemReader(command, statement, table, connection, nodes);
 			return new PagedQueryReader(command, statement, table, connection, nodes);
 		}

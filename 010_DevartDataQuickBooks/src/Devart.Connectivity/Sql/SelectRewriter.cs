@@ -30,11 +30,11 @@ namespace Devart.Connectivity.Sql
 			if (pushed.Count != conditions.Count || select.IsDistinct || select.HasGroupBy || select.Having != null)
 				return null;
 			if (IsCount(select))
-				return select.HasOrderBy || select.Limit != null || table.b() ? null : (SqlSelect)select.Clone();
+				return select.HasOrderBy || select.Limit != null || table.IsChildTable() ? null : (SqlSelect)select.Clone();
 			foreach (SqlColumn column in select.Columns)
 				if (column.IsExpression || !References(column, from) || !column.IsStar && table.GetColumn(column.Name) == null)
 					return null;
-			if (select.HasOrderBy && table.b())
+			if (select.HasOrderBy && table.IsChildTable())
 				return null;
 			foreach (OrderItem item in select.OrderBy)
 			{
@@ -42,7 +42,7 @@ namespace Devart.Connectivity.Sql
 				if (column == null || column.IsExpression || !References(column, from) || table.GetColumn(column.Name) == null || !table.GetColumn(column.Name).IsSortable())
 					return null;
 			}
-			if (select.Limit != null && (table.b() || !IsNumber(select.Limit.Count) || select.Limit.Offset != null && !IsNumber(select.Limit.Offset)))
+			if (select.Limit != null && (table.IsChildTable() || !IsNumber(select.Limit.Count) || select.Limit.Offset != null && !IsNumber(select.Limit.Offset)))
 				return null;
 			return ExpandStar((SqlSelect)select.Clone(), table);
 		}
@@ -128,7 +128,7 @@ namespace Devart.Connectivity.Sql
 			if (column == null || column.IsExpression || column.IsStar || !References(column, from))
 				return false;
 			ColumnMetadata metadata = table.GetColumn(column.Name);
-			return metadata != null && metadata.IsFilterable() && !(table.b() && metadata.IsPseudoKey());
+			return metadata != null && metadata.IsFilterable() && !(table.IsChildTable() && metadata.IsPseudoKey());
 		}
 
 		private static bool IsValue(SqlNode node, SqlColumn column, EntityBase table)

@@ -77,9 +77,9 @@ namespace Devart.Data.QuickBooks
         {
             JArray result = new JArray();
             RecurringTransactionTable ecEntity;
-            if (field.GetTable().k().b(field.ArrayObject))
+            if (field.GetTable().GetContext().b(field.ArrayObject))
             {
-                ecEntity = (RecurringTransactionTable) field.GetTable().k().a(field.ArrayObject);
+                ecEntity = (RecurringTransactionTable) field.GetTable().GetContext().a(field.ArrayObject);
             }
             else
             {
@@ -88,7 +88,7 @@ namespace Devart.Data.QuickBooks
             foreach (JObject common in rows)
             {
                 List<KeyValuePair<FieldDescriptor, object>> list = new List<KeyValuePair<FieldDescriptor, object>>();
-                foreach (FieldDescriptor attribute in ecEntity.al())
+                foreach (FieldDescriptor attribute in ecEntity.GetColumns())
                 {
                     if (attribute.IsHidden() && string.IsNullOrEmpty(attribute.DmlApiName))
                     {

@@ -87,7 +87,7 @@ namespace Devart.Data.QuickBooks
             }
             else
             {
-                writer.i(((ColumnNameInfo)table.m(((SqlColumn)(object)left).Name)).GetName());
+                writer.i(((ColumnNameInfo)table.FindColumn(((SqlColumn)(object)left).Name)).GetName());
                 ((DmlCommand)writer).b(statement.c(((SqlParameter)(object)right).Name), (ColumnNameInfo)null, (object)null);
             }
         }
@@ -103,7 +103,7 @@ namespace Devart.Data.QuickBooks
                 AppendKeyConditions(table, statement, writer, (SqlBinary)(object)sqlDelete.Where);
                 writer.ac();
             }
-            else if (table.aa() != "TimeActivity" && table.aa() != "Attachable")
+            else if (table.GetTableName() != "TimeActivity" && table.GetTableName() != "Attachable")
             {
                 AppendKeyConditions(table, statement, writer, (SqlBinary)(object)sqlDelete.Where);
 
@@ -202,15 +202,15 @@ namespace Devart.Data.QuickBooks
         private static IEnumerable<KeyValuePair<FieldDescriptor, int>> SplitSpecialFields(RecurringTransactionTable table, SqlUpdateStatementBase statementBase, ref IEnumerable<KeyValuePair<FieldDescriptor, int>> source)
         {
             IEnumerable<KeyValuePair<FieldDescriptor, int>> pairs = null;
-            if (!(table.aa() == "Item"))
+            if (!(table.GetTableName() == "Item"))
             {
-                if (!(table.aa() == "TimeActivity"))
+                if (!(table.GetTableName() == "TimeActivity"))
                 {
-                    if (!(table.aa() == "Customer"))
+                    if (!(table.GetTableName() == "Customer"))
                     {
-                        if (!(table.aa() == "Department"))
+                        if (!(table.GetTableName() == "Department"))
                         {
-                            if (table.aa() == "SalesReceipt")
+                            if (table.GetTableName() == "SalesReceipt")
                             {
                                 if (statementBase.Columns.Exists(FilterCache.IsCustomerRefColumnPredicate ?? (FilterCache.IsCustomerRefColumnPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsCustomerRefColumn))))
                                 {
@@ -263,15 +263,15 @@ namespace Devart.Data.QuickBooks
             {
                 return;
             }
-            if (!(table.aa() == "Item"))
+            if (!(table.GetTableName() == "Item"))
             {
-                if (!(table.aa() == "TimeActivity"))
+                if (!(table.GetTableName() == "TimeActivity"))
                 {
-                    if (!(table.aa() == "Customer"))
+                    if (!(table.GetTableName() == "Customer"))
                     {
-                        if (!(table.aa() == "Department"))
+                        if (!(table.GetTableName() == "Department"))
                         {
-                            if (table.aa() == "SalesReceipt")
+                            if (table.GetTableName() == "SalesReceipt")
                             {
                                 if (statementBase.Columns.Exists(FilterCache.IsCustomerRefColumnForSplitPredicate ?? (FilterCache.IsCustomerRefColumnForSplitPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsCustomerRefColumnForSplit))))
                                 {
@@ -346,7 +346,7 @@ namespace Devart.Data.QuickBooks
 
         private static string GetApiFieldName(RecurringTransactionTable table, string name, bool forSelectList = false)
         {
-            FieldDescriptor obj = (FieldDescriptor)(object)table.m(name);
+            FieldDescriptor obj = (FieldDescriptor)(object)table.FindColumn(name);
 
             if (forSelectList)
             {
@@ -379,12 +379,12 @@ namespace Devart.Data.QuickBooks
         {
             ColumnNameMapper mapper = new ColumnNameMapper();
             mapper.Metadata = table;
-            if (mapper.Metadata.b())
+            if (mapper.Metadata.IsChildTable())
             {
-                RecurringTransactionTable parentTable = (RecurringTransactionTable)(object)mapper.Metadata.ak().a(mapper.Metadata.c());
+                RecurringTransactionTable parentTable = (RecurringTransactionTable)(object)mapper.Metadata.GetContext().a(mapper.Metadata.Prefix);
                 if (parentTable.IsLocked())
                 {
-                    string[] value = ((IEnumerable<ColumnMetadata>)parentTable.al()).Where<ColumnMetadata>(FilterCache.HasRequiredQueryParameterFilter ?? (FilterCache.HasRequiredQueryParameterFilter = new Func<ColumnMetadata, bool>(FilterCache.Instance.HasRequiredQueryParameter))).Select<ColumnMetadata, string>(FilterCache.RequiredQueryParameterSelector ?? (FilterCache.RequiredQueryParameterSelector = new Func<ColumnMetadata, string>(FilterCache.Instance.GetRequiredQueryParameter))).ToArray<string>();
+                    string[] value = ((IEnumerable<ColumnMetadata>)parentTable.GetColumns()).Where<ColumnMetadata>(FilterCache.HasRequiredQueryParameterFilter ?? (FilterCache.HasRequiredQueryParameterFilter = new Func<ColumnMetadata, bool>(FilterCache.Instance.HasRequiredQueryParameter))).Select<ColumnMetadata, string>(FilterCache.RequiredQueryParameterSelector ?? (FilterCache.RequiredQueryParameterSelector = new Func<ColumnMetadata, string>(FilterCache.Instance.GetRequiredQueryParameter))).ToArray<string>();
                     return string.Join("&", value);
                 }
                 return string.Empty;
@@ -419,7 +419,7 @@ namespace Devart.Data.QuickBooks
 
             internal void AppendSelect(SqlSelect select)
             {
-                if (!this.table.b())
+                if (!this.table.IsChildTable())
                 {
                     this.formatter.s("SELECT ");
                     string str = "";
@@ -482,8 +482,8 @@ namespace Devart.Data.QuickBooks
                 }
                 else
                 {
-                    RecurringTransactionTable wTable = (RecurringTransactionTable)(object)this.table.ak().a(this.table.c());
-                    string str2 = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.c());
+                    RecurringTransactionTable wTable = (RecurringTransactionTable)(object)this.table.GetContext().a(this.table.Prefix);
+                    string str2 = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.Prefix);
                     this.formatter.s("SELECT * FROM " + str2);
                     if ((object)select.Where != null)
                     {
@@ -498,7 +498,7 @@ namespace Devart.Data.QuickBooks
                     else if (select.OrderBy != null && select.OrderBy.Count == 1)
                     {
                         this.formatter.s(" ORDER BY ");
-                        this.formatter.s(string.Concat(((FieldDescriptor)(object)((IEnumerable<ColumnMetadata>)wTable.al()).Single<ColumnMetadata>(OrderKeyCache.KeyFilter ?? (OrderKeyCache.KeyFilter = new Func<ColumnMetadata, bool>(OrderKeyCache.Instance.IsKeyAttribute)))).ApiName, " ", (select.OrderBy[0].Ascending ? "ASC" : "DESC")));
+                        this.formatter.s(string.Concat(((FieldDescriptor)(object)((IEnumerable<ColumnMetadata>)wTable.GetColumns()).Single<ColumnMetadata>(OrderKeyCache.KeyFilter ?? (OrderKeyCache.KeyFilter = new Func<ColumnMetadata, bool>(OrderKeyCache.Instance.IsKeyAttribute)))).ApiName, " ", (select.OrderBy[0].Ascending ? "ASC" : "DESC")));
                     }
                 }
                 int offset = -1;
@@ -624,7 +624,7 @@ namespace Devart.Data.QuickBooks
 
             private void AppendValue(SqlNode node, SqlColumn column, QuickBooksQueryFormatter target)
             {
-                ColumnMetadata metadata = this.table.m(column.Name);
+                ColumnMetadata metadata = this.table.FindColumn(column.Name);
                 if (node.Type != SqlNodeType.Parameter)
                 {
                     target.WriteValue((object)((SqlConstant)(object)node).Value, ((ColumnTypeInfo)(object)metadata).GetDbType(), (ColumnNameInfo)(object)metadata);
@@ -663,7 +663,7 @@ namespace Devart.Data.QuickBooks
 
             internal KeyValuePair<FieldDescriptor, int> CreateEntry(SqlColumn column, int index)
             {
-                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)(object)this.Metadata.m(column.Name), index);
+                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)(object)this.Metadata.FindColumn(column.Name), index);
             }
         }
 
@@ -975,7 +975,7 @@ namespace Devart.Data.QuickBooks
 
             internal KeyValuePair<FieldDescriptor, int> CreateEntry(SqlColumn column, int index)
             {
-                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)(object)this.Metadata.m(column.Name), index);
+                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)(object)this.Metadata.FindColumn(column.Name), index);
             }
         }
 
@@ -1023,7 +1023,7 @@ namespace Devart.Data.QuickBooks
                 {
                     return "";
                 }
-                return ((FieldDescriptor)(object)this.Metadata.m(column.Name)).RequiredQueryParameter;
+                return ((FieldDescriptor)(object)this.Metadata.FindColumn(column.Name)).RequiredQueryParameter;
             }
         }
     }
