@@ -86,8 +86,8 @@ namespace Devart.Data.QuickBooks
 		{
 			bool nonRecurring = !table.IsRecurring();
 			bool nonRecurringFlag = !table.IsRecurring();
-			table.d(true);
-			table.c(true);
+			table.SetLocked(true);
+			table.SetDeleted(true);
 			this.AddIdFields(table, true);
 			this.AddMetaDataFields(table);
 			this.AddField(table, "DocNumber", NativeType.String, false, false, 21);

@@ -196,7 +196,7 @@ namespace Devart.Data.QuickBooks
 			return _isDeleted;
 		}
 
-		internal void c(bool value)
+		internal void SetDeleted(bool value)
 		{
 			_isDeleted = value;
 		}
@@ -207,7 +207,7 @@ namespace Devart.Data.QuickBooks
 			return _isLocked;
 		}
 
-		internal void d(bool value)
+		internal void SetLocked(bool value)
 		{
 			_isLocked = value;
 		}
