@@ -6,7 +6,7 @@ namespace Devart.Connectivity
 	internal abstract class EntityBase : EntitySchema
 	{
 		private readonly ConnectivityContext context;
-		private bool primaryKey;
+		private bool hasActiveFlag;
 		private bool selectable = true;
 		private bool insertable = true;
 		private bool updatable = true;
@@ -82,19 +82,14 @@ namespace Devart.Connectivity
 		}
 
 		// The entity has the Active flag: QuickBooks deletes it by making it inactive.
-		public void SetPrimaryKey(bool value)
+		public void SetHasActiveFlag(bool value)
 		{
-			primaryKey = value;
+			hasActiveFlag = value;
 		}
 
-		public bool a()
+		public bool HasActiveFlag()
 		{
-			return primaryKey;
-		}
-
-		public bool CanUpdate()
-		{
-			return primaryKey;
+			return hasActiveFlag;
 		}
 
 		public void SetSelectable(bool value)

@@ -112,7 +112,7 @@ namespace Devart.Data.QuickBooks
 				else
 				{
 					body = StatementBuilder.BuildDelete(table, new SqlDelete { Table = target, Where = keys }, values);
-					if (!table.a())
+					if (!table.HasActiveFlag())
 						operation = "delete";
 				}
 				affected = executor.Execute(body, binding, operation).Count();
@@ -153,7 +153,7 @@ namespace Devart.Data.QuickBooks
 			SqlSelect select = new SqlSelect { From = new SqlTable(table.Name), Where = where };
 			select.AddColumn(new SqlColumn("Id"));
 			select.AddColumn(new SqlColumn("SyncToken"));
-			if (table.a())
+			if (table.HasActiveFlag())
 			{
 				SqlIn active = new SqlIn(new SqlColumn("Active"), new List<SqlNode> { new SqlConstant(true), new SqlConstant(false) }, null);
 				select.Where = where == null ? (SqlNode)active : new SqlBinary(BinaryOperation.And, where, active);

@@ -24,7 +24,7 @@ namespace Devart.Data.QuickBooks
 		private ConnectionContext _connection;
 		private object[] _values;
 		private int _currBatchSize;
-		private bool _canUpdate;
+		private bool _hasActiveFlag;
 
 		private List<FieldDescriptor> _columns;
 		private List<ColumnMetadata> _fixedColumns;
@@ -113,7 +113,7 @@ namespace Devart.Data.QuickBooks
 		{
 			_connection = (ConnectionContext)Connection.GetInnerConnection().GetContext();
 			_table = _connection.GetSchema().FindTableSchema(TableName);
-			_canUpdate = ((RecurringTransactionTable)_table).CanUpdate();
+			_hasActiveFlag = ((RecurringTransactionTable)_table).HasActiveFlag();
 			_currBatchSize = 0;
 
 			GetKeyColumns(_table, Mode);
@@ -223,7 +223,7 @@ namespace Devart.Data.QuickBooks
 			}
 			else if (Mode == LoaderMode.Delete)
 			{
-				stmtType = _canUpdate ? "update" : "delete";
+				stmtType = _hasActiveFlag ? "update" : "delete";
 				SqlDelete delStmt = new SqlDelete();
 				delStmt.Table = new SqlTable(TableName);
 				delStmt.Where = GetWhereClause(_fixedColumns);

@@ -107,7 +107,7 @@ namespace Devart.Data.QuickBooks
             {
                 AppendKeyConditions(table, statement, writer, (SqlBinary)(object)sqlDelete.Where);
 
-                if (!table.a())
+                if (!table.HasActiveFlag())
                 {
                     writer.i("Line");
                     writer.ab();

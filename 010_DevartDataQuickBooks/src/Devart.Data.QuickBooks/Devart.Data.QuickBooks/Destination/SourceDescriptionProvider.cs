@@ -8,7 +8,7 @@ namespace Devart.Data.QuickBooks
     private void BuildVendorSchema()
     {
       RecurringTransactionTable table = GetTable("Vendor");
-      table.SetPrimaryKey(true);
+      table.SetHasActiveFlag(true);
       AddIdFields(table, true);
       AddMetaDataFields(table);
       AddActiveField(table);

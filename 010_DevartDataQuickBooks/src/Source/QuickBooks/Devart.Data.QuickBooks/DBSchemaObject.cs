@@ -133,7 +133,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildAccountTable()
 		{
 			RecurringTransactionTable table = GetTable("Account");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			AddIdFields(table, true);
 			AddMetaDataFields(table);
 			AddActiveField(table);
@@ -203,7 +203,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildClassTable()
 		{
 			RecurringTransactionTable table = GetTable("Class");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			table.SetDeleteSupported(false);
 			AddIdFields(table, true);
 			AddMetaDataFields(table);
@@ -222,7 +222,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildCompanyCurrencyTable()
 		{
 			RecurringTransactionTable table = GetTable("CompanyCurrency");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			table.SetDeleteSupported(false);
 			AddIdFields(table, true);
 			AddMetaDataFields(table);
@@ -238,7 +238,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildCustomerTable()
 		{
 			RecurringTransactionTable table = GetTable("Customer");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			AddIdFields(table, true);
 			AddMetaDataFields(table);
 			AddActiveField(table);
@@ -319,7 +319,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildCustomerTypeTable()
 		{
 			RecurringTransactionTable table = GetTable("CustomerType");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			table.SetInsertSupported(false);
 			table.SetUpdateSupported(false);
 			table.SetDeleteSupported(false);
@@ -335,7 +335,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildDepartmentTable()
 		{
 			RecurringTransactionTable table = GetTable("Department");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			AddIdFields(table, true);
 			AddMetaDataFields(table);
 			AddActiveField(table);
@@ -354,7 +354,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildEmployeeTable()
 		{
 			RecurringTransactionTable table = GetTable("Employee");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			AddIdFields(table, true);
 			AddMetaDataFields(table);
 			AddActiveField(table);
@@ -415,7 +415,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildItemTable()
 		{
 			RecurringTransactionTable table = GetTable("Item");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			table.SetSelectProc(true);
 			AddIdFields(table, true);
 			AddMetaDataFields(table);
@@ -459,7 +459,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildPaymentMethodTable()
 		{
 			RecurringTransactionTable table = GetTable("PaymentMethod");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			AddIdFields(table, true);
 			AddMetaDataFields(table);
 			AddActiveField(table);
@@ -490,7 +490,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildTaxCodeTable()
 		{
 			RecurringTransactionTable table = GetTable("TaxCode");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			table.SetInsertSupported(false);
 			table.SetUpdateSupported(false);
 			table.SetDeleteSupported(false);
@@ -510,7 +510,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildTaxRateTable()
 		{
 			RecurringTransactionTable table = GetTable("TaxRate");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			table.SetInsertSupported(false);
 			table.SetUpdateSupported(false);
 			table.SetDeleteSupported(false);
@@ -535,7 +535,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildTermTable()
 		{
 			RecurringTransactionTable table = GetTable("Term");
-			table.SetPrimaryKey(true);
+			table.SetHasActiveFlag(true);
 			AddIdFields(table, true);
 			AddMetaDataFields(table);
 			AddActiveField(table);
