@@ -68,16 +68,6 @@ namespace Devart.Connectivity
 			return GetTable(name);
 		}
 
-		public EntityBase a(string name)
-		{
-			return GetTable(name);
-		}
-
-		public bool b(string name)
-		{
-			return tablesByName.ContainsKey(name);
-		}
-
 		public ConnectivityContext Tables
 		{
 			get { return this; }

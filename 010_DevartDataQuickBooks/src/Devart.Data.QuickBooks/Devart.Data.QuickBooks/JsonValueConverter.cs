@@ -77,9 +77,9 @@ namespace Devart.Data.QuickBooks
         {
             JArray result = new JArray();
             RecurringTransactionTable ecEntity;
-            if (field.GetTable().GetContext().b(field.ArrayObject))
+            if (field.GetTable().GetContext().Contains(field.ArrayObject))
             {
-                ecEntity = (RecurringTransactionTable) field.GetTable().GetContext().a(field.ArrayObject);
+                ecEntity = (RecurringTransactionTable) field.GetTable().GetContext().GetTable(field.ArrayObject);
             }
             else
             {

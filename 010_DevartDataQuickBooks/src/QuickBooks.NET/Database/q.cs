@@ -381,7 +381,7 @@ namespace Devart.Data.QuickBooks
             mapper.Metadata = table;
             if (mapper.Metadata.IsChildTable())
             {
-                RecurringTransactionTable parentTable = (RecurringTransactionTable)(object)mapper.Metadata.GetContext().a(mapper.Metadata.Prefix);
+                RecurringTransactionTable parentTable = (RecurringTransactionTable)(object)mapper.Metadata.GetContext().GetTable(mapper.Metadata.Prefix);
                 if (parentTable.IsLocked())
                 {
                     string[] value = ((IEnumerable<ColumnMetadata>)parentTable.GetColumns()).Where<ColumnMetadata>(FilterCache.HasRequiredQueryParameterFilter ?? (FilterCache.HasRequiredQueryParameterFilter = new Func<ColumnMetadata, bool>(FilterCache.Instance.HasRequiredQueryParameter))).Select<ColumnMetadata, string>(FilterCache.RequiredQueryParameterSelector ?? (FilterCache.RequiredQueryParameterSelector = new Func<ColumnMetadata, string>(FilterCache.Instance.GetRequiredQueryParameter))).ToArray<string>();
@@ -482,7 +482,7 @@ namespace Devart.Data.QuickBooks
                 }
                 else
                 {
-                    RecurringTransactionTable wTable = (RecurringTransactionTable)(object)this.table.GetContext().a(this.table.Prefix);
+                    RecurringTransactionTable wTable = (RecurringTransactionTable)(object)this.table.GetContext().GetTable(this.table.Prefix);
                     string str2 = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.Prefix);
                     this.formatter.s("SELECT * FROM " + str2);
                     if ((object)select.Where != null)

@@ -24,7 +24,7 @@ namespace Devart.Data.QuickBooks
         protected override Devart.Connectivity.Sql.Expressions.SqlSelect RewriteSelect(Devart.Connectivity.Sql.Expressions.SqlSelect select)
         {
             Devart.Connectivity.Sql.Expressions.SqlSelect selectTransform = SelectRewriter.RewriteSelect(base.h(), select, false);
-            if (selectTransform == null && (select.From != null) && (select.From.Type == Devart.Connectivity.Sql.Expressions.SqlNodeType.Table) && ((RecurringTransactionTable) base.h().a(((Devart.Connectivity.Sql.Expressions.SqlTable) select.From).Name)).HasActiveFlag())
+            if (selectTransform == null && (select.From != null) && (select.From.Type == Devart.Connectivity.Sql.Expressions.SqlNodeType.Table) && ((RecurringTransactionTable) base.h().GetTable(((Devart.Connectivity.Sql.Expressions.SqlTable) select.From).Name)).HasActiveFlag())
             {
                 this.filterOnActive = ReferencesActiveColumn(select.Where);
             }
