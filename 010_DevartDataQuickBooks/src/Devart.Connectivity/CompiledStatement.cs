@@ -24,7 +24,7 @@ namespace Devart.Connectivity
 
 			public object Value { get; set; }
 
-			public object c()
+			public object GetValueOrNull()
 			{
 				return Value is DBNull ? null : Value;
 			}
@@ -42,16 +42,16 @@ namespace Devart.Connectivity
 
 		public Parameter GetParameter(string name)
 		{
-			return parameters[c(name)];
+			return parameters[IndexOf(name)];
 		}
 
-		public Parameter a(int index)
+		public Parameter GetParameter(int index)
 		{
 			return parameters[index];
 		}
 
 		// The index of a parameter.
-		public int c(string name)
+		public int IndexOf(string name)
 		{
 			int index = parameters.FindIndex(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
 			if (index < 0)
@@ -60,7 +60,7 @@ namespace Devart.Connectivity
 		}
 
 		// Adds a parameter, or sets the one of that name.
-		public void a(string name, DbType dbType, object value)
+		public void SetParameter(string name, DbType dbType, object value)
 		{
 			int index = parameters.FindIndex(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
 			if (index < 0)

@@ -59,8 +59,8 @@ namespace Devart.Connectivity
 			internal override void Write(DmlCommandBase owner, CompiledStatement statement, StringBuilder text)
 			{
 				owner.Item(text);
-				CompiledStatement.Parameter parameter = statement.a(index);
-				object value = parameter.c();
+				CompiledStatement.Parameter parameter = statement.GetParameter(index);
+				object value = parameter.GetValueOrNull();
 				if (arrayObject != null)
 					text.Append(owner.ToJsonString(this, value ?? DBNull.Value));
 				else
@@ -154,12 +154,12 @@ namespace Devart.Connectivity
 
 			internal override void Write(DmlCommandBase owner, CompiledStatement statement, StringBuilder text)
 			{
-				object condition = statement.a(conditionIndex).c();
+				object condition = statement.GetParameter(conditionIndex).GetValueOrNull();
 				if (condition == null || !conditionValue.Equals(Convert.ChangeType(condition, DbTypeToType(conditionType), CultureInfo.InvariantCulture)))
 					return;
 				owner.Item(text);
 				text.Append(owner.FormatName(name)).Append(prefix);
-				text.Append(owner.FormatValue(statement.a(index).c(), ((ColumnTypeInfo)column).GetDbType(), column)).Append(suffix);
+				text.Append(owner.FormatValue(statement.GetParameter(index).GetValueOrNull(), ((ColumnTypeInfo)column).GetDbType(), column)).Append(suffix);
 			}
 
 			private static Type DbTypeToType(DbType type)

@@ -78,7 +78,7 @@ namespace Devart.Connectivity
 				SqlParameter parameter = node.Arguments[i] as SqlParameter;
 				object value = parameter != null ? values.GetParameter(parameter.Name).Value : SqlCompiler.Evaluate(node.Arguments[i], values);
 				string name = parameter != null ? parameter.Name : "p" + (i + 1);
-				arguments.a(name, parameters[i].DbType, Convert(value, parameters[i].DbType));
+				arguments.SetParameter(name, parameters[i].DbType, Convert(value, parameters[i].DbType));
 				call.Arguments.Add(new SqlParameter(name, parameters[i].DbType));
 			}
 			using (CommandBase executor = CreateExecutor(call))

@@ -135,7 +135,7 @@ namespace Devart.Data.QuickBooks
 			CompiledStatement values = SqlCompiler.Compile(statement);
 			for (int i = 0; i < values.Count; i++)
 			{
-				CompiledStatement.Parameter node = values.a(i);
+				CompiledStatement.Parameter node = values.GetParameter(i);
 				int position;
 				int index = node.Name.StartsWith("?") && int.TryParse(node.Name.Substring(1), out position) ? position - 1 : parameters.IndexOf(node.Name);
 				if (index < 0 || index >= parameters.Count)

@@ -81,7 +81,7 @@ namespace Devart.Data.QuickBooks
 					if (change.Values[i].Type != SqlNodeType.Parameter)
 					{
 						string name = "__value" + i;
-						values.a(name, column.GetDbType(), SqlCompiler.Evaluate(change.Values[i], values) ?? DBNull.Value);
+						values.SetParameter(name, column.GetDbType(), SqlCompiler.Evaluate(change.Values[i], values) ?? DBNull.Value);
 						change.Values[i] = new SqlParameter(name, column.GetDbType());
 					}
 				}
@@ -98,8 +98,8 @@ namespace Devart.Data.QuickBooks
 				SqlNode where = statement.Type == SqlNodeType.Delete ? ((SqlDelete)statement).Where : ((SqlUpdate)statement).Where;
 				SqlNode keys = new SqlBinary(BinaryOperation.And, new SqlBinary(BinaryOperation.Equal, new SqlColumn("Id"), new SqlParameter("p_Id", DbType.String)),
 					new SqlBinary(BinaryOperation.Equal, new SqlColumn("SyncToken"), new SqlParameter("p_SyncToken", DbType.String)));
-				values.a("p_Id", DbType.String, null);
-				values.a("p_SyncToken", DbType.String, null);
+				values.SetParameter("p_Id", DbType.String, null);
+				values.SetParameter("p_SyncToken", DbType.String, null);
 				ParameterBinding binding = new ParameterBinding(values, new Dictionary<int, string> { { 0, "p_Id" }, { 1, "p_SyncToken" } });
 				binding.SetPortion(FindRows(connection, table, where, values));
 				DmlCommand body;

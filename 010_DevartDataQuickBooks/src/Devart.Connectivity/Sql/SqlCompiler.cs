@@ -12,7 +12,7 @@ namespace Devart.Connectivity.Sql
 		{
 			CompiledStatement compiled = new CompiledStatement();
 			foreach (SqlParameter parameter in FindParameters(statement, new List<SqlParameter>()))
-				compiled.a(parameter.Name, parameter.DbType, null);
+				compiled.SetParameter(parameter.Name, parameter.DbType, null);
 			return compiled;
 		}
 

@@ -205,7 +205,7 @@ namespace Devart.Data.QuickBooks
 
             public override string BuildParentRefClause(CompiledStatement statement)
             {
-                string str = statement.a(base.n()).c() as string;
+                string str = statement.GetParameter(base.n()).GetValueOrNull() as string;
                 if (base.o().GetTableName() == "Customer")
                 {
                     if (string.IsNullOrEmpty(str))
@@ -242,7 +242,7 @@ namespace Devart.Data.QuickBooks
 
             public override string BuildRefClause(CompiledStatement statement)
             {
-                string str = statement.a(base.n()).c() as string;
+                string str = statement.GetParameter(base.n()).GetValueOrNull() as string;
                 string parentNode = this.GetField().ParentNodes[0];
                 if (string.IsNullOrEmpty(str))
                 {

@@ -88,7 +88,7 @@ namespace Devart.Data.QuickBooks
             else
             {
                 writer.i(((ColumnNameInfo)table.FindColumn(((SqlColumn)(object)left).Name)).GetName());
-                ((DmlCommand)writer).b(statement.c(((SqlParameter)(object)right).Name), (ColumnNameInfo)null, (object)null);
+                ((DmlCommand)writer).b(statement.IndexOf(((SqlParameter)(object)right).Name), (ColumnNameInfo)null, (object)null);
             }
         }
 
@@ -136,11 +136,11 @@ namespace Devart.Data.QuickBooks
                 converter.i(pair.Key.GetName());
                 if (pair.Key.GetNativeType() != 9)
                 {
-                    ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
+                    ((DmlCommand)converter).b(statement.IndexOf(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
                 }
                 else
                 {
-                    ((DmlCommand)converter).c(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, pair.Key.ArrayObject, (object)null);
+                    ((DmlCommand)converter).c(statement.IndexOf(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, pair.Key.ArrayObject, (object)null);
                 }
             }
         }
@@ -163,11 +163,11 @@ namespace Devart.Data.QuickBooks
                     converter.i(pair.Key.ChildFieldName);
                     if (pair.Key.GetNativeType() != 9)
                     {
-                        ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
+                        ((DmlCommand)converter).b(statement.IndexOf(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
                     }
                     else
                     {
-                        ((DmlCommand)converter).c(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, pair.Key.ArrayObject, (object)null);
+                        ((DmlCommand)converter).c(statement.IndexOf(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, pair.Key.ArrayObject, (object)null);
                     }
                 }
                 if (source2.Count<KeyValuePair<FieldDescriptor, int>>() > 0)
@@ -193,7 +193,7 @@ namespace Devart.Data.QuickBooks
                 converter.i("Type");
                 converter.e((object)"StringType", DbType.String, (ColumnNameInfo)null);
                 converter.i("StringValue");
-                ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
+                ((DmlCommand)converter).b(statement.IndexOf(((SqlParameter)(object)statementBase.Values[pair.Value]).Name), (ColumnNameInfo)pair.Key, (object)null);
                 converter.ac();
             }
             converter.ad();
@@ -277,7 +277,7 @@ namespace Devart.Data.QuickBooks
                                 {
                                     bool isInsert = ((SqlNode)(object)statementBase).Type == SqlNodeType.Insert;
                                     KeyValuePair<FieldDescriptor, int> customerRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsCustomerRefEntryForSplitFilter ?? (FilterCache.IsCustomerRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomerRefEntryForSplit))));
-                                    JsonValueConverter.NullableRefValueProvider provider = new JsonValueConverter.NullableRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[customerRef.Value]).Name), customerRef.Key, isInsert);
+                                    JsonValueConverter.NullableRefValueProvider provider = new JsonValueConverter.NullableRefValueProvider(statement.IndexOf(((SqlParameter)(object)statementBase.Values[customerRef.Value]).Name), customerRef.Key, isInsert);
                                     converter.a((ap.e)provider);
                                 }
                             }
@@ -287,7 +287,7 @@ namespace Devart.Data.QuickBooks
                             if (statementBase.Columns.Exists(FilterCache.IsParentRefColumnForSplitPredicate ?? (FilterCache.IsParentRefColumnForSplitPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsParentRefColumnForSplit))))
                             {
                                 KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForSplitFilter ?? (FilterCache.IsParentRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSplit))));
-                                JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
+                                JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.IndexOf(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
                                 converter.a((ap.e)provider);
                             }
                         }
@@ -297,7 +297,7 @@ namespace Devart.Data.QuickBooks
                         if (statementBase.Columns.Exists(FilterCache.IsParentRefColumnForSelectPredicate ?? (FilterCache.IsParentRefColumnForSelectPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsParentRefColumnForSelect))))
                         {
                             KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForSelectFilter ?? (FilterCache.IsParentRefEntryForSelectFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSelect))));
-                            JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
+                            JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.IndexOf(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
                             converter.a((ap.e)provider);
                         }
                     }
@@ -310,16 +310,16 @@ namespace Devart.Data.QuickBooks
                         KeyValuePair<FieldDescriptor, int> employeeRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsEmployeeRefEntryFilter ?? (FilterCache.IsEmployeeRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsEmployeeRefEntry))));
                         KeyValuePair<FieldDescriptor, int> vendorRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsVendorRefEntryFilter ?? (FilterCache.IsVendorRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsVendorRefEntry))));
                         converter.i(nameOf.Key.GetName());
-                        DmlCommand.a nameOfValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
+                        DmlCommand.a nameOfValue = ((DmlCommand)converter).b(statement.IndexOf(((SqlParameter)(object)statementBase.Values[nameOf.Value]).Name), (ColumnNameInfo)nameOf.Key, (object)null);
                         if (employeeRef.Key != null)
                         {
-                            ap.g employeeValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Employee");
+                            ap.g employeeValue = converter.a(statement.IndexOf(((SqlParameter)(object)statementBase.Values[employeeRef.Value]).Name), (ColumnNameInfo)employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Employee");
                             ((ap.c)employeeValue).f("{\"value\":");
                             ((ap.c)employeeValue).g("}");
                         }
                         if (vendorRef.Key != null)
                         {
-                            ap.g vendorValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Vendor");
+                            ap.g vendorValue = converter.a(statement.IndexOf(((SqlParameter)(object)statementBase.Values[vendorRef.Value]).Name), (ColumnNameInfo)vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.n(), DbType.String, (object)"Vendor");
                             ((ap.c)vendorValue).f("{\"value\":");
                             ((ap.c)vendorValue).g("}");
                         }
@@ -333,10 +333,10 @@ namespace Devart.Data.QuickBooks
                     KeyValuePair<FieldDescriptor, int> subItem = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsSubItemEntryFilter ?? (FilterCache.IsSubItemEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubItemEntry))));
                     KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>((Func<KeyValuePair<FieldDescriptor, int>, bool>)(FilterCache.IsParentRefEntryForUpdateFilter ?? (FilterCache.IsParentRefEntryForUpdateFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForUpdate))));
                     converter.i(subItem.Key.GetName());
-                    DmlCommand.a subItemValue = ((DmlCommand)converter).b(statement.c(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
+                    DmlCommand.a subItemValue = ((DmlCommand)converter).b(statement.IndexOf(((SqlParameter)(object)statementBase.Values[subItem.Value]).Name), (ColumnNameInfo)subItem.Key, (object)null);
                     if (parentRef.Key != null)
                     {
-                        ap.g parentRefValue = converter.a(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.n(), DbType.Boolean, (object)true);
+                        ap.g parentRefValue = converter.a(statement.IndexOf(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), (ColumnNameInfo)parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.n(), DbType.Boolean, (object)true);
                         ((ap.c)parentRefValue).f("{\"value\":");
                         ((ap.c)parentRefValue).g("}");
                     }
@@ -511,12 +511,12 @@ namespace Devart.Data.QuickBooks
                         offset = int.Parse(((object)((SqlConstant)(object)select.Limit.Offset).Value).ToString());
                     }
                 }
-                this.statement.a(":offset", DbType.Int32, (object)offset);
-                this.statement.a(":limit", DbType.Int32, (object)limit);
+                this.statement.SetParameter(":offset", DbType.Int32, (object)offset);
+                this.statement.SetParameter(":limit", DbType.Int32, (object)limit);
                 this.formatter.s(" STARTPOSITION ");
-                this.formatter.b(this.statement.c(":offset"), (ColumnNameInfo)null, (object)null);
+                this.formatter.b(this.statement.IndexOf(":offset"), (ColumnNameInfo)null, (object)null);
                 this.formatter.s(" MAXRESULTS ");
-                this.formatter.b(this.statement.c(":limit"), (ColumnNameInfo)null, (object)null);
+                this.formatter.b(this.statement.IndexOf(":limit"), (ColumnNameInfo)null, (object)null);
                 this.formatter.SetRequired(this.table.IsDeleted());
                 this.formatter.SetExtraQuery(StatementBuilder.BuildRequiredQueryParameters(this.table, select.Columns));
             }
@@ -631,7 +631,7 @@ namespace Devart.Data.QuickBooks
                 }
                 else
                 {
-                    target.b(this.statement.c(((SqlParameter)(object)node).Name), (ColumnNameInfo)(object)metadata, (object)(null));
+                    target.b(this.statement.IndexOf(((SqlParameter)(object)node).Name), (ColumnNameInfo)(object)metadata, (object)(null));
                 }
             }
 
