@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Devart.Common
 {
-	internal abstract class DbConnectionOptions : Devart.Data.h, ICloneable
+	internal abstract class DbConnectionOptions : Devart.Data.IConnectionSettings, ICloneable
 	{
 		private readonly Hashtable values;
 		protected bool fIsProxyPasswordSet;

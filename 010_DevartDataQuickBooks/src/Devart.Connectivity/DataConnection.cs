@@ -4,7 +4,7 @@ using System.Data;
 namespace Devart.Connectivity
 {
 	// An open connection to a web service, with the schema model that it serves.
-	internal abstract class DataConnection : Devart.Data.d
+	internal abstract class DataConnection : Devart.Data.IInnerConnection
 	{
 		private ConnectivityContext queryShema;
 

@@ -11,7 +11,7 @@ namespace Devart.Data.SqlShim
 		private readonly ProviderOptions provider;
 		private string connectionString = "";
 		private DbConnectionOptions options;
-		private d innerConnection;
+		private IInnerConnection innerConnection;
 
 		internal SqlShimConnection(ProviderOptions provider)
 		{
@@ -85,7 +85,7 @@ namespace Devart.Data.SqlShim
 		}
 
 		// Opens the internal connection that Open() creates after its licence checks.
-		internal void Open(d connection)
+		internal void Open(IInnerConnection connection)
 		{
 			try
 			{
@@ -104,14 +104,14 @@ namespace Devart.Data.SqlShim
 		{
 			if (innerConnection == null)
 				return;
-			d connection = innerConnection;
+			IInnerConnection connection = innerConnection;
 			innerConnection = null;
 			connection.Close();
 			connection.Dispose();
 			OnStateChange(new StateChangeEventArgs(ConnectionState.Open, ConnectionState.Closed));
 		}
 
-		internal d GetInnerConnection()
+		internal IInnerConnection GetInnerConnection()
 		{
 			if (innerConnection == null)
 				throw new InvalidOperationException("Connection must be opened.");

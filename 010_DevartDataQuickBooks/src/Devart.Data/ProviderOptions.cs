@@ -10,7 +10,7 @@ namespace Devart.Data
 
 		protected abstract Devart.Common.DbConnectionOptions CreateConnectionOptions(string connectionString, Devart.Common.DbConnectionOptions options);
 
-		internal abstract d CreateConnection(h settings);
+		internal abstract IInnerConnection CreateConnection(IConnectionSettings settings);
 
 		protected abstract string GetProviderName();
 

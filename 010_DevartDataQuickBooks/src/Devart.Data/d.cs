@@ -4,7 +4,7 @@ using System.Data;
 namespace Devart.Data
 {
 	// The internal connection that a SqlShimConnection opens and closes.
-	internal interface d : IDisposable
+	internal interface IInnerConnection : IDisposable
 	{
 		void Open();
 

@@ -1,7 +1,7 @@
 namespace Devart.Data
 {
 	// The settings an internal connection is created from (DbConnectionOptions).
-	internal interface h
+	internal interface IConnectionSettings
 	{
 	}
 }

@@ -6,7 +6,7 @@ using System;
 
 namespace Devart.Data.QuickBooks
 {
-    internal interface IQuickBooksGateway : Devart.Data.d, IDisposable, af, Devart.Connectivity.e
+    internal interface IQuickBooksGateway : Devart.Data.IInnerConnection, IDisposable, af, Devart.Connectivity.e
     {
         CustomFieldPreferences Connection();
         Newtonsoft.Json.Linq.JObject QueryRecord(string query, bool throwIfMissing);

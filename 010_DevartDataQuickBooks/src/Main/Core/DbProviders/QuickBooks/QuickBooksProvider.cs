@@ -26,7 +26,7 @@ namespace Devart.Data.QuickBooks
 			return new QuickBooksSettings(connectionString);
 		}
 
-		internal override Devart.Data.d CreateConnection(Devart.Data.h settings)
+		internal override Devart.Data.IInnerConnection CreateConnection(Devart.Data.IConnectionSettings settings)
 		{
 			quickbookslv.ch(1);
 			return new ConnectionContext((QuickBooksSettings)(object)settings);
