@@ -20,16 +20,6 @@ namespace Devart.Connectivity
 			return name;
 		}
 
-		public string a()
-		{
-			return name;
-		}
-
-		public string w()
-		{
-			return name;
-		}
-
 		public string GetColumnName()
 		{
 			return name;
@@ -45,12 +35,7 @@ namespace Devart.Connectivity
 			return table;
 		}
 
-		public EntityBase a2()
-		{
-			return table;
-		}
-
-		public string aj()
+		public string GetTableName()
 		{
 			return table.Name;
 		}
@@ -70,12 +55,7 @@ namespace Devart.Connectivity
 			return defaultValue;
 		}
 
-		public object ai()
-		{
-			return defaultValue;
-		}
-
-		public int ad()
+		public int GetNativeType()
 		{
 			return nativeType;
 		}
@@ -86,11 +66,6 @@ namespace Devart.Connectivity
 		}
 
 		public bool IsNullable()
-		{
-			return nullable;
-		}
-
-		public bool v()
 		{
 			return nullable;
 		}
@@ -108,19 +83,9 @@ namespace Devart.Connectivity
 			nativeType = value;
 		}
 
-		public int GetNativeType()
-		{
-			return nativeType;
-		}
-
 		public int DataType
 		{
 			get { return nativeType; }
-		}
-
-		public int ay()
-		{
-			return nativeType;
 		}
 
 		public void SetDbType(DbType value)
@@ -129,16 +94,6 @@ namespace Devart.Connectivity
 		}
 
 		public DbType GetDbType()
-		{
-			return dbType;
-		}
-
-		public DbType ab()
-		{
-			return dbType;
-		}
-
-		public DbType ax()
 		{
 			return dbType;
 		}
@@ -221,16 +176,12 @@ namespace Devart.Connectivity
 			return key;
 		}
 
-		public bool ao()
-		{
-			return key;
-		}
-
 		public bool IsPrimaryKey()
 		{
 			return key;
 		}
 
+		// Id and SyncToken: an empty value is sent as "0".
 		public void SetPseudoKey(bool value)
 		{
 			pseudoKey = value;
@@ -287,22 +238,12 @@ namespace Devart.Connectivity
 			filterable = value;
 		}
 
-		public void t(bool value)
-		{
-			filterable = value;
-		}
-
 		public bool IsFilterable()
 		{
 			return filterable;
 		}
 
 		public void SetSortable(bool value)
-		{
-			sortable = value;
-		}
-
-		public void s(bool value)
 		{
 			sortable = value;
 		}
@@ -332,17 +273,7 @@ namespace Devart.Connectivity
 			return hidden;
 		}
 
-		public bool at()
-		{
-			return hidden;
-		}
-
 		public void SetRestricted(bool value)
-		{
-			restricted = value;
-		}
-
-		public void r(bool value)
 		{
 			restricted = value;
 		}
@@ -353,7 +284,7 @@ namespace Devart.Connectivity
 		}
 
 		// The line's DetailType column: its value names the line detail that the other columns belong to.
-		public void o(bool value)
+		public void SetDiscriminator(bool value)
 		{
 			discriminator = value;
 		}
@@ -373,23 +304,12 @@ namespace Devart.Connectivity
 		{
 			elementTable = value;
 		}
-
-		public void i(string value)
-		{
-			elementTable = value;
-		}
 	}
 
 	internal class IEnumValueSource : ColumnMetadata
 	{
 		private bool isEnum;
 		private MetaDataEnumValue[] enumValues;
-
-		// Id and SyncToken: an empty value is sent as "0".
-		public new bool ad()
-		{
-			return IsPseudoKey();
-		}
 
 		public void SetIsEnum(bool value)
 		{

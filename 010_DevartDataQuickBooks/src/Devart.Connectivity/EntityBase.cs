@@ -6,7 +6,7 @@ namespace Devart.Connectivity
 	internal abstract class EntityBase : EntitySchema
 	{
 		private readonly ConnectivityContext context;
-		private bool primaryKey;
+		private bool hasActiveFlag;
 		private bool selectable = true;
 		private bool insertable = true;
 		private bool updatable = true;
@@ -37,16 +37,6 @@ namespace Devart.Connectivity
 			get { return context; }
 		}
 
-		public ConnectivityContext ak()
-		{
-			return context;
-		}
-
-		public ConnectivityContext k()
-		{
-			return context;
-		}
-
 		public string TableName
 		{
 			get { return Name; }
@@ -62,22 +52,12 @@ namespace Devart.Connectivity
 			return GetColumns();
 		}
 
-		public IList<ColumnMetadata> al()
-		{
-			return GetColumns();
-		}
-
 		public string GetTableName()
 		{
 			return Name;
 		}
 
 		public string GetRecordName()
-		{
-			return Name;
-		}
-
-		public string aa()
 		{
 			return Name;
 		}
@@ -101,33 +81,18 @@ namespace Devart.Connectivity
 			return GetColumn(columnName);
 		}
 
-		public ColumnMetadata m(string columnName)
-		{
-			return GetColumn(columnName);
-		}
-
 		// The entity has the Active flag: QuickBooks deletes it by making it inactive.
-		public void SetPrimaryKey(bool value)
+		public void SetHasActiveFlag(bool value)
 		{
-			primaryKey = value;
+			hasActiveFlag = value;
 		}
 
-		public bool a()
+		public bool HasActiveFlag()
 		{
-			return primaryKey;
-		}
-
-		public bool CanUpdate()
-		{
-			return primaryKey;
+			return hasActiveFlag;
 		}
 
 		public void SetSelectable(bool value)
-		{
-			selectable = value;
-		}
-
-		public void r(bool value)
 		{
 			selectable = value;
 		}
@@ -147,11 +112,6 @@ namespace Devart.Connectivity
 			insertable = value;
 		}
 
-		public void t(bool value)
-		{
-			insertable = value;
-		}
-
 		public bool IsInsertable()
 		{
 			return insertable;
@@ -163,11 +123,6 @@ namespace Devart.Connectivity
 		}
 
 		public void SetUpdateSupported(bool value)
-		{
-			updatable = value;
-		}
-
-		public void s(bool value)
 		{
 			updatable = value;
 		}
@@ -233,19 +188,9 @@ namespace Devart.Connectivity
 			return childTable;
 		}
 
-		public bool b()
-		{
-			return childTable;
-		}
-
 		public void SetParentTableName(string value)
 		{
 			parentTableName = value;
-		}
-
-		public string c()
-		{
-			return parentTableName;
 		}
 
 		public string Prefix

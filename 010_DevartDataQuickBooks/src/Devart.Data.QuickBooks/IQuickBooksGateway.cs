@@ -6,7 +6,7 @@ using System;
 
 namespace Devart.Data.QuickBooks
 {
-    internal interface IQuickBooksGateway : Devart.Data.d, IDisposable, ISqlExecutor, Devart.Connectivity.ISchemaProvider
+    internal interface IQuickBooksGateway : Devart.Data.IInnerConnection, IDisposable, ISqlExecutor, Devart.Connectivity.ISchemaProvider
     {
         CustomFieldPreferences GetCustomFieldPreferences();
         Newtonsoft.Json.Linq.JObject QueryRecord(string query, bool throwIfMissing);

@@ -18,20 +18,20 @@ namespace Devart.Data.QuickBooks
             {
                 return null;
             }
-            if (column.aj() == "Employee")
+            if (column.GetTableName() == "Employee")
             {
-                if ((column.a() == "PrimaryAddr_City") || (column.a() == "PrimaryAddr_PostalCode"))
+                if ((column.GetName() == "PrimaryAddr_City") || (column.GetName() == "PrimaryAddr_PostalCode"))
                 {
-                    return column.ai();
+                    return column.GetDefaultValue();
                 }
             }
-            else if ((column.aj() == "Item") && (column.a() == "Description"))
+            else if ((column.GetTableName() == "Item") && (column.GetName() == "Description"))
             {
                 return " ";
             }
-            if (column.ad() == 1)
+            if (column.GetNativeType() == 1)
             {
-                if (!column.v())
+                if (!column.IsNullable())
                 {
                     return string.Empty;
                 }
@@ -55,7 +55,7 @@ namespace Devart.Data.QuickBooks
             }
             catch
             {
-                throw new FormatException(string.Format("The value of the column {0} has incorrect JSON format.", field.w()));
+                throw new FormatException(string.Format("The value of the column {0} has incorrect JSON format.", field.GetName()));
             }
             int dbType = (int) DbType.String;
             if (!string.IsNullOrEmpty(field.ArrayObject) && !int.TryParse(field.ArrayObject, out dbType))
@@ -77,9 +77,9 @@ namespace Devart.Data.QuickBooks
         {
             JArray result = new JArray();
             RecurringTransactionTable ecEntity;
-            if (field.a2().k().b(field.ArrayObject))
+            if (field.GetTable().GetContext().Contains(field.ArrayObject))
             {
-                ecEntity = (RecurringTransactionTable) field.a2().k().a(field.ArrayObject);
+                ecEntity = (RecurringTransactionTable) field.GetTable().GetContext().GetTable(field.ArrayObject);
             }
             else
             {
@@ -88,31 +88,31 @@ namespace Devart.Data.QuickBooks
             foreach (JObject common in rows)
             {
                 List<KeyValuePair<FieldDescriptor, object>> list = new List<KeyValuePair<FieldDescriptor, object>>();
-                foreach (FieldDescriptor attribute in ecEntity.al())
+                foreach (FieldDescriptor attribute in ecEntity.GetColumns())
                 {
-                    if (attribute.at() && string.IsNullOrEmpty(attribute.DmlApiName))
+                    if (attribute.IsHidden() && string.IsNullOrEmpty(attribute.DmlApiName))
                     {
                         continue;
                     }
                     if (!attribute.SurrogateKey)
                     {
-                        if (common[attribute.w()] != null)
+                        if (common[attribute.GetName()] != null)
                         {
                             object fieldValue = null;
-                            if (attribute.ay() == 9)
+                            if (attribute.GetNativeType() == 9)
                             {
-                                if (common[attribute.w()].Type == JTokenType.Null)
+                                if (common[attribute.GetName()].Type == JTokenType.Null)
                                 {
                                     fieldValue = this.BuildComplexArray(attribute, new JArray());
                                 }
                                 else
                                 {
-                                    fieldValue = this.BuildComplexArray(attribute, (JArray) common[attribute.w()]);
+                                    fieldValue = this.BuildComplexArray(attribute, (JArray) common[attribute.GetName()]);
                                 }
                             }
                             else
                             {
-                                fieldValue = base.ConvertValue(((JValue) common[attribute.w()]).Value, attribute.ax(), attribute);
+                                fieldValue = base.ConvertValue(((JValue) common[attribute.GetName()]).Value, attribute.GetDbType(), attribute);
                             }
                             list.Add(new KeyValuePair<FieldDescriptor, object>(attribute, fieldValue));
                             continue;
@@ -138,7 +138,7 @@ namespace Devart.Data.QuickBooks
                         JValue value = node[attribute.ChildFieldName] as JValue;
                         if (value != null)
                         {
-                            object nestedValue = base.ConvertValue(value.Value, attribute.ax(), attribute);
+                            object nestedValue = base.ConvertValue(value.Value, attribute.GetDbType(), attribute);
                             list.Add(new KeyValuePair<FieldDescriptor, object>(attribute, nestedValue));
                             continue;
                         }
@@ -160,7 +160,7 @@ namespace Devart.Data.QuickBooks
                         {
                             foreach (KeyValuePair<FieldDescriptor, object> fieldPair in current)
                             {
-                                string propertyName = !string.IsNullOrEmpty(fieldPair.Key.DmlApiName) ? fieldPair.Key.DmlApiName : fieldPair.Key.w();
+                                string propertyName = !string.IsNullOrEmpty(fieldPair.Key.DmlApiName) ? fieldPair.Key.DmlApiName : fieldPair.Key.GetName();
                                 item.Add(propertyName, (fieldPair.Value is JArray) ? ((JToken) fieldPair.Value) : new JValue(fieldPair.Value));
                             }
                         }
@@ -205,8 +205,8 @@ namespace Devart.Data.QuickBooks
 
             public override string BuildParentRefClause(CompiledStatement statement)
             {
-                string parentId = statement.a(base.GetIndex()).c() as string;
-                if (base.GetColumn().aj() == "Customer")
+                string parentId = statement.GetParameter(base.GetIndex()).GetValueOrNull() as string;
+                if (base.GetColumn().GetTableName() == "Customer")
                 {
                     if (string.IsNullOrEmpty(parentId))
                     {
@@ -214,7 +214,7 @@ namespace Devart.Data.QuickBooks
                     }
                     return ("\"Job\": true, \"ParentRef\":{ \"value\": \"" + parentId + "\" }");
                 }
-                if (base.GetColumn().aj() == "Department")
+                if (base.GetColumn().GetTableName() == "Department")
                 {
                     if (string.IsNullOrEmpty(parentId))
                     {
@@ -242,7 +242,7 @@ namespace Devart.Data.QuickBooks
 
             public override string BuildRefClause(CompiledStatement statement)
             {
-                string refId = statement.a(base.GetIndex()).c() as string;
+                string refId = statement.GetParameter(base.GetIndex()).GetValueOrNull() as string;
                 string parentNode = this.GetField().ParentNodes[0];
                 if (string.IsNullOrEmpty(refId))
                 {

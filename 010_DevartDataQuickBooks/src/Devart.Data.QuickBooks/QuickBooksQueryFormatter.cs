@@ -57,11 +57,11 @@ namespace Devart.Data.QuickBooks
         {
             if (column != null)
             {
-                if (((column.aj() == "Vendor") && (column.a() == "Balance")) || ((column.aj() == "Account") && (column.a() == "CurrentBalance")))
+                if (((column.GetTableName() == "Vendor") && (column.GetName() == "Balance")) || ((column.GetTableName() == "Account") && (column.GetName() == "CurrentBalance")))
                 {
                     value = decimal.Negate(Convert.ToDecimal(value, CultureInfo.InvariantCulture));
                 }
-                else if (((FieldDescriptor) column).ad() || (((ColumnTypeInfo) column).ad() == 7))
+                else if (((FieldDescriptor) column).IsPseudoKey() || (column.GetNativeType() == 7))
                 {
                     if (((value == null) || (value is DBNull)) || (Convert.ToString(value, CultureInfo.InvariantCulture).Trim() == string.Empty))
                     {
@@ -72,7 +72,7 @@ namespace Devart.Data.QuickBooks
             string formatted = base.FormatValue(value, dbType, column);
             if (column != null)
             {
-                if (((ColumnMetadata) column).ao())
+                if (((ColumnMetadata) column).IsKey())
                 {
                     long num;
                     if (!long.TryParse(formatted, out num) || (num <= 0L))

@@ -87,8 +87,8 @@ namespace Devart.Data.QuickBooks
             }
             else
             {
-                writer.WriteName(((ColumnNameInfo)table.m(((SqlColumn)left).Name)).a());
-                writer.AppendParameter(statement.c(((SqlParameter)right).Name), null, null);
+                writer.WriteName(((ColumnNameInfo)table.FindColumn(((SqlColumn)left).Name)).GetName());
+                writer.AppendParameter(statement.IndexOf(((SqlParameter)right).Name), null, null);
             }
         }
 
@@ -103,11 +103,11 @@ namespace Devart.Data.QuickBooks
                 AppendKeyConditions(table, statement, writer, (SqlBinary)sqlDelete.Where);
                 writer.EndObject();
             }
-            else if (table.aa() != "TimeActivity" && table.aa() != "Attachable")
+            else if (table.GetTableName() != "TimeActivity" && table.GetTableName() != "Attachable")
             {
                 AppendKeyConditions(table, statement, writer, (SqlBinary)sqlDelete.Where);
 
-                if (!table.a())
+                if (!table.HasActiveFlag())
                 {
                     writer.WriteName("Line");
                     writer.BeginArray();
@@ -133,14 +133,14 @@ namespace Devart.Data.QuickBooks
         {
             foreach (KeyValuePair<FieldDescriptor, int> pair in fields)
             {
-                converter.WriteName(pair.Key.w());
-                if (pair.Key.ay() != 9)
+                converter.WriteName(pair.Key.GetName());
+                if (pair.Key.GetNativeType() != 9)
                 {
-                    converter.AppendParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
+                    converter.AppendParameter(statement.IndexOf(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
                 }
                 else
                 {
-                    converter.AppendArrayParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, pair.Key.ArrayObject, null);
+                    converter.AppendArrayParameter(statement.IndexOf(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, pair.Key.ArrayObject, null);
                 }
             }
         }
@@ -161,13 +161,13 @@ namespace Devart.Data.QuickBooks
                 foreach (KeyValuePair<FieldDescriptor, int> pair in pairs)
                 {
                     converter.WriteName(pair.Key.ChildFieldName);
-                    if (pair.Key.ay() != 9)
+                    if (pair.Key.GetNativeType() != 9)
                     {
-                        converter.AppendParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
+                        converter.AppendParameter(statement.IndexOf(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
                     }
                     else
                     {
-                        converter.AppendArrayParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, pair.Key.ArrayObject, null);
+                        converter.AppendArrayParameter(statement.IndexOf(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, pair.Key.ArrayObject, null);
                     }
                 }
                 if (deeperFields.Count<KeyValuePair<FieldDescriptor, int>>() > 0)
@@ -193,7 +193,7 @@ namespace Devart.Data.QuickBooks
                 converter.WriteName("Type");
                 converter.WriteValue("StringType", DbType.String, null);
                 converter.WriteName("StringValue");
-                converter.AppendParameter(statement.c(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
+                converter.AppendParameter(statement.IndexOf(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
                 converter.EndObject();
             }
             converter.EndArray();
@@ -202,15 +202,15 @@ namespace Devart.Data.QuickBooks
         private static IEnumerable<KeyValuePair<FieldDescriptor, int>> SplitSpecialFields(RecurringTransactionTable table, SqlUpdateStatementBase statementBase, ref IEnumerable<KeyValuePair<FieldDescriptor, int>> source)
         {
             IEnumerable<KeyValuePair<FieldDescriptor, int>> pairs = null;
-            if (!(table.aa() == "Item"))
+            if (!(table.GetTableName() == "Item"))
             {
-                if (!(table.aa() == "TimeActivity"))
+                if (!(table.GetTableName() == "TimeActivity"))
                 {
-                    if (!(table.aa() == "Customer"))
+                    if (!(table.GetTableName() == "Customer"))
                     {
-                        if (!(table.aa() == "Department"))
+                        if (!(table.GetTableName() == "Department"))
                         {
-                            if (table.aa() == "SalesReceipt")
+                            if (table.GetTableName() == "SalesReceipt")
                             {
                                 if (statementBase.Columns.Exists(FilterCache.IsCustomerRefColumnPredicate ?? (FilterCache.IsCustomerRefColumnPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsCustomerRefColumn))))
                                 {
@@ -263,21 +263,21 @@ namespace Devart.Data.QuickBooks
             {
                 return;
             }
-            if (!(table.aa() == "Item"))
+            if (!(table.GetTableName() == "Item"))
             {
-                if (!(table.aa() == "TimeActivity"))
+                if (!(table.GetTableName() == "TimeActivity"))
                 {
-                    if (!(table.aa() == "Customer"))
+                    if (!(table.GetTableName() == "Customer"))
                     {
-                        if (!(table.aa() == "Department"))
+                        if (!(table.GetTableName() == "Department"))
                         {
-                            if (table.aa() == "SalesReceipt")
+                            if (table.GetTableName() == "SalesReceipt")
                             {
                                 if (statementBase.Columns.Exists(FilterCache.IsCustomerRefColumnForSplitPredicate ?? (FilterCache.IsCustomerRefColumnForSplitPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsCustomerRefColumnForSplit))))
                                 {
                                     bool isInsert = statementBase.Type == SqlNodeType.Insert;
                                     KeyValuePair<FieldDescriptor, int> customerRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsCustomerRefEntryForSplitFilter ?? (FilterCache.IsCustomerRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomerRefEntryForSplit)));
-                                    JsonValueConverter.NullableRefValueProvider provider = new JsonValueConverter.NullableRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[customerRef.Value]).Name), customerRef.Key, isInsert);
+                                    JsonValueConverter.NullableRefValueProvider provider = new JsonValueConverter.NullableRefValueProvider(statement.IndexOf(((SqlParameter)(object)statementBase.Values[customerRef.Value]).Name), customerRef.Key, isInsert);
                                     converter.AppendFragment(provider);
                                 }
                             }
@@ -287,7 +287,7 @@ namespace Devart.Data.QuickBooks
                             if (statementBase.Columns.Exists(FilterCache.IsParentRefColumnForSplitPredicate ?? (FilterCache.IsParentRefColumnForSplitPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsParentRefColumnForSplit))))
                             {
                                 KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsParentRefEntryForSplitFilter ?? (FilterCache.IsParentRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSplit)));
-                                JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
+                                JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.IndexOf(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
                                 converter.AppendFragment(provider);
                             }
                         }
@@ -297,7 +297,7 @@ namespace Devart.Data.QuickBooks
                         if (statementBase.Columns.Exists(FilterCache.IsParentRefColumnForSelectPredicate ?? (FilterCache.IsParentRefColumnForSelectPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsParentRefColumnForSelect))))
                         {
                             KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsParentRefEntryForSelectFilter ?? (FilterCache.IsParentRefEntryForSelectFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSelect)));
-                            JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.c(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
+                            JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.IndexOf(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
                             converter.AppendFragment(provider);
                         }
                     }
@@ -309,17 +309,17 @@ namespace Devart.Data.QuickBooks
                         KeyValuePair<FieldDescriptor, int> nameOf = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsNameOfEntryFilter ?? (FilterCache.IsNameOfEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsNameOfEntry)));
                         KeyValuePair<FieldDescriptor, int> employeeRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsEmployeeRefEntryFilter ?? (FilterCache.IsEmployeeRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsEmployeeRefEntry)));
                         KeyValuePair<FieldDescriptor, int> vendorRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsVendorRefEntryFilter ?? (FilterCache.IsVendorRefEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsVendorRefEntry)));
-                        converter.WriteName(nameOf.Key.w());
-                        DmlCommand.ParameterValue nameOfValue = converter.AppendParameter(statement.c(((SqlParameter)statementBase.Values[nameOf.Value]).Name), nameOf.Key, null);
+                        converter.WriteName(nameOf.Key.GetName());
+                        DmlCommand.ParameterValue nameOfValue = converter.AppendParameter(statement.IndexOf(((SqlParameter)statementBase.Values[nameOf.Value]).Name), nameOf.Key, null);
                         if (employeeRef.Key != null)
                         {
-                            JsonDmlCommand.ConditionalMember employeeValue = converter.AppendConditionalMember(statement.c(((SqlParameter)statementBase.Values[employeeRef.Value]).Name), employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, "Employee");
+                            JsonDmlCommand.ConditionalMember employeeValue = converter.AppendConditionalMember(statement.IndexOf(((SqlParameter)statementBase.Values[employeeRef.Value]).Name), employeeRef.Key, employeeRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, "Employee");
                             employeeValue.SetPrefix("{\"value\":");
                             employeeValue.SetSuffix("}");
                         }
                         if (vendorRef.Key != null)
                         {
-                            JsonDmlCommand.ConditionalMember vendorValue = converter.AppendConditionalMember(statement.c(((SqlParameter)statementBase.Values[vendorRef.Value]).Name), vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, "Vendor");
+                            JsonDmlCommand.ConditionalMember vendorValue = converter.AppendConditionalMember(statement.IndexOf(((SqlParameter)statementBase.Values[vendorRef.Value]).Name), vendorRef.Key, vendorRef.Key.ParentNodes[0], nameOfValue.GetIndex(), DbType.String, "Vendor");
                             vendorValue.SetPrefix("{\"value\":");
                             vendorValue.SetSuffix("}");
                         }
@@ -332,11 +332,11 @@ namespace Devart.Data.QuickBooks
                 {
                     KeyValuePair<FieldDescriptor, int> subItem = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsSubItemEntryFilter ?? (FilterCache.IsSubItemEntryFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsSubItemEntry)));
                     KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsParentRefEntryForUpdateFilter ?? (FilterCache.IsParentRefEntryForUpdateFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForUpdate)));
-                    converter.WriteName(subItem.Key.w());
-                    DmlCommand.ParameterValue subItemValue = converter.AppendParameter(statement.c(((SqlParameter)statementBase.Values[subItem.Value]).Name), subItem.Key, null);
+                    converter.WriteName(subItem.Key.GetName());
+                    DmlCommand.ParameterValue subItemValue = converter.AppendParameter(statement.IndexOf(((SqlParameter)statementBase.Values[subItem.Value]).Name), subItem.Key, null);
                     if (parentRef.Key != null)
                     {
-                        JsonDmlCommand.ConditionalMember parentRefValue = converter.AppendConditionalMember(statement.c(((SqlParameter)statementBase.Values[parentRef.Value]).Name), parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.GetIndex(), DbType.Boolean, true);
+                        JsonDmlCommand.ConditionalMember parentRefValue = converter.AppendConditionalMember(statement.IndexOf(((SqlParameter)statementBase.Values[parentRef.Value]).Name), parentRef.Key, parentRef.Key.ParentNodes[0], subItemValue.GetIndex(), DbType.Boolean, true);
                         parentRefValue.SetPrefix("{\"value\":");
                         parentRefValue.SetSuffix("}");
                     }
@@ -346,7 +346,7 @@ namespace Devart.Data.QuickBooks
 
         private static string GetApiFieldName(RecurringTransactionTable table, string name, bool forSelectList = false)
         {
-            FieldDescriptor obj = (FieldDescriptor)(object)table.m(name);
+            FieldDescriptor obj = (FieldDescriptor)(object)table.FindColumn(name);
 
             if (forSelectList)
             {
@@ -362,7 +362,7 @@ namespace Devart.Data.QuickBooks
             }
             if (obj.IsSubField)
             {
-                if (obj.ay() == 7)
+                if (obj.GetNativeType() == 7)
                 {
                     return obj.ParentFieldName;
                 }
@@ -370,7 +370,7 @@ namespace Devart.Data.QuickBooks
             }
             if (obj.ApiName == "*")
             {
-                return obj.w();
+                return obj.GetName();
             }
             return obj.ApiName;
         }
@@ -379,12 +379,12 @@ namespace Devart.Data.QuickBooks
         {
             ColumnNameMapper mapper = new ColumnNameMapper();
             mapper.Metadata = table;
-            if (mapper.Metadata.b())
+            if (mapper.Metadata.IsChildTable())
             {
-                RecurringTransactionTable parentTable = (RecurringTransactionTable)(object)mapper.Metadata.ak().a(mapper.Metadata.c());
+                RecurringTransactionTable parentTable = (RecurringTransactionTable)(object)mapper.Metadata.GetContext().GetTable(mapper.Metadata.Prefix);
                 if (parentTable.IsLocked())
                 {
-                    string[] value = ((IEnumerable<ColumnMetadata>)parentTable.al()).Where<ColumnMetadata>(FilterCache.HasRequiredQueryParameterFilter ?? (FilterCache.HasRequiredQueryParameterFilter = new Func<ColumnMetadata, bool>(FilterCache.Instance.HasRequiredQueryParameter))).Select<ColumnMetadata, string>(FilterCache.RequiredQueryParameterSelector ?? (FilterCache.RequiredQueryParameterSelector = new Func<ColumnMetadata, string>(FilterCache.Instance.GetRequiredQueryParameter))).ToArray<string>();
+                    string[] value = ((IEnumerable<ColumnMetadata>)parentTable.GetColumns()).Where<ColumnMetadata>(FilterCache.HasRequiredQueryParameterFilter ?? (FilterCache.HasRequiredQueryParameterFilter = new Func<ColumnMetadata, bool>(FilterCache.Instance.HasRequiredQueryParameter))).Select<ColumnMetadata, string>(FilterCache.RequiredQueryParameterSelector ?? (FilterCache.RequiredQueryParameterSelector = new Func<ColumnMetadata, string>(FilterCache.Instance.GetRequiredQueryParameter))).ToArray<string>();
                     return string.Join("&", value);
                 }
                 return string.Empty;
@@ -419,7 +419,7 @@ namespace Devart.Data.QuickBooks
 
             internal void AppendSelect(SqlSelect select)
             {
-                if (!this.table.b())
+                if (!this.table.IsChildTable())
                 {
                     this.formatter.AppendText("SELECT ");
                     string selectList = "";
@@ -482,8 +482,8 @@ namespace Devart.Data.QuickBooks
                 }
                 else
                 {
-                    RecurringTransactionTable wTable = (RecurringTransactionTable)(object)this.table.ak().a(this.table.c());
-                    string entityName = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.c());
+                    RecurringTransactionTable wTable = (RecurringTransactionTable)(object)this.table.GetContext().GetTable(this.table.Prefix);
+                    string entityName = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.Prefix);
                     this.formatter.AppendText("SELECT * FROM " + entityName);
                     if (select.Where != null)
                     {
@@ -498,7 +498,7 @@ namespace Devart.Data.QuickBooks
                     else if (select.OrderBy != null && select.OrderBy.Count == 1)
                     {
                         this.formatter.AppendText(" ORDER BY ");
-                        this.formatter.AppendText(string.Concat(((FieldDescriptor)wTable.al().Single<ColumnMetadata>(OrderKeyCache.KeyFilter ?? (OrderKeyCache.KeyFilter = new Func<ColumnMetadata, bool>(OrderKeyCache.Instance.IsKeyAttribute)))).ApiName, " ", (select.OrderBy[0].Ascending ? "ASC" : "DESC")));
+                        this.formatter.AppendText(string.Concat(((FieldDescriptor)wTable.GetColumns().Single<ColumnMetadata>(OrderKeyCache.KeyFilter ?? (OrderKeyCache.KeyFilter = new Func<ColumnMetadata, bool>(OrderKeyCache.Instance.IsKeyAttribute)))).ApiName, " ", (select.OrderBy[0].Ascending ? "ASC" : "DESC")));
                     }
                 }
                 int offset = -1;
@@ -511,12 +511,12 @@ namespace Devart.Data.QuickBooks
                         offset = int.Parse(((SqlConstant)select.Limit.Offset).Value.ToString());
                     }
                 }
-                this.statement.a(":offset", DbType.Int32, (object)offset);
-                this.statement.a(":limit", DbType.Int32, (object)limit);
+                this.statement.SetParameter(":offset", DbType.Int32, (object)offset);
+                this.statement.SetParameter(":limit", DbType.Int32, (object)limit);
                 this.formatter.AppendText(" STARTPOSITION ");
-                this.formatter.AppendParameter(this.statement.c(":offset"), null, null);
+                this.formatter.AppendParameter(this.statement.IndexOf(":offset"), null, null);
                 this.formatter.AppendText(" MAXRESULTS ");
-                this.formatter.AppendParameter(this.statement.c(":limit"), null, null);
+                this.formatter.AppendParameter(this.statement.IndexOf(":limit"), null, null);
                 this.formatter.SetRequired(this.table.IsDeleted());
                 this.formatter.SetExtraQuery(StatementBuilder.BuildRequiredQueryParameters(this.table, select.Columns));
             }
@@ -624,14 +624,14 @@ namespace Devart.Data.QuickBooks
 
             private void AppendValue(SqlNode node, SqlColumn column, QuickBooksQueryFormatter target)
             {
-                ColumnMetadata metadata = this.table.m(column.Name);
+                ColumnMetadata metadata = this.table.FindColumn(column.Name);
                 if (node.Type != SqlNodeType.Parameter)
                 {
-                    target.WriteValue((object)((SqlConstant)(object)node).Value, ((ColumnTypeInfo)(object)metadata).ab(), (ColumnNameInfo)(object)metadata);
+                    target.WriteValue((object)((SqlConstant)(object)node).Value, ((ColumnTypeInfo)(object)metadata).GetDbType(), (ColumnNameInfo)(object)metadata);
                 }
                 else
                 {
-                    target.AppendParameter(this.statement.c(((SqlParameter)node).Name), metadata, null);
+                    target.AppendParameter(this.statement.IndexOf(((SqlParameter)node).Name), metadata, null);
                 }
             }
 
@@ -648,7 +648,7 @@ namespace Devart.Data.QuickBooks
 
                 internal bool IsKeyAttribute(ColumnMetadata value)
                 {
-                    return value.ao();
+                    return value.IsKey();
                 }
             }
         }
@@ -663,7 +663,7 @@ namespace Devart.Data.QuickBooks
 
             internal KeyValuePair<FieldDescriptor, int> CreateEntry(SqlColumn column, int index)
             {
-                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)(object)this.Metadata.m(column.Name), index);
+                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)(object)this.Metadata.FindColumn(column.Name), index);
             }
         }
 
@@ -792,20 +792,20 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsSubItemOrParentRef(KeyValuePair<FieldDescriptor, int> entry)
             {
-                if (entry.Key.w() == "SubItem")
+                if (entry.Key.GetName() == "SubItem")
                 {
                     return true;
                 }
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsNotSubItemOrParentRef(KeyValuePair<FieldDescriptor, int> entry)
             {
-                if (entry.Key.w() == "SubItem")
+                if (entry.Key.GetName() == "SubItem")
                 {
                     return false;
                 }
-                return entry.Key.w() != "ParentRefId";
+                return entry.Key.GetName() != "ParentRefId";
             }
 
             internal bool IsNameOfColumn(SqlColumn column)
@@ -815,28 +815,28 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsNameOfOrPartyRef(KeyValuePair<FieldDescriptor, int> entry)
             {
-                if (entry.Key.w() == "NameOf")
+                if (entry.Key.GetName() == "NameOf")
                 {
                     return true;
                 }
-                if (entry.Key.w() == "EmployeeRefId")
+                if (entry.Key.GetName() == "EmployeeRefId")
                 {
                     return true;
                 }
-                return entry.Key.w() == "VendorRefId";
+                return entry.Key.GetName() == "VendorRefId";
             }
 
             internal bool IsNotNameOfOrPartyRef(KeyValuePair<FieldDescriptor, int> entry)
             {
-                if (entry.Key.w() == "NameOf")
+                if (entry.Key.GetName() == "NameOf")
                 {
                     return false;
                 }
-                if (entry.Key.w() == "EmployeeRefId")
+                if (entry.Key.GetName() == "EmployeeRefId")
                 {
                     return false;
                 }
-                return entry.Key.w() != "VendorRefId";
+                return entry.Key.GetName() != "VendorRefId";
             }
 
             internal bool IsParentRefColumn(SqlColumn column)
@@ -846,12 +846,12 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsParentRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsNotParentRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() != "ParentRefId";
+                return entry.Key.GetName() != "ParentRefId";
             }
 
             internal bool IsParentRefColumnForInsert(SqlColumn column)
@@ -861,12 +861,12 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsParentRefEntryForInsert(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsNotParentRefEntryForInsert(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() != "ParentRefId";
+                return entry.Key.GetName() != "ParentRefId";
             }
 
             internal bool IsCustomerRefColumn(SqlColumn column)
@@ -876,12 +876,12 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsCustomerRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "CustomerRefId";
+                return entry.Key.GetName() == "CustomerRefId";
             }
 
             internal bool IsNotCustomerRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() != "CustomerRefId";
+                return entry.Key.GetName() != "CustomerRefId";
             }
 
             internal bool IsSubItemColumnForUpdate(SqlColumn column)
@@ -891,12 +891,12 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsSubItemEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "SubItem";
+                return entry.Key.GetName() == "SubItem";
             }
 
             internal bool IsParentRefEntryForUpdate(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsNameOfColumnForUpdate(SqlColumn column)
@@ -906,17 +906,17 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsNameOfEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "NameOf";
+                return entry.Key.GetName() == "NameOf";
             }
 
             internal bool IsEmployeeRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "EmployeeRefId";
+                return entry.Key.GetName() == "EmployeeRefId";
             }
 
             internal bool IsVendorRefEntry(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "VendorRefId";
+                return entry.Key.GetName() == "VendorRefId";
             }
 
             internal bool IsParentRefColumnForSelect(SqlColumn column)
@@ -926,7 +926,7 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsParentRefEntryForSelect(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsParentRefColumnForSplit(SqlColumn column)
@@ -936,7 +936,7 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsParentRefEntryForSplit(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "ParentRefId";
+                return entry.Key.GetName() == "ParentRefId";
             }
 
             internal bool IsCustomerRefColumnForSplit(SqlColumn column)
@@ -946,7 +946,7 @@ namespace Devart.Data.QuickBooks
 
             internal bool IsCustomerRefEntryForSplit(KeyValuePair<FieldDescriptor, int> entry)
             {
-                return entry.Key.w() == "CustomerRefId";
+                return entry.Key.GetName() == "CustomerRefId";
             }
 
             internal bool HasRequiredQueryParameter(ColumnMetadata col)
@@ -975,7 +975,7 @@ namespace Devart.Data.QuickBooks
 
             internal KeyValuePair<FieldDescriptor, int> CreateEntry(SqlColumn column, int index)
             {
-                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)(object)this.Metadata.m(column.Name), index);
+                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)(object)this.Metadata.FindColumn(column.Name), index);
             }
         }
 
@@ -1023,7 +1023,7 @@ namespace Devart.Data.QuickBooks
                 {
                     return "";
                 }
-                return ((FieldDescriptor)(object)this.Metadata.m(column.Name)).RequiredQueryParameter;
+                return ((FieldDescriptor)(object)this.Metadata.FindColumn(column.Name)).RequiredQueryParameter;
             }
         }
     }
