@@ -29,7 +29,7 @@ namespace Devart.Data.QuickBooks
             {
                 return " ";
             }
-            if (column.GetNativeType() == 1)
+            if (column.GetNativeType() == (int)NativeType.String)
             {
                 if (!column.IsNullable())
                 {
@@ -99,7 +99,7 @@ namespace Devart.Data.QuickBooks
                         if (common[attribute.GetName()] != null)
                         {
                             object fieldValue = null;
-                            if (attribute.GetNativeType() == 9)
+                            if (attribute.GetNativeType() == (int)NativeType.Array)
                             {
                                 if (common[attribute.GetName()].Type == JTokenType.Null)
                                 {

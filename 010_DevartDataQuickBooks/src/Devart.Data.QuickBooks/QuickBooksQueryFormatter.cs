@@ -61,7 +61,7 @@ namespace Devart.Data.QuickBooks
                 {
                     value = decimal.Negate(Convert.ToDecimal(value, CultureInfo.InvariantCulture));
                 }
-                else if (((FieldDescriptor) column).IsPseudoKey() || (column.GetNativeType() == 7))
+                else if (((FieldDescriptor) column).IsPseudoKey() || (column.GetNativeType() == (int)NativeType.Reference))
                 {
                     if (((value == null) || (value is DBNull)) || (Convert.ToString(value, CultureInfo.InvariantCulture).Trim() == string.Empty))
                     {

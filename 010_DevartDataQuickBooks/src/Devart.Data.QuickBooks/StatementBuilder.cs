@@ -134,7 +134,7 @@ namespace Devart.Data.QuickBooks
             foreach (KeyValuePair<FieldDescriptor, int> pair in fields)
             {
                 converter.WriteName(pair.Key.GetName());
-                if (pair.Key.GetNativeType() != 9)
+                if (pair.Key.GetNativeType() != (int)NativeType.Array)
                 {
                     converter.AppendParameter(statement.IndexOf(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
                 }
@@ -161,7 +161,7 @@ namespace Devart.Data.QuickBooks
                 foreach (KeyValuePair<FieldDescriptor, int> pair in pairs)
                 {
                     converter.WriteName(pair.Key.ChildFieldName);
-                    if (pair.Key.GetNativeType() != 9)
+                    if (pair.Key.GetNativeType() != (int)NativeType.Array)
                     {
                         converter.AppendParameter(statement.IndexOf(((SqlParameter)statementBase.Values[pair.Value]).Name), pair.Key, null);
                     }
@@ -362,7 +362,7 @@ namespace Devart.Data.QuickBooks
             }
             if (obj.IsSubField)
             {
-                if (obj.GetNativeType() == 7)
+                if (obj.GetNativeType() == (int)NativeType.Reference)
                 {
                     return obj.ParentFieldName;
                 }
