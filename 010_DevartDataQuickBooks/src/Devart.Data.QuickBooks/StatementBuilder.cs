@@ -277,7 +277,7 @@ namespace Devart.Data.QuickBooks
                                 {
                                     bool isInsert = statementBase.Type == SqlNodeType.Insert;
                                     KeyValuePair<FieldDescriptor, int> customerRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsCustomerRefEntryForSplitFilter ?? (FilterCache.IsCustomerRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsCustomerRefEntryForSplit)));
-                                    JsonValueConverter.NullableRefValueProvider provider = new JsonValueConverter.NullableRefValueProvider(statement.IndexOf(((SqlParameter)(object)statementBase.Values[customerRef.Value]).Name), customerRef.Key, isInsert);
+                                    JsonValueConverter.NullableRefValueProvider provider = new JsonValueConverter.NullableRefValueProvider(statement.IndexOf(((SqlParameter)statementBase.Values[customerRef.Value]).Name), customerRef.Key, isInsert);
                                     converter.AppendFragment(provider);
                                 }
                             }
@@ -287,7 +287,7 @@ namespace Devart.Data.QuickBooks
                             if (statementBase.Columns.Exists(FilterCache.IsParentRefColumnForSplitPredicate ?? (FilterCache.IsParentRefColumnForSplitPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsParentRefColumnForSplit))))
                             {
                                 KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsParentRefEntryForSplitFilter ?? (FilterCache.IsParentRefEntryForSplitFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSplit)));
-                                JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.IndexOf(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
+                                JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.IndexOf(((SqlParameter)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
                                 converter.AppendFragment(provider);
                             }
                         }
@@ -297,7 +297,7 @@ namespace Devart.Data.QuickBooks
                         if (statementBase.Columns.Exists(FilterCache.IsParentRefColumnForSelectPredicate ?? (FilterCache.IsParentRefColumnForSelectPredicate = new Predicate<SqlColumn>(FilterCache.Instance.IsParentRefColumnForSelect))))
                         {
                             KeyValuePair<FieldDescriptor, int> parentRef = source.FirstOrDefault<KeyValuePair<FieldDescriptor, int>>(FilterCache.IsParentRefEntryForSelectFilter ?? (FilterCache.IsParentRefEntryForSelectFilter = new Func<KeyValuePair<FieldDescriptor, int>, bool>(FilterCache.Instance.IsParentRefEntryForSelect)));
-                            JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.IndexOf(((SqlParameter)(object)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
+                            JsonValueConverter.ParentRefValueProvider provider = new JsonValueConverter.ParentRefValueProvider(statement.IndexOf(((SqlParameter)statementBase.Values[parentRef.Value]).Name), parentRef.Key);
                             converter.AppendFragment(provider);
                         }
                     }
@@ -346,7 +346,7 @@ namespace Devart.Data.QuickBooks
 
         private static string GetApiFieldName(RecurringTransactionTable table, string name, bool forSelectList = false)
         {
-            FieldDescriptor obj = (FieldDescriptor)(object)table.FindColumn(name);
+            FieldDescriptor obj = (FieldDescriptor)table.FindColumn(name);
 
             if (forSelectList)
             {
@@ -381,10 +381,10 @@ namespace Devart.Data.QuickBooks
             mapper.Metadata = table;
             if (mapper.Metadata.IsChildTable())
             {
-                RecurringTransactionTable parentTable = (RecurringTransactionTable)(object)mapper.Metadata.GetContext().GetTable(mapper.Metadata.Prefix);
+                RecurringTransactionTable parentTable = (RecurringTransactionTable)mapper.Metadata.GetContext().GetTable(mapper.Metadata.Prefix);
                 if (parentTable.IsLocked())
                 {
-                    string[] value = ((IEnumerable<ColumnMetadata>)parentTable.GetColumns()).Where<ColumnMetadata>(FilterCache.HasRequiredQueryParameterFilter ?? (FilterCache.HasRequiredQueryParameterFilter = new Func<ColumnMetadata, bool>(FilterCache.Instance.HasRequiredQueryParameter))).Select<ColumnMetadata, string>(FilterCache.RequiredQueryParameterSelector ?? (FilterCache.RequiredQueryParameterSelector = new Func<ColumnMetadata, string>(FilterCache.Instance.GetRequiredQueryParameter))).ToArray<string>();
+                    string[] value = parentTable.GetColumns().Where<ColumnMetadata>(FilterCache.HasRequiredQueryParameterFilter ?? (FilterCache.HasRequiredQueryParameterFilter = new Func<ColumnMetadata, bool>(FilterCache.Instance.HasRequiredQueryParameter))).Select<ColumnMetadata, string>(FilterCache.RequiredQueryParameterSelector ?? (FilterCache.RequiredQueryParameterSelector = new Func<ColumnMetadata, string>(FilterCache.Instance.GetRequiredQueryParameter))).ToArray<string>();
                     return string.Join("&", value);
                 }
                 return string.Empty;
@@ -482,7 +482,7 @@ namespace Devart.Data.QuickBooks
                 }
                 else
                 {
-                    RecurringTransactionTable wTable = (RecurringTransactionTable)(object)this.table.GetContext().GetTable(this.table.Prefix);
+                    RecurringTransactionTable wTable = (RecurringTransactionTable)this.table.GetContext().GetTable(this.table.Prefix);
                     string entityName = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.Prefix);
                     this.formatter.AppendText("SELECT * FROM " + entityName);
                     if (select.Where != null)
@@ -511,8 +511,8 @@ namespace Devart.Data.QuickBooks
                         offset = int.Parse(((SqlConstant)select.Limit.Offset).Value.ToString());
                     }
                 }
-                this.statement.SetParameter(":offset", DbType.Int32, (object)offset);
-                this.statement.SetParameter(":limit", DbType.Int32, (object)limit);
+                this.statement.SetParameter(":offset", DbType.Int32, offset);
+                this.statement.SetParameter(":limit", DbType.Int32, limit);
                 this.formatter.AppendText(" STARTPOSITION ");
                 this.formatter.AppendParameter(this.statement.IndexOf(":offset"), null, null);
                 this.formatter.AppendText(" MAXRESULTS ");
@@ -627,7 +627,7 @@ namespace Devart.Data.QuickBooks
                 ColumnMetadata metadata = this.table.FindColumn(column.Name);
                 if (node.Type != SqlNodeType.Parameter)
                 {
-                    target.WriteValue((object)((SqlConstant)(object)node).Value, ((ColumnTypeInfo)(object)metadata).GetDbType(), (ColumnNameInfo)(object)metadata);
+                    target.WriteValue(((SqlConstant)node).Value, ((ColumnTypeInfo)metadata).GetDbType(), (ColumnNameInfo)metadata);
                 }
                 else
                 {
@@ -663,7 +663,7 @@ namespace Devart.Data.QuickBooks
 
             internal KeyValuePair<FieldDescriptor, int> CreateEntry(SqlColumn column, int index)
             {
-                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)(object)this.Metadata.FindColumn(column.Name), index);
+                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)this.Metadata.FindColumn(column.Name), index);
             }
         }
 
@@ -975,7 +975,7 @@ namespace Devart.Data.QuickBooks
 
             internal KeyValuePair<FieldDescriptor, int> CreateEntry(SqlColumn column, int index)
             {
-                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)(object)this.Metadata.FindColumn(column.Name), index);
+                return new KeyValuePair<FieldDescriptor, int>((FieldDescriptor)this.Metadata.FindColumn(column.Name), index);
             }
         }
 
@@ -1023,7 +1023,7 @@ namespace Devart.Data.QuickBooks
                 {
                     return "";
                 }
-                return ((FieldDescriptor)(object)this.Metadata.FindColumn(column.Name)).RequiredQueryParameter;
+                return ((FieldDescriptor)this.Metadata.FindColumn(column.Name)).RequiredQueryParameter;
             }
         }
     }
