@@ -346,33 +346,33 @@ namespace Devart.Data.QuickBooks
 
         private static string GetApiFieldName(RecurringTransactionTable table, string name, bool forSelectList = false)
         {
-            FieldDescriptor obj = (FieldDescriptor)table.FindColumn(name);
+            FieldDescriptor field = (FieldDescriptor)table.FindColumn(name);
 
             if (forSelectList)
             {
-                if (!obj.IsCustomField)
+                if (!field.IsCustomField)
                 {
-                    return obj.ApiName;
+                    return field.ApiName;
                 }
                 return "*";
             }
-            if (obj.IsParentId)
+            if (field.IsParentId)
             {
                 return "Id";
             }
-            if (obj.IsSubField)
+            if (field.IsSubField)
             {
-                if (obj.GetNativeType() == (int)NativeType.Reference)
+                if (field.GetNativeType() == (int)NativeType.Reference)
                 {
-                    return obj.ParentFieldName;
+                    return field.ParentFieldName;
                 }
-                return obj.ParentFieldName + "." + obj.ChildFieldName;
+                return field.ParentFieldName + "." + field.ChildFieldName;
             }
-            if (obj.ApiName == "*")
+            if (field.ApiName == "*")
             {
-                return obj.GetName();
+                return field.GetName();
             }
-            return obj.ApiName;
+            return field.ApiName;
         }
 
         private static string BuildRequiredQueryParameters(RecurringTransactionTable table, List<SqlColumn> columns)
@@ -482,23 +482,23 @@ namespace Devart.Data.QuickBooks
                 }
                 else
                 {
-                    RecurringTransactionTable wTable = (RecurringTransactionTable)this.table.GetContext().GetTable(this.table.Prefix);
-                    string entityName = (wTable.IsRecurring() ? "RecurringTransaction" : this.table.Prefix);
+                    RecurringTransactionTable parentTable = (RecurringTransactionTable)this.table.GetContext().GetTable(this.table.Prefix);
+                    string entityName = (parentTable.IsRecurring() ? "RecurringTransaction" : this.table.Prefix);
                     this.formatter.AppendText("SELECT * FROM " + entityName);
                     if (select.Where != null)
                     {
                         this.formatter.AppendText(" WHERE ");
                         this.AppendCondition(select.Where, this.formatter);
                     }
-                    if (wTable.IsRecurring())
+                    if (parentTable.IsRecurring())
                     {
                         this.formatter.AppendText((select.Where == null ? " WHERE " : " AND "));
-                        this.formatter.AppendText("Type = '" + wTable.GetBaseName() + "' ");
+                        this.formatter.AppendText("Type = '" + parentTable.GetBaseName() + "' ");
                     }
                     else if (select.OrderBy != null && select.OrderBy.Count == 1)
                     {
                         this.formatter.AppendText(" ORDER BY ");
-                        this.formatter.AppendText(string.Concat(((FieldDescriptor)wTable.GetColumns().Single<ColumnMetadata>(OrderKeyCache.KeyFilter ?? (OrderKeyCache.KeyFilter = new Func<ColumnMetadata, bool>(OrderKeyCache.Instance.IsKeyAttribute)))).ApiName, " ", (select.OrderBy[0].Ascending ? "ASC" : "DESC")));
+                        this.formatter.AppendText(string.Concat(((FieldDescriptor)parentTable.GetColumns().Single<ColumnMetadata>(OrderKeyCache.KeyFilter ?? (OrderKeyCache.KeyFilter = new Func<ColumnMetadata, bool>(OrderKeyCache.Instance.IsKeyAttribute)))).ApiName, " ", (select.OrderBy[0].Ascending ? "ASC" : "DESC")));
                     }
                 }
                 int offset = -1;
