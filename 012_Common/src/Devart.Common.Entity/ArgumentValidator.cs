@@ -10,12 +10,7 @@ namespace Devart.Common.Entity
         throw new ArgumentNullException(name);
     }
 
-    public static void a(object value, string name)
-    {
-      AssertArgumentNotNull(value, name);
-    }
-
-    public static void b(string value, string name)
+    public static void AssertArgumentNotNullOrEmpty(string value, string name)
     {
       if (string.IsNullOrEmpty(value))
         throw new ArgumentException("The argument is null or empty.", name);

@@ -14,7 +14,7 @@ namespace Devart.Common.Entity
         public TokenProviderManifest(string token)
             : base(new Version(0, 0))
         {
-            ArgumentValidator.b(token, "token");
+            ArgumentValidator.AssertArgumentNotNullOrEmpty(token, "token");
             this.token = token;
         }
 
@@ -48,7 +48,7 @@ namespace Devart.Common.Entity
 
         protected ProviderManifestBase(Version version)
         {
-            ArgumentValidator.a(version, "version");
+            ArgumentValidator.AssertArgumentNotNull(version, "version");
 
             SetVersion(version);
         }
