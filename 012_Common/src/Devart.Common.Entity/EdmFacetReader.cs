@@ -90,7 +90,7 @@ namespace Devart.Common.Entity
         internal static bool IsFixedLength(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType)
         {
             System.Data.Entity.Core.Metadata.Edm.Facet facet;
-            return storeType.Facets.TryGetValue(FacetNameConstants.c, false, out facet) && (bool)facet.Value;
+            return storeType.Facets.TryGetValue(FacetNameConstants.Nullable, false, out facet) && (bool)facet.Value;
         }
 
         internal static bool TryGetMaxLength(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType, out int maximumLength)
@@ -100,7 +100,7 @@ namespace Devart.Common.Entity
                 maximumLength = 0;
                 return false;
             }
-            return EdmFacetReader.TryGetMaxLengthFacetValue(storeType, FacetNameConstants.b, out maximumLength);
+            return EdmFacetReader.TryGetMaxLengthFacetValue(storeType, FacetNameConstants.MaxLength, out maximumLength);
         }
 
         internal static bool TryGetUnicodeFlag(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType, out bool isUnicode)
@@ -110,7 +110,7 @@ namespace Devart.Common.Entity
                 isUnicode = false;
                 return false;
             }
-            return EdmFacetReader.TryGetBooleanFacetValue(storeType, FacetNameConstants.a, out isUnicode);
+            return EdmFacetReader.TryGetBooleanFacetValue(storeType, FacetNameConstants.FixedLength, out isUnicode);
         }
 
         internal static bool TryGetFixedLengthFlag(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType, out bool isFixedLength)
@@ -121,7 +121,7 @@ namespace Devart.Common.Entity
                 return false;
             }
 
-            return EdmFacetReader.TryGetBooleanFacetValue(storeType, FacetNameConstants.f, out isFixedLength);
+            return EdmFacetReader.TryGetBooleanFacetValue(storeType, FacetNameConstants.Unicode, out isFixedLength);
         }
 
         internal static bool TryGetPrecision(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType, out byte precision)
@@ -134,7 +134,7 @@ namespace Devart.Common.Entity
                 precision = 0;
                 return false;
             }
-            return EdmFacetReader.TryGetByteFacetValue(storeType, FacetNameConstants.d, out precision);
+            return EdmFacetReader.TryGetByteFacetValue(storeType, FacetNameConstants.Precision, out precision);
         }
 
         internal static bool TryGetScale(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType, out byte scale)
@@ -144,7 +144,7 @@ namespace Devart.Common.Entity
                 scale = 0;
                 return false;
             }
-            return EdmFacetReader.TryGetByteFacetValue(storeType, FacetNameConstants.e, out scale);
+            return EdmFacetReader.TryGetByteFacetValue(storeType, FacetNameConstants.Scale, out scale);
         }
 
         private static bool TryGetBooleanFacetValue(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType, string facetName, out bool value)
