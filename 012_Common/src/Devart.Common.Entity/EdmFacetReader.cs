@@ -87,7 +87,7 @@ namespace Devart.Common.Entity
             }
         }
 
-        internal static bool IsFixedLength(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType)
+        internal static bool IsNullable(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType)
         {
             System.Data.Entity.Core.Metadata.Edm.Facet facet;
             return storeType.Facets.TryGetValue(FacetNameConstants.Nullable, false, out facet) && (bool)facet.Value;
@@ -103,25 +103,25 @@ namespace Devart.Common.Entity
             return EdmFacetReader.TryGetMaxLengthFacetValue(storeType, FacetNameConstants.MaxLength, out maximumLength);
         }
 
-        internal static bool TryGetUnicodeFlag(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType, out bool isUnicode)
-        {
-            if (!IsPrimitiveKind(storeType, System.Data.Entity.Core.Metadata.Edm.PrimitiveTypeKind.String) && !IsPrimitiveKind(storeType, System.Data.Entity.Core.Metadata.Edm.PrimitiveTypeKind.Binary))
-            {
-                isUnicode = false;
-                return false;
-            }
-            return EdmFacetReader.TryGetBooleanFacetValue(storeType, FacetNameConstants.FixedLength, out isUnicode);
-        }
-
         internal static bool TryGetFixedLengthFlag(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType, out bool isFixedLength)
         {
-            if (!IsPrimitiveKind(storeType, System.Data.Entity.Core.Metadata.Edm.PrimitiveTypeKind.String))
+            if (!IsPrimitiveKind(storeType, System.Data.Entity.Core.Metadata.Edm.PrimitiveTypeKind.String) && !IsPrimitiveKind(storeType, System.Data.Entity.Core.Metadata.Edm.PrimitiveTypeKind.Binary))
             {
                 isFixedLength = false;
                 return false;
             }
+            return EdmFacetReader.TryGetBooleanFacetValue(storeType, FacetNameConstants.FixedLength, out isFixedLength);
+        }
 
-            return EdmFacetReader.TryGetBooleanFacetValue(storeType, FacetNameConstants.Unicode, out isFixedLength);
+        internal static bool TryGetUnicodeFlag(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType, out bool isUnicode)
+        {
+            if (!IsPrimitiveKind(storeType, System.Data.Entity.Core.Metadata.Edm.PrimitiveTypeKind.String))
+            {
+                isUnicode = false;
+                return false;
+            }
+
+            return EdmFacetReader.TryGetBooleanFacetValue(storeType, FacetNameConstants.Unicode, out isUnicode);
         }
 
         internal static bool TryGetPrecision(System.Data.Entity.Core.Metadata.Edm.TypeUsage storeType, out byte precision)
