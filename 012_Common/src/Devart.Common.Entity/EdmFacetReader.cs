@@ -38,7 +38,7 @@ namespace Devart.Common.Entity
 
         internal static bool IsBuiltInFunction(System.Data.Entity.Core.Metadata.Edm.EdmFunction function)
         {
-            return FunctionFlagReader.a(function);
+            return FunctionFlagReader.IsBuiltIn(function);
         }
 
         internal static bool HasAggregateAttribute(System.Data.Entity.Core.Metadata.Edm.EdmFunction function)

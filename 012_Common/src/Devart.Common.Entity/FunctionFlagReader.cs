@@ -4,7 +4,7 @@ namespace Devart.Common.Entity
 {
   internal static class FunctionFlagReader
   {
-    public static bool a(EdmFunction function)
+    public static bool IsBuiltIn(EdmFunction function)
     {
       return EdmFacetReader.HasBuiltInAttribute(function);
     }
