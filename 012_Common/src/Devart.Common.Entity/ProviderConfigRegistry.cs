@@ -22,7 +22,7 @@ namespace Devart.Common.Entity
             SetDatabaseConfig(new ProviderDatabaseConfig());
             SetFeatureConfig(new UpdateOptions());
 
-            GetDatabaseConfig().b(ProviderVersionInfo.d());
+            GetDatabaseConfig().SetUseUnversionedToken(ProviderVersionInfo.UsesUnversionedToken());
         }
 
         public static SqlSyntaxSettings GetSqlConfig()

@@ -1,16 +1,16 @@
 namespace Devart.Common.Entity
 {
-  // Database workarounds: d() tells whether the unversioned manifest token is used.
+  // Database workarounds: GetUseUnversionedToken() tells whether the unversioned manifest token is used.
   internal class ProviderDatabaseConfig
   {
     private bool unversionedToken;
 
-    public bool d()
+    public bool GetUseUnversionedToken()
     {
       return unversionedToken;
     }
 
-    public void b(bool value)
+    public void SetUseUnversionedToken(bool value)
     {
       unversionedToken = value;
     }
@@ -23,7 +23,7 @@ namespace Devart.Common.Entity
   internal static class ProviderVersionInfo
   {
     // The EF6 provider has one manifest token for every server version.
-    public static bool d()
+    public static bool UsesUnversionedToken()
     {
       return true;
     }

@@ -57,7 +57,7 @@ namespace Devart.Common.Entity
         {
             PrepareVersion(version);
 
-            if (ProviderConfigRegistry.GetDatabaseConfig().d())
+            if (ProviderConfigRegistry.GetDatabaseConfig().GetUseUnversionedToken())
                 return GetToken();
             return ResolveTokenForVersion(version);
         }
