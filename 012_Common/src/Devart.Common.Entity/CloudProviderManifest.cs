@@ -290,7 +290,7 @@ namespace Devart.Common.Entity
     /// <returns>Processed string.</returns>
     public override string EscapeLikeArgument(string text)
     {
-      if (ProviderConfigRegistry.GetTypeConfig().IsDefault())
+      if (ProviderConfigRegistry.GetTypeConfig().IsLikeEscapingDisabled())
       {
         return text;
       }

@@ -106,7 +106,7 @@ namespace Devart.Common.Entity
     private bool? triStateFlag;
 
     // The tri-state flag set to true turns LIKE argument escaping off.
-    public bool IsDefault()
+    public bool IsLikeEscapingDisabled()
     {
       return this.triStateFlag == true;
     }
