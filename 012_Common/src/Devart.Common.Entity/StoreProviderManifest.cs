@@ -132,7 +132,7 @@ namespace Devart.Common.Entity
             return '\\';
         }
 
-        protected new static XmlReader CreateUnsupportedTypeException(string assemblyName)
+        protected static XmlReader GetXmlReader(string assemblyName)
         {
             XmlReader manifestReader = CloudProviderManifest.CreateManifestReader(assemblyName + ".Entity.ProviderManifest.ProviderManifest.xml");
             TokenAttributeVisitor placeholderCheckingReader = new TokenAttributeVisitor(assemblyName);

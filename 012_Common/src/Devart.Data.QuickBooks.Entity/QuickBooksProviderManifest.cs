@@ -11,7 +11,7 @@ namespace Devart.Data.QuickBooks.Entity
     private const string ProviderNamespace = "Devart.Data.QuickBooks";
 
     public QuickBooksProviderManifest(string manifestToken)
-      : base(manifestToken, CreateUnsupportedTypeException(ProviderNamespace))
+      : base(manifestToken, GetXmlReader(ProviderNamespace))
     {
     }
 
