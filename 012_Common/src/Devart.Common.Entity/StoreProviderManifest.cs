@@ -135,15 +135,15 @@ namespace Devart.Common.Entity
         protected static XmlReader GetXmlReader(string assemblyName)
         {
             XmlReader manifestReader = CloudProviderManifest.CreateManifestReader(assemblyName + ".Entity.ProviderManifest.ProviderManifest.xml");
-            TokenAttributeVisitor placeholderCheckingReader = new TokenAttributeVisitor(assemblyName);
-            return placeholderCheckingReader.RewriteNamespace(manifestReader);
+            NamespaceManifestRewriter rewriter = new NamespaceManifestRewriter(assemblyName);
+            return rewriter.RewriteNamespace(manifestReader);
         }
 
-        protected class TokenAttributeVisitor : CloudProviderManifest.NamespaceRewriter
+        protected class NamespaceManifestRewriter : CloudProviderManifest.NamespaceRewriter
         {
             private string assemblyName;
 
-            public TokenAttributeVisitor(string assemblyName)
+            public NamespaceManifestRewriter(string assemblyName)
             {
                 this.assemblyName = assemblyName;
             }
