@@ -362,14 +362,14 @@ namespace Devart.Common.Entity
 
       dbTypeName = edmTypeUsage.EdmType.Name;
 
-      PrimitiveType pritiveType = edmTypeUsage.EdmType as PrimitiveType;
-      if (pritiveType == null)
+      PrimitiveType primitiveType = edmTypeUsage.EdmType as PrimitiveType;
+      if (primitiveType == null)
       {
         // Not a primitive type, but a named or row type
         return dbTypeName;
       }
 
-      PrimitiveTypeKind primitiveTypeKind = pritiveType.PrimitiveTypeKind;
+      PrimitiveTypeKind primitiveTypeKind = primitiveType.PrimitiveTypeKind;
 
       if (!String.IsNullOrEmpty(storeTypeNameHint))
         dbTypeName = storeTypeNameHint;
@@ -430,26 +430,26 @@ namespace Devart.Common.Entity
           break;
 
         case PrimitiveTypeKind.String:
-          Facet maxLProvider = null;
-          if (edmTypeUsage.Facets.TryGetValue(FacetNames.MaxLength, false, out maxLProvider))
+          Facet stringMaxLengthFacet = null;
+          if (edmTypeUsage.Facets.TryGetValue(FacetNames.MaxLength, false, out stringMaxLengthFacet))
           {
-            if (maxLProvider != null && !maxLProvider.Description.IsConstant)
+            if (stringMaxLengthFacet != null && !stringMaxLengthFacet.Description.IsConstant)
             {
               string maxLength;
-              if (!maxLProvider.IsUnbounded)
+              if (!stringMaxLengthFacet.IsUnbounded)
               {
-                maxLength = maxLProvider.Value.ToString();
+                maxLength = stringMaxLengthFacet.Value.ToString();
               }
               else
               {
-                int? maxLengthFacetValue = maxLProvider.Description.MaxValue;
+                int? maxLengthFacetValue = stringMaxLengthFacet.Description.MaxValue;
                 if (maxLengthFacetValue.HasValue)
                 {
                   maxLength = maxLengthFacetValue.Value.ToString(CultureInfo.InvariantCulture);
                 }
-                else if (maxLProvider.Description.DefaultValue != null)
+                else if (stringMaxLengthFacet.Description.DefaultValue != null)
                 {
-                  maxLength = maxLProvider.Description.DefaultValue.ToString();
+                  maxLength = stringMaxLengthFacet.Description.DefaultValue.ToString();
                 }
                 else
                 {
