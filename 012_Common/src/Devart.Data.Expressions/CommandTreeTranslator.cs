@@ -553,8 +553,8 @@ namespace Devart.Data.Expressions
 
       public override SqlNode Visit(DbDistinctExpression expression)
       {
-        SqlSelect select = (SqlSelect)VisitSubinput(expression.Argument, null);
-        select = (SqlSelect)VisitInput(select, expression.ExpressionKind);
+        SqlSelect select = VisitSubinput(expression.Argument, null);
+        select = VisitInput(select, expression.ExpressionKind);
         select.IsDistinct = true;
 
         return select;
@@ -583,7 +583,7 @@ namespace Devart.Data.Expressions
         DbGroupExpressionBinding input = expression.Input;
         SqlSelect result = VisitSubinput(input.Expression, input.VariableName);
         aliases.RegisterAlias(input.GroupVariableName, result);
-        result = (SqlSelect)VisitInput(result, expression.ExpressionKind);
+        result = VisitInput(result, expression.ExpressionKind);
 
         for (int i = 0; i < expression.Keys.Count; i++)
         {
@@ -628,7 +628,7 @@ namespace Devart.Data.Expressions
 
       public override SqlNode Visit(DbElementExpression expression)
       {
-        SqlSelect result = (SqlSelect)VisitSubinput(expression.Argument, null);
+        SqlSelect result = VisitSubinput(expression.Argument, null);
         RegisterInput(result);
         
         return result;
@@ -636,8 +636,8 @@ namespace Devart.Data.Expressions
 
       public override SqlNode Visit(DbLimitExpression expression)
       {
-        SqlSelect result = (SqlSelect)VisitSubinput(expression.Argument, null);
-        result = (SqlSelect)VisitInput(result, expression.ExpressionKind);
+        SqlSelect result = VisitSubinput(expression.Argument, null);
+        result = VisitInput(result, expression.ExpressionKind);
         SqlLimit limit = result.Limit ?? new SqlLimit();
         limit.Count = expression.Limit.Accept(this);
         result.Limit = limit;
