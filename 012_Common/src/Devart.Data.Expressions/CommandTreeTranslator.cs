@@ -55,7 +55,7 @@ namespace Devart.Data.Expressions
       private SqlInputAliasMap aliases;
       private Dictionary<SqlTable, DbScanExpression> tableAlias;
       private Dictionary<SqlInput, Dictionary<string, string>> renameMap;
-      private string[] txt;
+      private string[] path;
       private Dictionary<string, TypeUsage> paramtypes;
       private DefiningQueryParser parser;
 
@@ -64,7 +64,7 @@ namespace Devart.Data.Expressions
         aliases = new SqlInputAliasMap();
         tableAlias = new Dictionary<SqlTable, DbScanExpression>();
         renameMap = new Dictionary<SqlInput, Dictionary<string, string>>();
-        txt = new string[10];
+        path = new string[10];
         this.paramtypes = new Dictionary<string, TypeUsage>();
       }
 
@@ -151,7 +151,7 @@ namespace Devart.Data.Expressions
           aliases = null;
           tableAlias = null;
           renameMap = null;
-          txt = null;
+          path = null;
       }
 
       public override SqlNode Visit(DbExpression expression)
@@ -213,11 +213,11 @@ namespace Devart.Data.Expressions
       public override SqlNode Visit(DbConstantExpression expression)
       {
         PrimitiveTypeKind typeKind = ((PrimitiveType)expression.ResultType.EdmType).PrimitiveTypeKind;
-        SqlConstant constat = new SqlConstant();
-        constat.Value = expression.Value;
-        constat.ValueType = GetSqlType(typeKind);
+        SqlConstant constant = new SqlConstant();
+        constant.Value = expression.Value;
+        constant.ValueType = GetSqlType(typeKind);
 
-        return constat;
+        return constant;
       }
 
       /// <summary>
@@ -232,23 +232,23 @@ namespace Devart.Data.Expressions
           return column;
 
         // Obtain path
-        int txtIndex = -1;
+        int pathIndex = -1;
         DbExpression instance = expression.Instance;
         while (instance.ExpressionKind == DbExpressionKind.Property)
         {
           DbPropertyExpression propertyExpression = (DbPropertyExpression)instance;
-          txt[++txtIndex] = propertyExpression.Property.Name;
+          path[++pathIndex] = propertyExpression.Property.Name;
           instance = propertyExpression.Instance;
         }
         if (instance.ExpressionKind == DbExpressionKind.VariableReference)
-          txt[++txtIndex] = ((DbVariableReferenceExpression)instance).VariableName;
+          path[++pathIndex] = ((DbVariableReferenceExpression)instance).VariableName;
         else
           throw new InvalidOperationException();
 
-        if (txtIndex == 0)
+        if (pathIndex == 0)
         {
           // Resolve given alias immediately
-          SqlInput resolved = aliases.FindByAlias(txt[txtIndex]);
+          SqlInput resolved = aliases.FindByAlias(path[pathIndex]);
           if (resolved != null)
           {
             if (!resolved.Scoped && resolved.Type == SqlNodeType.Select)
@@ -266,17 +266,17 @@ namespace Devart.Data.Expressions
         {
           SqlSelect deffered = null;
           int defferedIndex = -1;
-          for (; txtIndex >= 0;)
+          for (; pathIndex >= 0;)
           {
-            SqlInput resolved = aliases.FindByAlias(txt[txtIndex]);
+            SqlInput resolved = aliases.FindByAlias(path[pathIndex]);
             if (resolved == null || !resolved.Scoped)
             {
               if (deffered == null && resolved != null && resolved.Type == SqlNodeType.Select)
               {
                 deffered = (SqlSelect)resolved;
-                defferedIndex = txtIndex;
+                defferedIndex = pathIndex;
               }
-              txtIndex--;
+              pathIndex--;
               continue;
             }
 
@@ -289,20 +289,20 @@ namespace Devart.Data.Expressions
 
             Dictionary<string, string> hash;
             // Rename only for internal select statements
-            if (resolved.Type == SqlNodeType.Select && txtIndex > 0 && renameMap.TryGetValue(resolved, out hash))
+            if (resolved.Type == SqlNodeType.Select && pathIndex > 0 && renameMap.TryGetValue(resolved, out hash))
             {
-              txtIndex--;
-              while (txtIndex >= 0)
+              pathIndex--;
+              while (pathIndex >= 0)
               {
                 // Rename column is renamed
-                string index = (txt[txtIndex] + column.Name).ToUpper();
+                string index = (path[pathIndex] + column.Name).ToUpper();
                 string newName;
                 if (hash.TryGetValue(index, out newName))
                 {
                   column.Name = newName;
                   break;
                 }
-                txtIndex--;
+                pathIndex--;
               }
               break;
             }
@@ -321,7 +321,7 @@ namespace Devart.Data.Expressions
               defferedIndex--;
               while (defferedIndex >= 0)
               {
-                string index = (txt[defferedIndex] + column.Name).ToUpper();
+                string index = (path[defferedIndex] + column.Name).ToUpper();
                 string newName;
                 if (hash.TryGetValue(index, out newName))
                 {
@@ -716,9 +716,9 @@ namespace Devart.Data.Expressions
         return select;
       }
 
-      private SqlInput VisitInputExpression(DbExpression expession, string alias)
+      private SqlInput VisitInputExpression(DbExpression expression, string alias)
       {
-        SqlInput input = (SqlInput)expession.Accept(this);
+        SqlInput input = (SqlInput)expression.Accept(this);
         input.Alias = alias;
         aliases.Register(input);
         return input;
