@@ -36,7 +36,7 @@ namespace Devart.Common.Entity
       SetSqlOptions(new ToggleOptions());
       SetValueOptions(new ConfigurationFlags());
 
-      GetSqlOptions().SecondOption = MigrationsEnvironment.IsConfigured();
+      GetSqlOptions().UseUnversionedToken = MigrationsEnvironment.IsConfigured();
     }
 
     public static SqlOperatorFormatter GetConnectionOptions()

@@ -28,7 +28,7 @@ internal abstract class ProviderVersionBase
   {
     ValidateVersion(version);
 
-    if (ProviderServices.GetSqlOptions().d())
+    if (ProviderServices.GetSqlOptions().UseUnversionedToken)
       return GetToken();
     else
       return ResolveToken(version);

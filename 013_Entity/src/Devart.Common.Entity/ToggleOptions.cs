@@ -5,10 +5,10 @@ namespace Devart.Common.Entity
   internal class ToggleOptions
   {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    private bool _firstOption;
+    private bool _useCaseInsensitiveNames;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    private bool _secondOption;
+    private bool _useUnversionedToken;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private bool _thirdOption;
@@ -18,22 +18,22 @@ namespace Devart.Common.Entity
 
     public ToggleOptions()
     {
-      FirstOption = false;
-      SecondOption = false;
+      UseCaseInsensitiveNames = false;
+      UseUnversionedToken = false;
       ThirdOption = false;
       FourthOption = false;
     }
 
-    public bool FirstOption
+    public bool UseCaseInsensitiveNames
     {
-      get { return _firstOption; }
-      set { _firstOption = value; }
+      get { return _useCaseInsensitiveNames; }
+      set { _useCaseInsensitiveNames = value; }
     }
 
-    public bool SecondOption
+    public bool UseUnversionedToken
     {
-      get { return _secondOption; }
-      set { _secondOption = value; }
+      get { return _useUnversionedToken; }
+      set { _useUnversionedToken = value; }
     }
 
     public bool ThirdOption
@@ -47,9 +47,5 @@ namespace Devart.Common.Entity
       get { return _fourthOption; }
       set { _fourthOption = value; }
     }
-
-    public bool d() => SecondOption;
-
-    public bool UseCaseInsensitiveNames => FirstOption;
   }
 }
