@@ -50,7 +50,7 @@ internal abstract class ProviderVersionBase
   {
     get
     {
-      if (ServerVersion.Major < 999)
+      if (ServerVersion.Major < MaxMajorVersion)
         return ServerVersion.ToString();
       else
         return string.Empty;
