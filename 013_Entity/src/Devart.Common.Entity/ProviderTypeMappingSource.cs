@@ -217,8 +217,8 @@ internal abstract partial class MappingSourceBase : Microsoft.EntityFrameworkCor
 
   private RelationalTypeMapping CreateMappingForStoreType(string storeType, Type clrType)
   {
-    int size = GetStoreTypeCode(storeType);
-    return CreateMapping(storeType, clrType, size);
+    int storeTypeCode = GetStoreTypeCode(storeType);
+    return CreateMapping(storeType, clrType, storeTypeCode);
   }
 
   internal BaseTypeMapping StringMapping
