@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
@@ -82,22 +83,22 @@ internal abstract class ProviderTypeMappingSource : MappingSourceBase
 
     switch (storeType)
     {
-      case ("string"): code = 16; break;
-      case ("int"): code = 11; break;
-      case ("long"): code = 12; break;
-      case ("short"): code = 10; break;
-      case ("byte"): code = 2; break;
-      case ("sbyte"): code = 14; break;
-      case ("decimal"): code = 7; break;
-      case ("double"): code = 8; break;
-      case ("single"): code = 15; break;
-      case ("time"): code = 17; break;
-      case ("date"): code = 5; break;
-      case ("datetime"): code = 6; break;
-      case ("datetimeoffset"): code = 27; break;
-      case ("guid"): code = 9; break;
-      case ("boolean"): code = 3; break;
-      case ("binary"): code = 1; break;
+      case ("string"): code = (int)DbType.String; break;
+      case ("int"): code = (int)DbType.Int32; break;
+      case ("long"): code = (int)DbType.Int64; break;
+      case ("short"): code = (int)DbType.Int16; break;
+      case ("byte"): code = (int)DbType.Byte; break;
+      case ("sbyte"): code = (int)DbType.SByte; break;
+      case ("decimal"): code = (int)DbType.Decimal; break;
+      case ("double"): code = (int)DbType.Double; break;
+      case ("single"): code = (int)DbType.Single; break;
+      case ("time"): code = (int)DbType.Time; break;
+      case ("date"): code = (int)DbType.Date; break;
+      case ("datetime"): code = (int)DbType.DateTime; break;
+      case ("datetimeoffset"): code = (int)DbType.DateTimeOffset; break;
+      case ("guid"): code = (int)DbType.Guid; break;
+      case ("boolean"): code = (int)DbType.Boolean; break;
+      case ("binary"): code = (int)DbType.Binary; break;
     default:
         throw new InvalidOperationException(string.Format("Unexpected store type '{0}'.", storeType));
     }
