@@ -26,7 +26,7 @@ namespace Devart.Common.Entity
     public override DbParameter CreateParameter(DbCommand command, string name, object value, bool? nullable = null)
     {
       DbParameter dbParameter = base.CreateParameter(command, name, value, nullable);
-      dbParameter.DbType = this.GetPrimitiveTypeKind();
+      dbParameter.DbType = this.GetDbType();
       return dbParameter;
     }
 
@@ -40,6 +40,6 @@ namespace Devart.Common.Entity
 
     protected override BaseTypeMapping CloneWithParameters(RelationalTypeMappingParameters parameters) => (BaseTypeMapping) new DbTypeMapping(parameters, this.PrimitiveTypeKind, this.DatabaseSpecificType);
 
-    public DbType GetPrimitiveTypeKind() => (DbType) this.DatabaseSpecificType;
+    public DbType GetDbType() => (DbType) this.DatabaseSpecificType;
   }
 }
