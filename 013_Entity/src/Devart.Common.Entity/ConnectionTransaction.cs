@@ -27,8 +27,8 @@ namespace Devart.Common.Entity
     public new void Dispose()
     {
       base.Dispose();
-      this.connectionAdapter = (SqlConnectionWrapper) null;
-      this.InternalTransaction = (DbTransaction) null;
+      this.connectionAdapter = null;
+      this.InternalTransaction = null;
     }
 
     protected override void Dispose(bool disposing)

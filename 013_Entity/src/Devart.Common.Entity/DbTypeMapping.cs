@@ -34,11 +34,11 @@ namespace Devart.Common.Entity
     {
     }
 
-    protected override BaseTypeMapping CloneWithStoreType(string storeType, int? size) => (BaseTypeMapping) new DbTypeMapping(this.Parameters.WithStoreTypeAndSize(storeType, size), this.PrimitiveTypeKind, this.DatabaseSpecificType);
+    protected override BaseTypeMapping CloneWithStoreType(string storeType, int? size) => new DbTypeMapping(this.Parameters.WithStoreTypeAndSize(storeType, size), this.PrimitiveTypeKind, this.DatabaseSpecificType);
 
-    protected override BaseTypeMapping CloneWithValueConverter(ValueConverter converter) => (BaseTypeMapping) new DbTypeMapping(this.Parameters.WithComposedConverter(converter), this.PrimitiveTypeKind, this.DatabaseSpecificType);
+    protected override BaseTypeMapping CloneWithValueConverter(ValueConverter converter) => new DbTypeMapping(this.Parameters.WithComposedConverter(converter), this.PrimitiveTypeKind, this.DatabaseSpecificType);
 
-    protected override BaseTypeMapping CloneWithParameters(RelationalTypeMappingParameters parameters) => (BaseTypeMapping) new DbTypeMapping(parameters, this.PrimitiveTypeKind, this.DatabaseSpecificType);
+    protected override BaseTypeMapping CloneWithParameters(RelationalTypeMappingParameters parameters) => new DbTypeMapping(parameters, this.PrimitiveTypeKind, this.DatabaseSpecificType);
 
     public DbType GetDbType() => (DbType) this.DatabaseSpecificType;
   }

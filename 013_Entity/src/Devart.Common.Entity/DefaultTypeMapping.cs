@@ -14,11 +14,11 @@ namespace Devart.Common.Entity
     {
     }
 
-    protected override BaseTypeMapping CloneWithParameters(RelationalTypeMappingParameters parameters) => (BaseTypeMapping) this;
+    protected override BaseTypeMapping CloneWithParameters(RelationalTypeMappingParameters parameters) => this;
 
-    protected override BaseTypeMapping CloneWithStoreType(string storeType, int? size) => (BaseTypeMapping) this;
+    protected override BaseTypeMapping CloneWithStoreType(string storeType, int? size) => this;
 
-    protected override BaseTypeMapping CloneWithValueConverter(ValueConverter converter) => (BaseTypeMapping) this;
+    protected override BaseTypeMapping CloneWithValueConverter(ValueConverter converter) => this;
 
     public override PrimitiveTypeKind GetPrimitiveTypeKind() => base.PrimitiveTypeKind;
 
@@ -29,7 +29,7 @@ namespace Devart.Common.Entity
       if (value != PrimitiveTypeKind.Enum && value != PrimitiveTypeKind.Dictionary)
       {
         Type type = ClrTypeHelper.ToClrType(value);
-        if (this.clrType == (Type) null || type != ClrTypeHelper.UnwrapNullable(this.clrType))
+        if (this.clrType == null || type != ClrTypeHelper.UnwrapNullable(this.clrType))
           this.clrType = type;
       }
       base.PrimitiveTypeKind = value;
