@@ -279,13 +279,13 @@ namespace Devart.Common.Entity
 
       while (this.Read())
       {
-        DataRow dataRow = ((DataTable)dataTable).NewRow();
+        DataRow dataRow = dataTable.NewRow();
         for (int ordinal = 0; ordinal < this.FieldCount; ordinal++)
         {
           object value = GetRawValue(ordinal);
           dataRow[ordinal] = value;
         }
-        ((DataTable)dataTable).Rows.Add(dataRow);
+        dataTable.Rows.Add(dataRow);
       }
     }
 

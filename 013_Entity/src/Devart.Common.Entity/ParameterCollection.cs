@@ -36,7 +36,7 @@ namespace Devart.Common.Entity
 
     public override bool Contains(string value)
     {
-      return this.parameters.Any(it => ((DbParameter)it).ParameterName == value);
+      return this.parameters.Any(it => it.ParameterName == value);
     }
 
     public override bool Contains(object value)
@@ -62,7 +62,7 @@ namespace Devart.Common.Entity
 
     protected override DbParameter GetParameter(string parameterName)
     {
-      return this.parameters.Single(it => ((DbParameter)it).ParameterName == parameterName);
+      return this.parameters.Single(it => it.ParameterName == parameterName);
     }
 
     protected override DbParameter GetParameter(int index)
@@ -72,7 +72,7 @@ namespace Devart.Common.Entity
 
     public override int IndexOf(string parameterName)
     {
-      return this.parameters.FindIndex(it => ((DbParameter)it).ParameterName == parameterName);
+      return this.parameters.FindIndex(it => it.ParameterName == parameterName);
     }
 
     public override int IndexOf(object value)
@@ -120,13 +120,13 @@ namespace Devart.Common.Entity
 
     protected override void SetParameter(string parameterName, DbParameter value)
     {
-      var parameter = (DbParameterBase)(object)value;
+      var parameter = (DbParameterBase)value;
       this.parameters[this.IndexOf(parameterName)] = parameter;
     }
 
     protected override void SetParameter(int index, DbParameter value)
     {
-      var parameter = (DbParameterBase)(object)value;
+      var parameter = (DbParameterBase)value;
       this.parameters[index] = parameter;
     }
 

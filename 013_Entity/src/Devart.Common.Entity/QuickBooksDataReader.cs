@@ -12,7 +12,7 @@ namespace Devart.Common.Entity
   internal class QuickBooksDataReader : MappedDataReaderBase
   {
     public QuickBooksDataReader(DbDataReader reader)
-      : base(reader, (List<IPrimitiveTypeMapping>)null)
+      : base(reader, null)
     {
     }
 

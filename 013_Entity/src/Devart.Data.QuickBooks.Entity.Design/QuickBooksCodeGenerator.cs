@@ -27,8 +27,8 @@ namespace Devart.Data.QuickBooks.Entity.Design
           ? new object[] {connectionString}
           : new object[2]
           {
-            (object) connectionString,
-            (object) new NestedClosureCodeFragment("x", providerOptions)
+            connectionString,
+            new NestedClosureCodeFragment("x", providerOptions)
           });
     }
   }

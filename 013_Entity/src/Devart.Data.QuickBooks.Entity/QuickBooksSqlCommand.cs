@@ -55,7 +55,7 @@ namespace Devart.Data.QuickBooks.Entity
       result.CommandTimeout = CommandTimeout;
 
       foreach (QuickBooksParameter parameter in Parameters)
-        result.Parameters.Add((QuickBooksParameter)((ICloneable)parameter).Clone());
+        result.Parameters.Add((QuickBooksParameter)parameter.Clone());
 
       return result;
     }
