@@ -26,10 +26,7 @@ namespace Devart.Common.Entity
     
     protected override async Task ConsumeAsync(RelationalDataReader reader, CancellationToken cancellationToken = default(CancellationToken))
     {
-      Task result;
-     
-      result = base.ConsumeAsync(reader, cancellationToken);
-      await result.ConfigureAwait(false);
+      await base.ConsumeAsync(reader, cancellationToken).ConfigureAwait(false);
       this.CheckConcurrency(reader);
     }
       

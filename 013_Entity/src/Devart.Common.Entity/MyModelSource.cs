@@ -13,8 +13,7 @@ namespace Devart.Common.Entity
 
     public override IModel GetModel(DbContext context, IConventionSetBuilder conventionSetBuilder)
     {
-      var result = base.GetModel(context, conventionSetBuilder);
-      return result;
+      return base.GetModel(context, conventionSetBuilder);
     }
   }
 }
