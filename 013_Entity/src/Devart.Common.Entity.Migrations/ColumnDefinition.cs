@@ -127,7 +127,7 @@ namespace Devart.Common.Entity.Migrations
       return this.maxLength;
     }
 
-    public void SetIsNullable(int? value)
+    public void SetMaxLength(int? value)
     {
       this.maxLength = value;
     }
