@@ -26,7 +26,7 @@ namespace Devart.Common.Entity
         throw new InvalidOperationException("No connection or connection string.");
     }
     [SuppressMessage("Microsoft.Design", "CA1031")]
-    public ProviderVersionBase GetOptions2()
+    public ProviderVersionBase GetOptions()
     {
       try
       {
@@ -43,7 +43,7 @@ namespace Devart.Common.Entity
     }
     ProviderVersionBase IConnectionOptions.GetOptions()
     {
-      return this.GetOptions2();
+      return this.GetOptions();
     }
     private ProviderVersionBase CreateCurrentOptions()
     {
