@@ -104,14 +104,14 @@ namespace Devart.Common.Entity.Design
             if(tablesDictionary.TryGetValue(table, out databaseTable) &&
               tablesDictionary.TryGetValue(pkTable, out databaseRefTable))
             {
-              string key3 = table + "." + fkName;
+              string qualifiedForeignKeyName = table + "." + fkName;
               DatabaseForeignKey foreignKey;
-              foreignKeyDictionary.TryGetValue(key3, out foreignKey);
+              foreignKeyDictionary.TryGetValue(qualifiedForeignKeyName, out foreignKey);
               if(foreignKey == null)
               {
                 var fkDeleteAction = reader.IsDBNull(6) ? null : reader.GetValue(6);
                 foreignKey = AddForeignKey(databaseTable, databaseRefTable, fkName, fkDeleteAction);
-                foreignKeyDictionary.Add(key3, foreignKey);
+                foreignKeyDictionary.Add(qualifiedForeignKeyName, foreignKey);
               }
 
               string column = reader.GetString(2);
@@ -151,14 +151,14 @@ namespace Devart.Common.Entity.Design
             if(!tablesDictionary.TryGetValue(table, out databaseTable))
               continue;
 
-            string key2 = table + "." + indexName;
+            string qualifiedIndexName = table + "." + indexName;
             DatabaseIndex index;
-            indexDictionary.TryGetValue(key2, out index);
+            indexDictionary.TryGetValue(qualifiedIndexName, out index);
             if(index == null)
             {
               var isUnique = reader.IsDBNull(4) ? null : reader.GetValue(4);
               index = AddIndex(databaseTable, indexName, isUnique);
-              indexDictionary.Add(key2, index);
+              indexDictionary.Add(qualifiedIndexName, index);
             }
 
             string column = reader.GetString(2);

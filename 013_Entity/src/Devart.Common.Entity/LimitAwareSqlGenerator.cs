@@ -78,12 +78,12 @@ namespace Devart.Common.Entity
           Sql.Append("'").Append(value).Append("'");
         break;
         case PrimitiveTypeKind.Int64:
-          long intValue = (long)constantExpression.Value;
-          Sql.Append(intValue.ToString(CultureInfo.InvariantCulture));
+          long longValue = (long)constantExpression.Value;
+          Sql.Append(longValue.ToString(CultureInfo.InvariantCulture));
         break;
         case PrimitiveTypeKind.Int32:
-          int intValue2 = (int)constantExpression.Value;
-          Sql.Append(intValue2.ToString(CultureInfo.InvariantCulture));
+          int intValue = (int)constantExpression.Value;
+          Sql.Append(intValue.ToString(CultureInfo.InvariantCulture));
         break;
         case PrimitiveTypeKind.Int16:
           short shortValue = (short)constantExpression.Value;

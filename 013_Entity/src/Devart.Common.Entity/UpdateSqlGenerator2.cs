@@ -93,22 +93,22 @@ namespace Devart.Common.Entity
 
       if (commandStringBuilder.Length > Environment.NewLine.Length)
       {
-        var flag = true;
+        var endsWithNewLine = true;
 
         for (var i = 0; i < Environment.NewLine.Length; i++)
         {
-          var a = Environment.NewLine[i];
-          var b = commandStringBuilder[commandStringBuilder.Length - Environment.NewLine.Length + i];
+          var newLineChar = Environment.NewLine[i];
+          var commandChar = commandStringBuilder[commandStringBuilder.Length - Environment.NewLine.Length + i];
 
-          if (a != b)
+          if (newLineChar != commandChar)
           {
-            flag = false;
+            endsWithNewLine = false;
 
             break;
           }
         }
 
-        if (flag)
+        if (endsWithNewLine)
           commandStringBuilder.Length -= Environment.NewLine.Length;
       }
 
