@@ -21,11 +21,4 @@ namespace Devart.Common.Entity
 
     protected abstract BaseTypeMapping CloneWithValueConverter(ValueConverter converter);
   }
-
-  internal abstract partial class MappingSourceBase
-  {
-    private BaseTypeMapping stringMapping;
-
-    protected abstract BaseTypeMapping CreateMapping(string storeType, System.Type clrType, int dbType);
-  }
 }
