@@ -536,29 +536,29 @@ internal abstract partial class MappingSourceBase : Microsoft.EntityFrameworkCor
             int endPos = storeTypeName.Length - 1;
             if (parseArguments)
             {
-              string s = storeTypeName.Substring(openPos + 1, closePos - openPos - 1).Trim();
+              string arguments = storeTypeName.Substring(openPos + 1, closePos - openPos - 1).Trim();
               if (parseScale)
               {
-                int commaPos = s.IndexOf(",");
-                if (commaPos > 0 && commaPos < s.Length - 1)
+                int commaPos = arguments.IndexOf(",");
+                if (commaPos > 0 && commaPos < arguments.Length - 1)
                 {
-                  string s1 = s.Substring(0, commaPos).Trim();
-                  string s2 = s.Substring(commaPos + 1).Trim();
-                  int p;
-                  if (int.TryParse(s1, out p))
-                    size = p;
-                  if (int.TryParse(s2, out p))
-                    scale = p;
+                  string sizeText = arguments.Substring(0, commaPos).Trim();
+                  string scaleText = arguments.Substring(commaPos + 1).Trim();
+                  int number;
+                  if (int.TryParse(sizeText, out number))
+                    size = number;
+                  if (int.TryParse(scaleText, out number))
+                    scale = number;
                 }
               }
               if (size is null)
               {
-                if (s.EndsWith("char"))
-                  s = s.Substring(0, s.Length - "char".Length).Trim();
+                if (arguments.EndsWith("char"))
+                  arguments = arguments.Substring(0, arguments.Length - "char".Length).Trim();
 
-                int result;
-                if (int.TryParse(s, out result))
-                  size = result;
+                int parsedSize;
+                if (int.TryParse(arguments, out parsedSize))
+                  size = parsedSize;
               }
             }
 
@@ -573,10 +573,10 @@ internal abstract partial class MappingSourceBase : Microsoft.EntityFrameworkCor
                   int secondClosePos = storeTypeName.IndexOf(")", secondOpenPos);
                   if (secondClosePos > secondOpenPos)
                   {
-                    string t = storeTypeName.Substring(secondOpenPos + 1, secondClosePos - secondOpenPos - 1).Trim();
-                    int result2;
-                    if (int.TryParse(t, out result2))
-                      scale = result2;
+                    string trailingScaleText = storeTypeName.Substring(secondOpenPos + 1, secondClosePos - secondOpenPos - 1).Trim();
+                    int trailingScale;
+                    if (int.TryParse(trailingScaleText, out trailingScale))
+                      scale = trailingScale;
                   }
                 }
               }
