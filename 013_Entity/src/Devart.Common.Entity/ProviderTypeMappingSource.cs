@@ -438,17 +438,17 @@ internal abstract partial class MappingSourceBase : Microsoft.EntityFrameworkCor
 
   private BaseTypeMapping FindPrimitiveMapping(IPrimitiveTypeMapping mapping, PrimitiveTypeKind kind, int size)
   {
-    var dbType = StoreTypeMappings.Values.Cast<BaseTypeMapping>()
+    var typeMapping = StoreTypeMappings.Values.Cast<BaseTypeMapping>()
       .Where(x => x.PrimitiveTypeKind == kind && x.DatabaseSpecificType == size)
       .FirstOrDefault();
 
-    if (dbType == null)
+    if (typeMapping == null)
     {
-      var t = ClrTypeHelper.ToClrType(kind);
-      dbType = GetMappingForType(t);
+      var clrType = ClrTypeHelper.ToClrType(kind);
+      typeMapping = GetMappingForType(clrType);
     }
 
-    return dbType;
+    return typeMapping;
   }
 
   public override RelationalTypeMapping FindMapping(Type type, string storeTypeName,
