@@ -65,33 +65,33 @@ namespace Devart.Common.Entity
 
     public virtual string BuildFilter(string? schemaNameFilter, string? tableNameFilter)
     {
-      System.Text.StringBuilder b = new System.Text.StringBuilder();
+      System.Text.StringBuilder builder = new System.Text.StringBuilder();
 
       bool firstItem = true;
       List<string> keyList = new List<string>(tablesBySchema.Keys);
       bool addBrackets = keyList.Count > 1;
       if (addBrackets)
-        b.Append("(");
+        builder.Append("(");
 
       foreach(string schema in keyList)
       {
         if (firstItem)
           firstItem = false;
         else
-          b.Append("\n    OR ");
-        b.Append("(");
+          builder.Append("\n    OR ");
+        builder.Append("(");
         if(includeSchema)
         {
           if (schema == CurrentSchemaMarker)
-            b.AppendFormat("{0} = {1}", schemaNameFilter, GetSchemaName());
+            builder.AppendFormat("{0} = {1}", schemaNameFilter, GetSchemaName());
           else
           {
             string value = EscapeLiteral(FormatIdentifier(schema));
-            b.AppendFormat("{0} = '{1}'", schemaNameFilter, value);
+            builder.AppendFormat("{0} = '{1}'", schemaNameFilter, value);
           }
 
           if (tableNameFilter != null) 
-            b.Append(" AND ");
+            builder.Append(" AND ");
         }
         if (tableNameFilter != null)
         {
@@ -100,11 +100,11 @@ namespace Devart.Common.Entity
           {
             string value = valueList[0];
             string newValue = EscapeLiteral(FormatIdentifier(value));
-            b.AppendFormat("{0} = '{1}'", tableNameFilter, newValue);
+            builder.AppendFormat("{0} = '{1}'", tableNameFilter, newValue);
           }
           else
           {
-            b.AppendFormat("{0} IN (", tableNameFilter);
+            builder.AppendFormat("{0} IN (", tableNameFilter);
             bool firstValue = true;
             foreach (string value in valueList)
             {
@@ -112,21 +112,21 @@ namespace Devart.Common.Entity
               if (firstValue)
                 firstValue = false;
               else
-                b.Append(ProviderServices.GetConnectionOptions().FilterListSeparator);
+                builder.Append(ProviderServices.GetConnectionOptions().FilterListSeparator);
 
-              b.AppendFormat("'{0}'", newValue);
+              builder.AppendFormat("'{0}'", newValue);
             }
 
-            b.Append(")");
+            builder.Append(")");
           }
         }
-        b.Append(")");
+        builder.Append(")");
       }
 
       if (addBrackets)
-        b.Append(")");
+        builder.Append(")");
 
-      return b.ToString();
+      return builder.ToString();
     }
 
     private static string? EscapeLiteral(string? value)
