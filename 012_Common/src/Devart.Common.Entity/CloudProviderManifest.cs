@@ -503,15 +503,15 @@ namespace Devart.Common.Entity
 
     #endregion SqlSchema
 
-    internal virtual int GetDefaultLength(string datatype)
+    internal virtual int GetStoreTypeCode(string datatype)
     {
       return 0;
     }
 
-    internal virtual int GetStoreTypeLength(string datatype, out Data.PrimitiveTypeKind maxLengthType)
+    internal virtual int GetStoreTypeCodeWithKind(string datatype, out Data.PrimitiveTypeKind kind)
     {
-      maxLengthType = Data.PrimitiveTypeKind.Default;
-      return GetDefaultLength(datatype);
+      kind = Data.PrimitiveTypeKind.Default;
+      return GetStoreTypeCode(datatype);
     }
 
     protected static NotSupportedException CreateUnsupportedTypeException(string typeName)

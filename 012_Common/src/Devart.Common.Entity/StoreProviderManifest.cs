@@ -167,7 +167,7 @@ namespace Devart.Common.Entity
             schemaElement.Attributes["Namespace"].Value = String.Format(CultureInfo.InvariantCulture, "{0} provider", NamespaceName);
         }
 
-        internal override int GetDefaultLength(string edmTypeName)
+        internal override int GetStoreTypeCode(string edmTypeName)
         {
             int ret;
 
