@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Metadata.Edm;
 using System.Data.Entity.Core;
@@ -174,52 +175,52 @@ namespace Devart.Common.Entity
             switch (edmTypeName)
             {
                 case "string":
-                    ret = 16;
+                    ret = (int)DbType.String;
                     break;
                 case "int":
-                    ret = 11;
+                    ret = (int)DbType.Int32;
                     break;
                 case "long":
-                    ret = 12;
+                    ret = (int)DbType.Int64;
                     break;
                 case "short":
-                    ret = 10;
+                    ret = (int)DbType.Int16;
                     break;
                 case "byte":
-                    ret = 2;
+                    ret = (int)DbType.Byte;
                     break;
                 case "sbyte":
-                    ret = 14;
+                    ret = (int)DbType.SByte;
                     break;
                 case "decimal":
-                    ret = 7;
+                    ret = (int)DbType.Decimal;
                     break;
                 case "double":
-                    ret = 8;
+                    ret = (int)DbType.Double;
                     break;
                 case "single":
-                    ret = 15;
+                    ret = (int)DbType.Single;
                     break;
                 case "time":
-                    ret = 17;
+                    ret = (int)DbType.Time;
                     break;
                 case "date":
-                    ret = 5;
+                    ret = (int)DbType.Date;
                     break;
                 case "datetime":
-                    ret = 6;
+                    ret = (int)DbType.DateTime;
                     break;
                 case "datetimeoffset":
-                    ret = 27;
+                    ret = (int)DbType.DateTimeOffset;
                     break;
                 case "guid":
-                    ret = 9;
+                    ret = (int)DbType.Guid;
                     break;
                 case "boolean":
-                    ret = 3;
+                    ret = (int)DbType.Boolean;
                     break;
                 case "binary":
-                    ret = 1;
+                    ret = (int)DbType.Binary;
                     break;
                 default:
                     throw new InvalidOperationException(String.Format(CultureInfo.InvariantCulture, "Unexpected store type '{0}'.", edmTypeName));
