@@ -18,7 +18,7 @@ namespace Devart.Data.QuickBooks
 			preferences.SetInsertable(false);
 			AddIdFields(preferences);
 
-			var idField = (FieldDescriptor)(object)preferences.FindColumn("Id");
+			var idField = (FieldDescriptor)preferences.FindColumn("Id");
 			idField.SetFilterable(false);
 			idField.SetSortable(false);
 
@@ -164,7 +164,7 @@ namespace Devart.Data.QuickBooks
 		{
 			FieldDescriptor field;
 
-			field = (FieldDescriptor)(object)table.GetOrCreateColumn("Id");
+			field = (FieldDescriptor)table.GetOrCreateColumn("Id");
 			field.ApiName = "Id";
 			((IEnumValueSource)field).SetNativeType((int)NativeType.String);
 			((IEnumValueSource)field).SetDbType(ToDbType(NativeType.String));
@@ -177,7 +177,7 @@ namespace Devart.Data.QuickBooks
 
 			if (addSyncToken)
 			{
-				field = (FieldDescriptor)(object)table.GetOrCreateColumn("SyncToken");
+				field = (FieldDescriptor)table.GetOrCreateColumn("SyncToken");
 				field.ApiName = "SyncToken";
 				((IEnumValueSource)field).SetNativeType((int)NativeType.String);
 				((IEnumValueSource)field).SetDbType(ToDbType(NativeType.String));
@@ -193,7 +193,7 @@ namespace Devart.Data.QuickBooks
 
 		private void AddMetaDataFields(RecurringTransactionTable table)
 		{
-			var field = (FieldDescriptor)(object)table.GetOrCreateColumn("MetaData_CreateTime");
+			var field = (FieldDescriptor)table.GetOrCreateColumn("MetaData_CreateTime");
 			field.ApiName = "MetaData.CreateTime";
 			field.ParentFieldName = "MetaData";
 			field.ChildFieldName = "CreateTime";
@@ -203,7 +203,7 @@ namespace Devart.Data.QuickBooks
 			field.SetInsertable(false);
 			field.SetUpdatable(false);
 
-			field = (FieldDescriptor)(object)table.GetOrCreateColumn("MetaData_LastUpdatedTime");
+			field = (FieldDescriptor)table.GetOrCreateColumn("MetaData_LastUpdatedTime");
 			field.ApiName = "*";
 			field.ParentFieldName = "MetaData";
 			field.ChildFieldName = "LastUpdatedTime";
@@ -216,7 +216,7 @@ namespace Devart.Data.QuickBooks
 
 		private FieldDescriptor AddActiveField(RecurringTransactionTable table)
 		{
-			var field = (FieldDescriptor)(object)table.GetOrCreateColumn("Active");
+			var field = (FieldDescriptor)table.GetOrCreateColumn("Active");
 			field.ApiName = "Active";
 			((IEnumValueSource)field).SetNativeType((int)NativeType.Boolean);
 			((IEnumValueSource)field).SetDbType(ToDbType(NativeType.Boolean));
@@ -257,7 +257,7 @@ namespace Devart.Data.QuickBooks
 
 		private FieldDescriptor AddField(RecurringTransactionTable table, string fieldName, string apiName, string parentFieldName, string childFieldName, NativeType nativeType, bool isRequired, bool isReadOnly, bool isFilterable, bool isSortable, int size = 0)
 		{
-			var field = (FieldDescriptor)(object)table.GetOrCreateColumn(fieldName);
+			var field = (FieldDescriptor)table.GetOrCreateColumn(fieldName);
 			field.ApiName = apiName;
 			field.SetArray(nativeType == NativeType.Array);
 			field.ParentFieldName = parentFieldName;
