@@ -166,27 +166,27 @@ namespace Devart.Data.QuickBooks
 
 			field = (FieldDescriptor)table.GetOrCreateColumn("Id");
 			field.ApiName = "Id";
-			((IEnumValueSource)field).SetNativeType((int)NativeType.String);
-			((IEnumValueSource)field).SetDbType(ToDbType(NativeType.String));
+			field.SetNativeType((int)NativeType.String);
+			field.SetDbType(ToDbType(NativeType.String));
 			field.SetPseudoKey(true);
 			field.SetKey(true);
 			field.SetInsertable(false);
 			field.SetUpdatable(false);
-			((IEnumValueSource)field).SetSize(36);
+			field.SetSize(36);
 			field.SetDefaultValue("0");
 
 			if (addSyncToken)
 			{
 				field = (FieldDescriptor)table.GetOrCreateColumn("SyncToken");
 				field.ApiName = "SyncToken";
-				((IEnumValueSource)field).SetNativeType((int)NativeType.String);
-				((IEnumValueSource)field).SetDbType(ToDbType(NativeType.String));
+				field.SetNativeType((int)NativeType.String);
+				field.SetDbType(ToDbType(NativeType.String));
 				field.SetRequired(false);
 				field.SetSortable(false);
 				field.SetFilterable(false);
 				field.SetInsertable(false);
 				field.SetUpdatable(false);
-				((IEnumValueSource)field).SetSize(20);
+				field.SetSize(20);
 				field.SetDefaultValue("0");
 			}
 		}
@@ -198,8 +198,8 @@ namespace Devart.Data.QuickBooks
 			field.ParentFieldName = "MetaData";
 			field.ChildFieldName = "CreateTime";
 			field.ParentNodes = new[] { "MetaData" };
-			((IEnumValueSource)field).SetNativeType((int)NativeType.Datetime);
-			((IEnumValueSource)field).SetDbType(ToDbType(NativeType.Datetime));
+			field.SetNativeType((int)NativeType.Datetime);
+			field.SetDbType(ToDbType(NativeType.Datetime));
 			field.SetInsertable(false);
 			field.SetUpdatable(false);
 
@@ -208,8 +208,8 @@ namespace Devart.Data.QuickBooks
 			field.ParentFieldName = "MetaData";
 			field.ChildFieldName = "LastUpdatedTime";
 			field.ParentNodes = new[] { "MetaData" };
-			((IEnumValueSource)field).SetNativeType((int)NativeType.Datetime);
-			((IEnumValueSource)field).SetDbType(ToDbType(NativeType.Datetime));
+			field.SetNativeType((int)NativeType.Datetime);
+			field.SetDbType(ToDbType(NativeType.Datetime));
 			field.SetInsertable(false);
 			field.SetUpdatable(false);
 		}
@@ -218,8 +218,8 @@ namespace Devart.Data.QuickBooks
 		{
 			var field = (FieldDescriptor)table.GetOrCreateColumn("Active");
 			field.ApiName = "Active";
-			((IEnumValueSource)field).SetNativeType((int)NativeType.Boolean);
-			((IEnumValueSource)field).SetDbType(ToDbType(NativeType.Boolean));
+			field.SetNativeType((int)NativeType.Boolean);
+			field.SetDbType(ToDbType(NativeType.Boolean));
 			field.SetInsertable(false);
 			field.SetUpdatable(true);
 			field.SetRequired(false);
@@ -264,28 +264,28 @@ namespace Devart.Data.QuickBooks
 			field.ChildFieldName = childFieldName;
 			if (!string.IsNullOrEmpty(parentFieldName))
 				field.ParentNodes = parentFieldName.Split('.');
-			((IEnumValueSource)field).SetNativeType((int)nativeType);
-			((IEnumValueSource)field).SetDbType(ToDbType(nativeType));
+			field.SetNativeType((int)nativeType);
+			field.SetDbType(ToDbType(nativeType));
 			field.SetRequired(isRequired);
 			field.SetNullable(!field.IsRequired() && !field.IsArray());
 			field.SetInsertable(!isReadOnly | isRequired);
 			field.SetUpdatable(!isReadOnly);
 			field.SetFilterable(isFilterable);
 			field.SetSortable(isSortable);
-			((IEnumValueSource)field).SetSize(size);
+			field.SetSize(size);
 			if (field.GetDbType() == DbType.Decimal)
 			{
-				((IEnumValueSource)field).SetScale(4);
-				((IEnumValueSource)field).SetPrecision(22);
+				field.SetScale(4);
+				field.SetPrecision(22);
 			}
 			if (field.GetSize() == 0)
 			{
 				if (field.GetNativeType() == (int)NativeType.Reference)
-					((IEnumValueSource)field).SetSize(36);
+					field.SetSize(36);
 				else if (field.GetNativeType() == (int)NativeType.Attr)
-					((IEnumValueSource)field).SetSize(500);
+					field.SetSize(500);
 				else if (field.GetNativeType() == (int)NativeType.Array)
-					((IEnumValueSource)field).SetSize(Int32.MaxValue);
+					field.SetSize(Int32.MaxValue);
 			}
 
 			return field;
