@@ -405,7 +405,7 @@ namespace Devart.Data.QuickBooks
 							var mitem = item;
 							if (_columns.Find(delegate(FieldDescriptor q)
 							{
-								return q.GetColumnName() == ((ColumnNameInfo)mitem).GetName();
+								return q.GetColumnName() == mitem.GetName();
 							}) == null)
 								_columns.Add((FieldDescriptor)mitem);
 						}

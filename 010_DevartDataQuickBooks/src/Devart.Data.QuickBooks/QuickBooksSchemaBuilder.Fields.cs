@@ -99,7 +99,7 @@ namespace Devart.Data.QuickBooks
 
 			AddField(linkedTxn, "TxnId", "*", "", "", NativeType.String, true, false, false, false, 36);
 			var txnType = AddField(linkedTxn, "TxnType", "*", "", "", NativeType.Enum, true, false, false, false);
-			SetEnumValues((IEnumValueSource)txnType, "APCreditCard,ARRefundCreditCard,Bill,BillPaymentCheck,BuildAssembly,CarryOver,CashPurchase,Charge,Check,CreditMemo,Deposit,EFPLiabilityCheck,EFTBillPayment,EFTRefund,Estimate,InventoryAdjustment,InventoryTransfer,Invoice,ItemReceipt,JournalEntry,LiabilityAdjustment,Paycheck,PayrollLiabilityCheck,Purchase,PurchaseOrder,PriorPayment,ReceivePayment,RefundCheck,RefundReceipt,SalesOrder,SalesReceipt,SalesTaxPaymentCheck,Transfer,TimeActivity,VendorCredit,YTDAdjustment");
+			SetEnumValues(txnType, "APCreditCard,ARRefundCreditCard,Bill,BillPaymentCheck,BuildAssembly,CarryOver,CashPurchase,Charge,Check,CreditMemo,Deposit,EFPLiabilityCheck,EFTBillPayment,EFTRefund,Estimate,InventoryAdjustment,InventoryTransfer,Invoice,ItemReceipt,JournalEntry,LiabilityAdjustment,Paycheck,PayrollLiabilityCheck,Purchase,PurchaseOrder,PriorPayment,ReceivePayment,RefundCheck,RefundReceipt,SalesOrder,SalesReceipt,SalesTaxPaymentCheck,Transfer,TimeActivity,VendorCredit,YTDAdjustment");
 			AddField(linkedTxn, "TxnLineId", "*", "", "", NativeType.String, false, false, false, false, 36);
 		}
 
@@ -303,8 +303,8 @@ namespace Devart.Data.QuickBooks
 
 			foreach (ColumnMetadata keyField in entity.GetColumns())
 			{
-				string keyFieldName = ((ColumnNameInfo)keyField).GetName();
-				if (((ColumnTypeInfo)keyField).GetNativeType() == (int)NativeType.Reference && keyFieldName.EndsWith("RefId") && !keyFieldName.Contains("_") || keyFieldName == fieldName)
+				string keyFieldName = keyField.GetName();
+				if (keyField.GetNativeType() == (int)NativeType.Reference && keyFieldName.EndsWith("RefId") && !keyFieldName.Contains("_") || keyFieldName == fieldName)
 				{
 					if (keyFieldName == "CurrencyRefId")
 						continue;
@@ -365,7 +365,7 @@ namespace Devart.Data.QuickBooks
 			foreach (EntitySchema srctable in metaData.GetSchemas())
 			{
 				if (srctable.GetName() == table.GetName())
-					keyFields = ((IEnumerable<ColumnMetadata>)srctable.GetColumns()).Where(c => ((ColumnNameInfo)c).GetName() == "ParentRefId").ToArray();
+					keyFields = srctable.GetColumns().Where(c => c.GetName() == "ParentRefId").ToArray();
 				else
 				{
 					if (srctable.GetName().EndsWith("LineItem"))
@@ -373,11 +373,11 @@ namespace Devart.Data.QuickBooks
 					else
 						desc = "";
 					if (desc != "")
-						keyFields = ((IEnumerable<ColumnMetadata>)srctable.GetColumns()).Where(c => ((ColumnNameInfo)c).GetName() == desc).ToArray();
+						keyFields = srctable.GetColumns().Where(c => c.GetName() == desc).ToArray();
 					else if (table.GetName() == "Account" || table.GetName() == "Term")
-						keyFields = ((IEnumerable<ColumnMetadata>)srctable.GetColumns()).Where(c => ((ColumnNameInfo)c).GetName().EndsWith(descId)).ToArray();
+						keyFields = srctable.GetColumns().Where(c => c.GetName().EndsWith(descId)).ToArray();
 					else
-						keyFields = ((IEnumerable<ColumnMetadata>)srctable.GetColumns()).Where(c => ((ColumnNameInfo)c).GetName() == descId).ToArray();
+						keyFields = srctable.GetColumns().Where(c => c.GetName() == descId).ToArray();
 				}
 				if (keyFields != null && keyFields.Length > 0)
 					foreach (ColumnMetadata keyField in keyFields)
@@ -385,7 +385,7 @@ namespace Devart.Data.QuickBooks
 						KeyPair keypair = table.AddChildRelation(srctable.GetName());
 						keypair.SetKeyField(table.FindColumn("Id"));
 						keypair.SetReferencedTable(srctable.GetName());
-						keypair.SetReferencedField(((ColumnNameInfo)keyField).GetName());
+						keypair.SetReferencedField(keyField.GetName());
 					}
 			}
 		}
@@ -401,7 +401,7 @@ namespace Devart.Data.QuickBooks
 					customField.ApiName = item.Value;
 					customField.IsCustomField = true;
 					customField.CustomFieldId = item.Name;
-					((IEnumValueSource)customField).SetSize(31);
+					customField.SetSize(31);
 					customField.SetFilterable(false);
 					customField.SetReadOnly(false);
 					customField.SetSortable(false);
@@ -415,7 +415,7 @@ namespace Devart.Data.QuickBooks
 					customField1.ApiName = item.Value;
 					customField1.IsCustomField = true;
 					customField1.CustomFieldId = item.Name;
-					((IEnumValueSource)customField1).SetSize(31);
+					customField1.SetSize(31);
 					customField1.SetFilterable(false);
 					customField1.SetReadOnly(false);
 					customField1.SetSortable(false);

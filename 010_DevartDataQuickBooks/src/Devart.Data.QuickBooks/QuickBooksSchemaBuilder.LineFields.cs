@@ -12,7 +12,7 @@ namespace Devart.Data.QuickBooks
 			{
 				field = this.AddField(table, "DetailType", NativeType.Enum, true, false, false, false, 50);
 				field.SetDiscriminator(true);
-				this.SetAllowedLineTypes((IEnumValueSource)field, lineTypes);
+				this.SetAllowedLineTypes(field, lineTypes);
 			}
 			foreach (LineType lineType in lineTypes)
 			{
@@ -37,7 +37,7 @@ namespace Devart.Data.QuickBooks
 					this.AddField(table, "ItemBasedExpenseLineDetail_CustomerRefId", "*", "ItemBasedExpenseLineDetail.CustomerRef", "value", NativeType.Reference, false, false, false, false, 0);
 					this.AddField(table, "ItemBasedExpenseLineDetail_CustomerRefName", "*", "ItemBasedExpenseLineDetail.CustomerRef", "name", NativeType.Attr, false, true, false, false, 0);
 					field = this.AddField(table, "ItemBasedExpenseLineDetail_BillableStatus", "*", "ItemBasedExpenseLineDetail", "BillableStatus", NativeType.String, false, false, false, false, 50);
-					this.SetEnumValues((IEnumValueSource)field, "Billable,NotBillable,HasBeenBil");
+					this.SetEnumValues(field, "Billable,NotBillable,HasBeenBil");
 					this.AddField(table, "ItemBasedExpenseLineDetail_TaxInclusiveAmt", "*", "ItemBasedExpenseLineDetail", "TaxInclusiveAmt", NativeType.Double, false, false, false, false, 0);
 					break;
 				case LineType.AccountBasedExpenseLine:
@@ -48,7 +48,7 @@ namespace Devart.Data.QuickBooks
 					this.AddField(table, "AccountBasedExpenseLineDetail_AccountRefId", "*", "AccountBasedExpenseLineDetail.AccountRef", "value", NativeType.Reference, false, false, false, false, 0);
 					this.AddField(table, "AccountBasedExpenseLineDetail_AccountRefName", "*", "AccountBasedExpenseLineDetail.AccountRef", "name", NativeType.Attr, false, true, false, false, 0);
 					field = this.AddField(table, "AccountBasedExpenseLineDetail_BillableStatus", "*", "AccountBasedExpenseLineDetail", "BillableStatus", NativeType.String, false, false, false, false, 50);
-					this.SetEnumValues((IEnumValueSource)field, "Billable,NotBillable,HasBeenBil");
+					this.SetEnumValues(field, "Billable,NotBillable,HasBeenBil");
 					this.AddField(table, "AccountBasedExpenseLineDetail_MarkupInfo_PercentBased", "*", "AccountBasedExpenseLineDetail.MarkupInfo", "PercentBased", NativeType.Boolean, false, false, false, false, 0);
 					this.AddField(table, "AccountBasedExpenseLineDetail_MarkupInfo_Value", "*", "AccountBasedExpenseLineDetail.MarkupInfo", "Value", NativeType.Double, false, false, false, false, 0);
 					this.AddField(table, "AccountBasedExpenseLineDetail_MarkupInfo_Percent", "*", "AccountBasedExpenseLineDetail.MarkupInfo", "Percent", NativeType.Double, false, false, false, false, 0);
@@ -115,11 +115,11 @@ namespace Devart.Data.QuickBooks
 					this.AddField(table, "DepositLineDetail_PaymentMethodRefName", "*", "DepositLineDetail.PaymentMethodRef", "name", NativeType.Attr, false, true, false, false, 0);
 					this.AddField(table, "DepositLineDetail_CheckNum", "*", "DepositLineDetail", "CheckNum", NativeType.String, false, false, 100);
 					field = this.AddField(table, "DepositLineDetail_TxnType", "*", "DepositLineDetail", "TxnType", NativeType.Enum, false, false, false, false, 0);
-					this.SetEnumValues((IEnumValueSource)field, "APCreditCard,ARRefundCreditCard,Bill,BillPaymentCheck,BuildAssembly,CarryOver,CashPurchase,Charge,Check,CreditMemo,Deposit,EFPLiabilityCheck,EFTBillPayment,EFTRefund,Estimate,InventoryAdjustment,InventoryTransfer,Invoice,ItemReceipt,JournalEntry,LiabilityAdjustment,Paycheck,PayrollLiabilityCheck,Purchase,PurchaseOrder,PriorPayment,ReceivePayment,RefundCheck,RefundReceipt,SalesOrder,SalesReceipt,SalesTaxPaymentCheck,Transfer,TimeActivity,VendorCredit,YTDAdjustment");
+					this.SetEnumValues(field, "APCreditCard,ARRefundCreditCard,Bill,BillPaymentCheck,BuildAssembly,CarryOver,CashPurchase,Charge,Check,CreditMemo,Deposit,EFPLiabilityCheck,EFTBillPayment,EFTRefund,Estimate,InventoryAdjustment,InventoryTransfer,Invoice,ItemReceipt,JournalEntry,LiabilityAdjustment,Paycheck,PayrollLiabilityCheck,Purchase,PurchaseOrder,PriorPayment,ReceivePayment,RefundCheck,RefundReceipt,SalesOrder,SalesReceipt,SalesTaxPaymentCheck,Transfer,TimeActivity,VendorCredit,YTDAdjustment");
 					this.AddField(table, "DepositLineDetail_TaxCodeRefId", "*", "DepositLineDetail.TaxCodeRef", "value", NativeType.Reference, false, false, false, false, 0);
 					this.AddField(table, "DepositLineDetail_TaxCodeRefName", "*", "DepositLineDetail.TaxCodeRef", "name", NativeType.Attr, false, true, false, false, 0);
 					field = this.AddField(table, "DepositLineDetail_TaxApplicableOn", "*", "DepositLineDetail", "TaxApplicableOn", NativeType.String, false, false, false, false, 50);
-					this.SetEnumValues((IEnumValueSource)field, "Sales,Purchase");
+					this.SetEnumValues(field, "Sales,Purchase");
 					break;
 				case LineType.LineLinkedTxn:
 					field = this.AddField(table, "LinkedTxn", "LinkedTxn", "", "", NativeType.Array, false, false, false, false, 0);
@@ -128,9 +128,9 @@ namespace Devart.Data.QuickBooks
 					break;
 				case LineType.JournalEntryLine:
 					field = this.AddField(table, "JournalEntryLineDetail_PostingType", "*", "JournalEntryLineDetail", "PostingType", NativeType.String, false, false, false, false, 50);
-					this.SetEnumValues((IEnumValueSource)field, "Credit,Debit");
+					this.SetEnumValues(field, "Credit,Debit");
 					field = this.AddField(table, "JournalEntryLineDetail_Type", "*", "JournalEntryLineDetail.Entity", "Type", NativeType.String, false, false, false, false, 50);
-					this.SetEnumValues((IEnumValueSource)field, "Vendor,Employee,Customer");
+					this.SetEnumValues(field, "Vendor,Employee,Customer");
 					this.AddField(table, "JournalEntryLineDetail_EntityRefId", "*", "JournalEntryLineDetail.Entity.EntityRef", "value", NativeType.Reference, false, false, false, false, 0);
 					this.AddField(table, "JournalEntryLineDetail_EntityRefName", "*", "JournalEntryLineDetail.Entity.EntityRef", "name", NativeType.Attr, false, true, false, false, 0);
 					this.AddField(table, "JournalEntryLineDetail_AccountRefId", "*", "JournalEntryLineDetail.AccountRef", "value", NativeType.Reference, false, false, false, false, 0);
@@ -142,10 +142,10 @@ namespace Devart.Data.QuickBooks
 					this.AddField(table, "JournalEntryLineDetail_TaxCodeRefId", "*", "JournalEntryLineDetail.TaxCodeRef", "value", NativeType.Reference, false, false, false, false, 0);
 					this.AddField(table, "JournalEntryLineDetail_TaxCodeRefName", "*", "JournalEntryLineDetail.TaxCodeRef", "name", NativeType.Attr, false, true, false, false, 0);
 					field = this.AddField(table, "JournalEntryLineDetail_TaxApplicableOn", "*", "JournalEntryLineDetail", "TaxApplicableOn", NativeType.String, false, false, false, false, 50);
-					this.SetEnumValues((IEnumValueSource)field, "Sales,Purchase");
+					this.SetEnumValues(field, "Sales,Purchase");
 					this.AddField(table, "JournalEntryLineDetail_TaxAmount", "*", "JournalEntryLineDetail", "TaxAmount", NativeType.Double, false, false, false, false, 0);
 					field = this.AddField(table, "JournalEntryLineDetail_BillableStatus", "*", "JournalEntryLineDetail", "BillableStatus", NativeType.String, false, false, false, false, 50);
-					this.SetEnumValues((IEnumValueSource)field, "Billable,NotBillable,HasBeenBil");
+					this.SetEnumValues(field, "Billable,NotBillable,HasBeenBil");
 					break;
 				case LineType.GroupLine:
 					this.AddField(table, "GroupLineDetail_Quantity", "*", "GroupLineDetail", "Quantity", NativeType.Double, false, false, false, false, 0);

@@ -326,17 +326,17 @@ namespace Devart.Data.QuickBooks {
                 if (isItemType) {
                     FieldDescriptor idField = ((FieldDescriptor)(table.AddColumn("Id")));
                     idField.ApiName = "Id";
-                    ((IEnumValueSource)idField).SetOrdinal(1);
-                    ((IEnumValueSource)idField).SetDbType(ToDbType(NativeType.String));
+                    idField.SetOrdinal(1);
+                    idField.SetDbType(ToDbType(NativeType.String));
                     idField.SetReadOnly(false);
                     idField.SetPrimaryKey(true);
                     idField.SetRequired(true);
-                    ((IEnumValueSource)idField).SetLength(36);
+                    idField.SetLength(36);
                 }
                 else {
                     this.AddIdFields(table, false);
                     FieldDescriptor idField = ((FieldDescriptor)(table.FindColumn("Id")));
-                    ((IEnumValueSource)idField).SetLength(73);
+                    idField.SetLength(73);
                     idField.SurrogateKey = true;
                 }
             }

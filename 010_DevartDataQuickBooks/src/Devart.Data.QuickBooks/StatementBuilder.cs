@@ -627,7 +627,7 @@ namespace Devart.Data.QuickBooks
                 ColumnMetadata metadata = this.table.FindColumn(column.Name);
                 if (node.Type != SqlNodeType.Parameter)
                 {
-                    target.WriteValue(((SqlConstant)node).Value, ((ColumnTypeInfo)metadata).GetDbType(), (ColumnNameInfo)metadata);
+                    target.WriteValue(((SqlConstant)node).Value, metadata.GetDbType(), (ColumnNameInfo)metadata);
                 }
                 else
                 {
