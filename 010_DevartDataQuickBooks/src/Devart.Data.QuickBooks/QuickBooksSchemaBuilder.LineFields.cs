@@ -37,7 +37,7 @@ namespace Devart.Data.QuickBooks
 					this.AddField(table, "ItemBasedExpenseLineDetail_CustomerRefId", "*", "ItemBasedExpenseLineDetail.CustomerRef", "value", NativeType.Reference, false, false, false, false, 0);
 					this.AddField(table, "ItemBasedExpenseLineDetail_CustomerRefName", "*", "ItemBasedExpenseLineDetail.CustomerRef", "name", NativeType.Attr, false, true, false, false, 0);
 					field = this.AddField(table, "ItemBasedExpenseLineDetail_BillableStatus", "*", "ItemBasedExpenseLineDetail", "BillableStatus", NativeType.String, false, false, false, false, 50);
-					this.SetEnumValues(field, "Billable,NotBillable,HasBeenBil");
+					this.SetEnumValues(field, "Billable,NotBillable,HasBeenBilled");
 					this.AddField(table, "ItemBasedExpenseLineDetail_TaxInclusiveAmt", "*", "ItemBasedExpenseLineDetail", "TaxInclusiveAmt", NativeType.Double, false, false, false, false, 0);
 					break;
 				case LineType.AccountBasedExpenseLine:
@@ -48,7 +48,7 @@ namespace Devart.Data.QuickBooks
 					this.AddField(table, "AccountBasedExpenseLineDetail_AccountRefId", "*", "AccountBasedExpenseLineDetail.AccountRef", "value", NativeType.Reference, false, false, false, false, 0);
 					this.AddField(table, "AccountBasedExpenseLineDetail_AccountRefName", "*", "AccountBasedExpenseLineDetail.AccountRef", "name", NativeType.Attr, false, true, false, false, 0);
 					field = this.AddField(table, "AccountBasedExpenseLineDetail_BillableStatus", "*", "AccountBasedExpenseLineDetail", "BillableStatus", NativeType.String, false, false, false, false, 50);
-					this.SetEnumValues(field, "Billable,NotBillable,HasBeenBil");
+					this.SetEnumValues(field, "Billable,NotBillable,HasBeenBilled");
 					this.AddField(table, "AccountBasedExpenseLineDetail_MarkupInfo_PercentBased", "*", "AccountBasedExpenseLineDetail.MarkupInfo", "PercentBased", NativeType.Boolean, false, false, false, false, 0);
 					this.AddField(table, "AccountBasedExpenseLineDetail_MarkupInfo_Value", "*", "AccountBasedExpenseLineDetail.MarkupInfo", "Value", NativeType.Double, false, false, false, false, 0);
 					this.AddField(table, "AccountBasedExpenseLineDetail_MarkupInfo_Percent", "*", "AccountBasedExpenseLineDetail.MarkupInfo", "Percent", NativeType.Double, false, false, false, false, 0);
@@ -145,7 +145,7 @@ namespace Devart.Data.QuickBooks
 					this.SetEnumValues(field, "Sales,Purchase");
 					this.AddField(table, "JournalEntryLineDetail_TaxAmount", "*", "JournalEntryLineDetail", "TaxAmount", NativeType.Double, false, false, false, false, 0);
 					field = this.AddField(table, "JournalEntryLineDetail_BillableStatus", "*", "JournalEntryLineDetail", "BillableStatus", NativeType.String, false, false, false, false, 50);
-					this.SetEnumValues(field, "Billable,NotBillable,HasBeenBil");
+					this.SetEnumValues(field, "Billable,NotBillable,HasBeenBilled");
 					break;
 				case LineType.GroupLine:
 					this.AddField(table, "GroupLineDetail_Quantity", "*", "GroupLineDetail", "Quantity", NativeType.Double, false, false, false, false, 0);
