@@ -255,7 +255,7 @@ namespace Devart.Data.QuickBooks {
                 this.AddField(table, "ProcessBillPayment", "*", "", "", NativeType.Boolean, false, true, false, false, 0);
             }
 
-        private void ConfigureCreditMemoLines(string entityName) {
+        private void ConfigureBillPaymentLines(string entityName) {
                 RecurringTransactionTable table = this.CreateLineEntity(entityName, false, false);
                 this.AddLineFields(table, new Devart.Data.QuickBooks.LineType[] {
                         Devart.Data.QuickBooks.LineType.LineLinkedTxn});
@@ -269,7 +269,7 @@ namespace Devart.Data.QuickBooks {
                                 this.BuildInvoiceSchema(table);
             }
         
-        private void ConfigureInvoiceLines(string entityName) {
+        private void ConfigureCreditMemoLines(string entityName) {
                 RecurringTransactionTable table = this.CreateLineEntityWithDescription(entityName, false);
                 this.AddLineFields(table, new Devart.Data.QuickBooks.LineType[] {
                         Devart.Data.QuickBooks.LineType.SalesItemLine,
@@ -388,7 +388,7 @@ namespace Devart.Data.QuickBooks {
                                 this.AddInvoiceColumns(table);
             }
         
-        private void ConfigureSalesReceiptLines(string entityName) {
+        private void ConfigureInvoiceLines(string entityName) {
                 RecurringTransactionTable table = this.CreateLineEntityWithDescription(entityName, false);
                 this.AddLineFields(table, new Devart.Data.QuickBooks.LineType[] {
                         Devart.Data.QuickBooks.LineType.SalesItemLine,
