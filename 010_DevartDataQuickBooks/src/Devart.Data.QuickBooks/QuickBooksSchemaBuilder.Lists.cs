@@ -63,7 +63,7 @@ namespace Devart.Data.QuickBooks
 			BuildBillRecurringSchema();
 			ConfigureBillLines("BillRecurringTransaction");
 			BuildPurchaseRecurringSchema();
-			AddPurchaseOrderExpenseLines("PurchaseRecurringTransaction");
+			AddPurchaseExpenseLines("PurchaseRecurringTransaction");
 			BuildCreditMemoRecurringSchema();
 			ConfigureCreditMemoLines("CreditMemoRecurringTransaction");
 			BuildDepositRecurringSchema();
@@ -100,7 +100,7 @@ namespace Devart.Data.QuickBooks
 			BuildPaymentSchema();
 			AddLinkedTxnLines("Payment");
 			BuildPurchaseSchema();
-			AddPurchaseOrderExpenseLines("Purchase");
+			AddPurchaseExpenseLines("Purchase");
 			BuildPurchaseOrderSchema();
 			AddItemAndAccountExpenseLines("PurchaseOrder");
 			BuildRefundReceiptSchema();

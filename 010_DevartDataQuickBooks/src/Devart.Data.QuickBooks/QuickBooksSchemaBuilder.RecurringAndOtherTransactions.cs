@@ -48,10 +48,10 @@ namespace Devart.Data.QuickBooks
 		private void BuildPurchaseSchema()
 		{
 			RecurringTransactionTable table = this.GetTable("Purchase");
-			this.BuildCheckSchema(table);
+			this.PopulatePurchaseFields(table);
 		}
 
-		private void AddPurchaseOrderExpenseLines(string entityName)
+		private void AddPurchaseExpenseLines(string entityName)
 		{
 			RecurringTransactionTable lineTable = this.CreateLineEntityWithDescription(entityName, false);
 			this.AddLineFields(lineTable, new LineType[]
@@ -99,21 +99,21 @@ namespace Devart.Data.QuickBooks
 		private void BuildPurchaseRecurringSchema()
 		{
 			RecurringTransactionTable table = this.GetTable("PurchaseRecurringTransaction");
-			this.BuildCheckSchema(table);
+			this.PopulatePurchaseFields(table);
 			this.AddRecurringInfoColumns(table);
 		}
 
 		private void BuildCreditMemoRecurringSchema()
 		{
 			RecurringTransactionTable table = this.GetTable("CreditMemoRecurringTransaction");
-			this.BuildInvoiceSchema(table);
+			this.PopulateCreditMemoFields(table);
 			this.AddRecurringInfoColumns(table);
 		}
 
 		private void BuildDepositRecurringSchema()
 		{
 			RecurringTransactionTable table = this.GetTable("DepositRecurringTransaction");
-			this.BuildSalesReceiptSchema(table);
+			this.PopulateDepositFields(table);
 			this.AddRecurringInfoColumns(table);
 		}
 
@@ -134,14 +134,14 @@ namespace Devart.Data.QuickBooks
 		private void BuildJournalEntryRecurringSchema()
 		{
 			RecurringTransactionTable table = this.GetTable("JournalEntryRecurringTransaction");
-			this.AddCreditMemoColumns(table);
+			this.AddJournalEntryColumns(table);
 			this.AddRecurringInfoColumns(table);
 		}
 
 		private void BuildRefundReceiptRecurringSchema()
 		{
 			RecurringTransactionTable table = this.GetTable("RefundReceiptRecurringTransaction");
-			this.AddPaymentColumns(table);
+			this.AddRefundReceiptColumns(table);
 			this.AddRecurringInfoColumns(table);
 		}
 
@@ -162,7 +162,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildVendorCreditRecurringSchema()
 		{
 			RecurringTransactionTable table = this.GetTable("VendorCreditRecurringTransaction");
-			this.PopulateBillFields(table);
+			this.PopulateVendorCreditFields(table);
 			this.AddRecurringInfoColumns(table);
 		}
 
@@ -203,7 +203,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildRefundReceiptSchema()
 		{
 			RecurringTransactionTable table = this.GetTable("RefundReceipt");
-			this.AddPaymentColumns(table);
+			this.AddRefundReceiptColumns(table);
 		}
 
 		private void AddSalesTransactionLines(string entityName)
@@ -298,7 +298,7 @@ namespace Devart.Data.QuickBooks
 		private void BuildVendorCreditSchema()
 		{
 			RecurringTransactionTable table = this.GetTable("VendorCredit");
-			this.PopulateBillFields(table);
+			this.PopulateVendorCreditFields(table);
 		}
 
 		private void AddBillExpenseLines(string entityName)

@@ -173,7 +173,7 @@ namespace Devart.Data.QuickBooks
 			this.AddField(table, "AllowOnlineCreditCardPayment", NativeType.Boolean, false, 0);
 			this.AddField(table, "AllowOnlineACHPayment", NativeType.Boolean, false, 0);
 		}
-		private void AddCreditMemoColumns(RecurringTransactionTable table)
+		private void AddJournalEntryColumns(RecurringTransactionTable table)
 		{
 			bool nonRecurring = !table.IsRecurring();
 			bool nonRecurringFlag = !table.IsRecurring();
@@ -200,7 +200,7 @@ namespace Devart.Data.QuickBooks
 			FieldDescriptor taxCalculation = this.AddField(table, "GlobalTaxCalculation", NativeType.Enum, false, false, false, false, 50);
 			this.SetEnumValues(taxCalculation, "TaxExcluded,TaxInclusive,NotApplicable");
 		}
-		private void AddPaymentColumns(RecurringTransactionTable table)
+		private void AddRefundReceiptColumns(RecurringTransactionTable table)
 		{
 			bool nonRecurring = !table.IsRecurring();
 			bool nonRecurringFlag = !table.IsRecurring();

@@ -110,7 +110,7 @@ namespace Devart.Data.QuickBooks {
                 this.AddField(table, "CurrencyRefName", "*", "CurrencyRef", "name", NativeType.Attr, false, true, notRecurring, alsoNotRecurring, 0);
             }
         
-        private void PopulateBillFields(RecurringTransactionTable table) {
+        private void PopulateVendorCreditFields(RecurringTransactionTable table) {
                 bool notRecurring = !(table.IsRecurring());
                                 bool alsoNotRecurring = !(table.IsRecurring());
                                 this.AddIdFields(table, true);
@@ -266,7 +266,7 @@ namespace Devart.Data.QuickBooks {
         
         private void BuildCreditMemo() {
                                 RecurringTransactionTable table = this.GetTable("CreditMemo");
-                                this.BuildInvoiceSchema(table);
+                                this.PopulateCreditMemoFields(table);
             }
         
         private void ConfigureCreditMemoLines(string entityName) {
@@ -288,7 +288,7 @@ namespace Devart.Data.QuickBooks {
         
         private void BuildDeposit() {
                                 RecurringTransactionTable table = this.GetTable("Deposit");
-                                this.BuildSalesReceiptSchema(table);
+                                this.PopulateDepositFields(table);
             }
         
         private void ConfigureDepositLines(string entityName) {
@@ -409,7 +409,7 @@ namespace Devart.Data.QuickBooks {
         
         private void BuildJournalEntry() {
                                 RecurringTransactionTable table = this.GetTable("JournalEntry");
-                                this.AddCreditMemoColumns(table);
+                                this.AddJournalEntryColumns(table);
             }
         
         private void ConfigureJournalEntryLines(string entityName) {

@@ -97,7 +97,7 @@ namespace Devart.Data.QuickBooks
       AddField(table, "Balance", NativeType.Double, false, true, nullable, nullableSimpleType, 0);
     }
 
-    private void BuildCheckSchema(RecurringTransactionTable table)
+    private void PopulatePurchaseFields(RecurringTransactionTable table)
     {
       bool nullable = !table.IsRecurring();
       bool nullableSimpleType = !table.IsRecurring();
@@ -159,7 +159,7 @@ namespace Devart.Data.QuickBooks
       SetEnumValues(printStatusColumn, "NotSet,NeedToPrint,PrintComplete");
     }
 
-    private void BuildInvoiceSchema(RecurringTransactionTable table)
+    private void PopulateCreditMemoFields(RecurringTransactionTable table)
     {
       bool nullable = !table.IsRecurring();
       bool nullableSimpleType = !table.IsRecurring();
@@ -243,7 +243,7 @@ namespace Devart.Data.QuickBooks
       AddField(table, "RemainingCredit", NativeType.Double, false, true, 0);
     }
 
-    private void BuildSalesReceiptSchema(RecurringTransactionTable table)
+    private void PopulateDepositFields(RecurringTransactionTable table)
     {
       bool nullable = !table.IsRecurring();
       bool nullableSimpleType = !table.IsRecurring();
