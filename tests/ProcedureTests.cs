@@ -80,6 +80,9 @@ JOIN SYS_KEY_COLUMN_USAGE kcu ON rc.constraint_name =  kcu.constraint_name"), r 
 					Assert.True(reader.Read());
 					Assert.Equal("4", reader.GetString(0));
 				}
+				command.Parameters["to"].Value = DateTime.UtcNow.AddDays(-1);
+				using (IDataReader reader = command.ExecuteReader())
+					Assert.False(((System.Data.Common.DbDataReader)reader).HasRows);
 				new QuickBooksCommand("CALL disconnect()", connection).ExecuteNonQuery();
 				Assert.Equal("1", new QuickBooksCommand("SELECT Id FROM Customer WHERE Id = '1'", connection).ExecuteScalar());
 			}

@@ -145,6 +145,11 @@ namespace Devart.Connectivity
 			return false;
 		}
 
+		public override bool HasRows
+		{
+			get { return false; }
+		}
+
 		protected override object GetRawValue(int ordinal)
 		{
 			throw new InvalidOperationException("No current row.");
@@ -166,6 +171,11 @@ namespace Devart.Connectivity
 		public override bool Read()
 		{
 			return ++position < items.Length;
+		}
+
+		public override bool HasRows
+		{
+			get { return items.Length > 0; }
 		}
 
 		protected override object GetRawValue(int ordinal)
@@ -202,6 +212,11 @@ namespace Devart.Connectivity
 		public override bool Read()
 		{
 			return ++position < rows.Count;
+		}
+
+		public override bool HasRows
+		{
+			get { return rows.Count > 0; }
 		}
 
 		protected override object GetRawValue(int ordinal)
@@ -241,6 +256,11 @@ namespace Devart.Connectivity
 			}
 			RawRow = CreateRow();
 			return true;
+		}
+
+		public override bool HasRows
+		{
+			get { return RecordCount > 0; }
 		}
 
 		protected override object GetRawValue(int ordinal)

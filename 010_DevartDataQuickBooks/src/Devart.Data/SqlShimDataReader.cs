@@ -14,10 +14,7 @@ namespace Devart.Data
 			get { return 0; }
 		}
 
-		public override bool HasRows
-		{
-			get { return FieldCount > 0; }
-		}
+		public abstract override bool HasRows { get; }
 
 		public override object this[int ordinal]
 		{
